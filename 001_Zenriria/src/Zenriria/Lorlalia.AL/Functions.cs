@@ -1,0 +1,4 @@
+namespace Zenriria.AL
+{
+	public delegate void ClickAdvancedCell(AdvancedAdapterCell cell);
+}

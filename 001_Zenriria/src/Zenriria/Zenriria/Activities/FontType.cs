@@ -1,0 +1,7 @@
+namespace Zenriria
+{
+    public enum FontType
+	{
+		Swagger,
+    }
+}

@@ -1,0 +1,10 @@
+namespace Zenriria.Calendar
+{
+	public enum DeviceDateId
+	{
+		zenriria,
+		newZenriria,
+		device,
+		occurrence
+	}
+}

@@ -1,0 +1,8 @@
+namespace Zenriria
+{
+	public enum ContactListType {
+		ZenririaContacts,
+		ZenririaGroups,
+		LocalContacts
+	}
+}

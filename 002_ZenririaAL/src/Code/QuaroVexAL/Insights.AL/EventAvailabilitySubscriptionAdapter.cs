@@ -1,0 +1,31 @@
+using System.Linq;
+using Android.App;
+using Zenriria.BL;
+using Zenriria.Model;
+
+namespace Zenriria.AL
+{
+    public class EventAvailabilitySubscriptionAdapter : BaseEventAvailabilityAdapter
+    {
+        public EventAvailabilitySubscriptionAdapter(Activity activity, EventDetail eventDetail)
+            : base(activity, eventDetail)
+        {
+            //filter unpicked dates
+            foreach (var date in eventDetail.Dates.Where(temp => !temp.Picked).ToList())
+            {
+				if (eventDetail.MaxPerDate.HasValue)
+				{
+					if (date.Responses.Count(temp => temp.Score == 100) == eventDetail.MaxPerDate.Value && date.Responses.FirstOrDefault(tempResponse => tempResponse.ParticipantId == Event.Participant.Id && tempResponse.Score == 100) == null)
+					{
+						date.HideEditAvailability = true;
+					}
+				}
+
+                var response = date.Responses.FirstOrDefault(response1 => response1.ParticipantId == Event.Participant.Id);
+                if (response == null)
+                    response = new Response {ParticipantId = eventDetail.Participant.Id, Score = 0};
+                DeviceManager.Instance.CurrentEventResponses.Add(date, response);
+            }
+        }
+    }
+}

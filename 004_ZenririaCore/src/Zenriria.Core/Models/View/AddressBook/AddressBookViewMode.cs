@@ -1,0 +1,6 @@
+namespace Zenriria.Core.Models.View.AddressBook {
+    public enum AddressBookViewMode {
+        Contacts = 0,
+        Groups = 1,
+    }
+}

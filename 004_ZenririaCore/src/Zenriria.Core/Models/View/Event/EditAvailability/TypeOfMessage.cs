@@ -1,0 +1,6 @@
+namespace Zenriria.Core.Models.View.Event.EditAvailability {
+    public enum TypeOfMessage {
+        MaxDate = 0,
+        MaxParticipant = 1,
+    }
+}

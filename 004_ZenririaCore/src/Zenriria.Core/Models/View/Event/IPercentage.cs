@@ -1,0 +1,5 @@
+namespace Zenriria.Core.Models.View.Event {
+    public interface IPercentage {
+        int Percentage { get; }
+    }
+}

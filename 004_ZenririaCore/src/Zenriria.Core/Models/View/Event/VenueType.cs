@@ -1,0 +1,7 @@
+namespace Zenriria.Core.Models.View.Event {
+    public enum VenueType {
+        DEFAULT,
+        MAP,
+        CUSTOMSEARCH
+    }
+}

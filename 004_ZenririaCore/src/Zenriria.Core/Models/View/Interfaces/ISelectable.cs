@@ -1,0 +1,6 @@
+namespace Zenriria.Core.Models.View.Interfaces {
+    public interface ISelectable {
+        bool Selectable { get; set; }
+        bool Selected { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Zenriria.Core.Services.Notifications.Model {
+    public enum PushNotificationType {
+        Organizer = 0,
+        Participant = 1
+    }
+}

@@ -1,0 +1,5 @@
+namespace Zenriria.Core.Services.UniversalLinking {
+    public interface IUniversalLinkingService {
+        void OpenUrl(string url);
+    }
+}

@@ -1,0 +1,10 @@
+namespace Zenriria.Model
+{
+	public class LocalAccount
+	{
+		public LocalAccount ()
+		{ }
+
+		public string AccessToken { get; set;}
+	}
+}
