@@ -15,7 +15,7 @@ namespace Zenriria.SAL {
         protected string Language { get; set; }
         protected string UserToken { get; set; }
         protected AuthorisationSAL AuthenticationSAL { get; set; }
-        protected readonly string _BaseURL = "https://rest.scheduler.example/v1/api";
+        protected readonly string _BaseURL = BaseModel.Environment?.BaseUrl() ?? "https://rest.scheduler.example/v1/api";
 
         public BaseSAL(string publicKey, string language, string userToken) {
             this.PublicKey = publicKey;
