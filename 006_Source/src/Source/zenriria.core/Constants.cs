@@ -107,6 +107,19 @@ namespace Zenriria.Core.Constants
         [Description("MaxPerDate")] MaxPerDate,
     }
 
+    /// <summary>
+    /// Who receives an extra message: everyone (General), who hasn't responded (Reminder), who has (UpdatedInfo).
+    /// </summary>
+    public enum ExtraMessageType
+    {
+        responded,
+        notResponded,
+        never,
+        General = responded,
+        Reminder = notResponded,
+        UpdatedInfo = never,
+    }
+
     public enum ApplicationType
     {
         Default,

@@ -60,16 +60,6 @@ namespace Zenriria.Core.Enumeration
         Android5,
     }
 
-    /// <summary>
-    /// Who receives an extra message.
-    /// </summary>
-    public enum ExtraMessageType
-    {
-        responded,
-        notResponded,
-        never,
-    }
-
     public enum EventDuration
     {
         Hour,

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Runtime.Serialization;
-using Zenriria.Core.Enumeration;
+using Zenriria.Core.Constants;
 
 namespace Zenriria.Model
 {

@@ -108,7 +108,7 @@ namespace Zenriria.BL
             var identifier = await this.RegistrationSAL.Register(DrarofenApplication, claimSet, header, registrationData);
             // ServiceStack could return a ResposeStatus object e.g. if the device is already registered we dont want to save
             // no clientid identifier.
-            if (!string.IsNullOrEmpty(registration.Identifier))
+            if (string.IsNullOrEmpty(identifier))
             {
                 return false;
             }
