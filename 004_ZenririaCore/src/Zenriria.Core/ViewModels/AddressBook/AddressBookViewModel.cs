@@ -101,7 +101,7 @@ namespace Zenriria.Core.ViewModels.AddressBook
             }
             catch (Exception e)
             {
-                HandleException(e);
+                HandleExceptionAsync(e);
             }
         }
 

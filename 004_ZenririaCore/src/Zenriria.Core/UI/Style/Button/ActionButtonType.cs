@@ -48,6 +48,7 @@ namespace Zenriria.Core.UI.Style.Button
         [TextColor("ffffff"),
         BackgroundColor("303030", 255),
         Text("2B62")]
-        ArrowNext
+        ArrowNext,
+        Attending = Subscribe
     }
 }

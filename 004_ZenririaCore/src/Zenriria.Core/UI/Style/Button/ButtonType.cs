@@ -23,6 +23,11 @@ namespace Zenriria.Core.UI.Style.Button
         [TextColor("ffffff"),
         FontFamily("CircularPro-Medium"),
         BackgroundColor("303030", 38)]
-        TransparentDark
+        TransparentDark,
+        [BackgroundColor("ffffff", 255),
+        TextColor("179fe8"),
+        BorderColor("179fe8"),
+        FontFamily("CircularPro-Medium")]
+        Outline
     }
 }

@@ -35,7 +35,7 @@ namespace Zenriria.Core.ViewModels.Event.Detail
                     Title = "GetAnOverview".Localize(),
                     Description = "VerifyToGetOverview".Localize(),
                     Type = InteractionAlertType.Popup,
-                    Buttons = new()
+                    Buttons = new System.Collections.Generic.List<InteractionButtonModel>()
                     {
                         new ()
                         {

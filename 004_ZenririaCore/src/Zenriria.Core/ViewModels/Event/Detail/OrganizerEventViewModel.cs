@@ -219,7 +219,7 @@ namespace Zenriria.Core.ViewModels.Event.Detail
                     Title = "Delete_Event".Localize(),
                     Description = "DeleteEventMessage".Localize(),
                     Type = InteractionAlertType.Popup,
-                    Buttons = new()
+                    Buttons = new List<InteractionButtonModel>()
                     {
                         new ()
                         {

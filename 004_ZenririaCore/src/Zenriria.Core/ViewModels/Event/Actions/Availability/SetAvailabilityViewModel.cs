@@ -122,7 +122,7 @@ namespace Zenriria.Core.ViewModels.Event.Actions.Availability
         #region UI
 
         public override IMvxCommand LeftCommand =>
-            LeftButtonType == LeftButtonType.Cancel
+            LeftButtonType == WizardButtonType.Cancel
                 ? CancelCommand
                 : PreviousCommand;
 

@@ -11,6 +11,7 @@ using MvvmCross.ViewModels;
 using Shared.BL.Interfaces;
 using Shared.Core.Extensions;
 using Shared.Models.Enums;
+using Shared.Models.Event.Detail;
 using System;
 using System.Collections.Generic;
 using System.Linq;

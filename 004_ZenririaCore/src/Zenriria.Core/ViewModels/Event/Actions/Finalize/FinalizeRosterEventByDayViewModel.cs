@@ -1,3 +1,4 @@
+using Zenriria.Core.Extensions;
 using Zenriria.Core.Models.Sections;
 using Zenriria.Core.Models.View.Event;
 using Zenriria.Core.Models.View.Roster;

@@ -129,7 +129,7 @@ namespace Zenriria.Core.ViewModels.Event.Actions.Availability {
             if (EventDetail.Dates.Any((EventDate itar) => {
                 var status = default(UpdateResponseStatus);
                 return itar.CanUpdateResponse(EventDetail, EventDetail.Participants.FirstOrDefault(it => it.IsOrganizer),
-                    EventScore.Yes, ref status);
+                    EventScore.Yes, out status);
             })) {
                 Analyticsservice.LogEvent("action_click_availability_organizer", "IsLoggedIn",
                     _accountBL.HasIdentifier().ToString());
