@@ -1647,6 +1647,480 @@ namespace Zenriria {
 			private String ()
 			{
 			}
+			// aapt resource value: 0x7f050221
+			public const int AddAnotherContact = 2131034657;
+			
+			// aapt resource value: 0x7f050222
+			public const int AddGroup = 2131034658;
+			
+			// aapt resource value: 0x7f050223
+			public const int AddressBook = 2131034659;
+			
+			// aapt resource value: 0x7f050224
+			public const int AddressBookAddGroup = 2131034660;
+			
+			// aapt resource value: 0x7f050225
+			public const int AlertDialogNo = 2131034661;
+			
+			// aapt resource value: 0x7f050226
+			public const int AlertDialogYes = 2131034662;
+			
+			// aapt resource value: 0x7f050227
+			public const int AllDay = 2131034663;
+			
+			// aapt resource value: 0x7f050228
+			public const int AlreadyHaveAnAccount = 2131034664;
+			
+			// aapt resource value: 0x7f050229
+			public const int App_Save = 2131034665;
+			
+			// aapt resource value: 0x7f05022a
+			public const int AreYouSure = 2131034666;
+			
+			// aapt resource value: 0x7f05022b
+			public const int CalendarTitle = 2131034667;
+			
+			// aapt resource value: 0x7f05022c
+			public const int Calender = 2131034668;
+			
+			// aapt resource value: 0x7f05022d
+			public const int CategoryChoose = 2131034669;
+			
+			// aapt resource value: 0x7f05022e
+			public const int ChangeUser = 2131034670;
+			
+			// aapt resource value: 0x7f05022f
+			public const int ConfirmationMessage_FragmentWrapper_Cancel = 2131034671;
+			
+			// aapt resource value: 0x7f050230
+			public const int ConfirmationMessage_FragmentWrapper_Ok = 2131034672;
+			
+			// aapt resource value: 0x7f050231
+			public const int ConfirmationRemove = 2131034673;
+			
+			// aapt resource value: 0x7f050232
+			public const int Copied = 2131034674;
+			
+			// aapt resource value: 0x7f050233
+			public const int CreateAPoll = 2131034675;
+			
+			// aapt resource value: 0x7f050234
+			public const int DatesHeader = 2131034676;
+			
+			// aapt resource value: 0x7f050235
+			public const int DatesLabel = 2131034677;
+			
+			// aapt resource value: 0x7f050236
+			public const int Day = 2131034678;
+			
+			// aapt resource value: 0x7f050237
+			public const int DeleteEvent = 2131034679;
+			
+			// aapt resource value: 0x7f050238
+			public const int DeleteEventMessageDeleteEvenThisEventQuestion = 2131034680;
+			
+			// aapt resource value: 0x7f050239
+			public const int DiscardEventConfirmationMessage = 2131034681;
+			
+			// aapt resource value: 0x7f05023a
+			public const int DontHaveAnAccount = 2131034682;
+			
+			// aapt resource value: 0x7f05023b
+			public const int EditContactRemoveQuestion = 2131034683;
+			
+			// aapt resource value: 0x7f05023c
+			public const int EditContactRemoveQuestionTitle = 2131034684;
+			
+			// aapt resource value: 0x7f05023d
+			public const int EditContacts = 2131034685;
+			
+			// aapt resource value: 0x7f05023e
+			public const int EditGroup = 2131034686;
+			
+			// aapt resource value: 0x7f05023f
+			public const int EditGroupDeleteQuestion = 2131034687;
+			
+			// aapt resource value: 0x7f050240
+			public const int EditGroupDeleteQuestionTitle = 2131034688;
+			
+			// aapt resource value: 0x7f050241
+			public const int EmailAddress = 2131034689;
+			
+			// aapt resource value: 0x7f050242
+			public const int EmailSubject = 2131034690;
+			
+			// aapt resource value: 0x7f050243
+			public const int EmailText = 2131034691;
+			
+			// aapt resource value: 0x7f050244
+			public const int ErrorTitleText = 2131034692;
+			
+			// aapt resource value: 0x7f050245
+			public const int EventListTitle = 2131034693;
+			
+			// aapt resource value: 0x7f050246
+			public const int EventLocationDetail_Title = 2131034694;
+			
+			// aapt resource value: 0x7f050247
+			public const int FirstText = 2131034695;
+			
+			// aapt resource value: 0x7f050248
+			public const int GeneralAreYouSureQuestion = 2131034696;
+			
+			// aapt resource value: 0x7f050249
+			public const int GeneralNo = 2131034697;
+			
+			// aapt resource value: 0x7f05024a
+			public const int GeneralYes = 2131034698;
+			
+			// aapt resource value: 0x7f05024b
+			public const int GroupNameLabel = 2131034699;
+			
+			// aapt resource value: 0x7f05024c
+			public const int GroupsLabel = 2131034700;
+			
+			// aapt resource value: 0x7f05024d
+			public const int HoursIndicator = 2131034701;
+			
+			// aapt resource value: 0x7f05024e
+			public const int IndividualsLabel = 2131034702;
+			
+			// aapt resource value: 0x7f05024f
+			public const int InvitationMessage = 2131034703;
+			
+			// aapt resource value: 0x7f050250
+			public const int IsEasyToUse = 2131034704;
+			
+			// aapt resource value: 0x7f050251
+			public const int LoginWithFacebook = 2131034705;
+			
+			// aapt resource value: 0x7f050252
+			public const int LoginWithGoogle = 2131034706;
+			
+			// aapt resource value: 0x7f050253
+			public const int Login_EmailAddressIntro = 2131034707;
+			
+			// aapt resource value: 0x7f050254
+			public const int Main_Tabtitle_Settings = 2131034708;
+			
+			// aapt resource value: 0x7f050255
+			public const int MinutesIndicator = 2131034709;
+			
+			// aapt resource value: 0x7f050256
+			public const int NameLabel = 2131034710;
+			
+			// aapt resource value: 0x7f050257
+			public const int NewAppointmentTitle = 2131034711;
+			
+			// aapt resource value: 0x7f050258
+			public const int Ok = 2131034712;
+			
+			// aapt resource value: 0x7f050259
+			public const int OrInviteFriendsWith = 2131034713;
+			
+			// aapt resource value: 0x7f05025a
+			public const int Others = 2131034714;
+			
+			// aapt resource value: 0x7f05025b
+			public const int ParticipantAdded = 2131034715;
+			
+			// aapt resource value: 0x7f05025c
+			public const int ParticipantsAddressbook = 2131034716;
+			
+			// aapt resource value: 0x7f05025d
+			public const int ParticipantsReceivingInvitePoll = 2131034717;
+			
+			// aapt resource value: 0x7f05025e
+			public const int ParticipantsZenririaAddressbook = 2131034718;
+			
+			// aapt resource value: 0x7f05025f
+			public const int QuestionRemove = 2131034719;
+			
+			// aapt resource value: 0x7f050260
+			public const int ScheduleTournament = 2131034720;
+			
+			// aapt resource value: 0x7f050261
+			public const int ScreenLoginConfirmationTitle = 2131034721;
+			
+			// aapt resource value: 0x7f050262
+			public const int SecondText = 2131034722;
+			
+			// aapt resource value: 0x7f050263
+			public const int SelectDates = 2131034723;
+			
+			// aapt resource value: 0x7f050264
+			public const int SendEmail = 2131034724;
+			
+			// aapt resource value: 0x7f050265
+			public const int SetAvailabilityActivity_Matrix_Label_1 = 2131034725;
+			
+			// aapt resource value: 0x7f050266
+			public const int SetAvailabilityActivity_Matrix_Label_2 = 2131034726;
+			
+			// aapt resource value: 0x7f050267
+			public const int SetAvailabilityActivity_Simple_Label_1 = 2131034727;
+			
+			// aapt resource value: 0x7f050268
+			public const int SetAvailabilityActivity_Simple_Label_2 = 2131034728;
+			
+			// aapt resource value: 0x7f050269
+			public const int SetEvent_Attend = 2131034729;
+			
+			// aapt resource value: 0x7f05026a
+			public const int SetEvent_Schedule_Close = 2131034730;
+			
+			// aapt resource value: 0x7f05026b
+			public const int SetEvent_Schedule_Open = 2131034731;
+			
+			// aapt resource value: 0x7f05026c
+			public const int SetEvent_Schedule_Select = 2131034732;
+			
+			// aapt resource value: 0x7f05026d
+			public const int SetEvent_Schedule_SetDate = 2131034733;
+			
+			// aapt resource value: 0x7f05026e
+			public const int SetEvent_Select = 2131034734;
+			
+			// aapt resource value: 0x7f05026f
+			public const int Signup = 2131034735;
+			
+			// aapt resource value: 0x7f050270
+			public const int Submit = 2131034736;
+			
+			// aapt resource value: 0x7f050271
+			public const int ThirdText = 2131034737;
+			
+			// aapt resource value: 0x7f050272
+			public const int WaitForResponses = 2131034738;
+			
+			// aapt resource value: 0x7f050273
+			public const int ZenriRiaWantsToKnowEmail = 2131034739;
+			
+			// aapt resource value: 0x7f050274
+			public const int Zenriria = 2131034740;
+			
+			// aapt resource value: 0x7f050275
+			public const int account = 2131034741;
+			
+			// aapt resource value: 0x7f050276
+			public const int addparticipants = 2131034742;
+			
+			// aapt resource value: 0x7f050277
+			public const int authorizationtokeninvalid = 2131034743;
+			
+			// aapt resource value: 0x7f050278
+			public const int btn_add = 2131034744;
+			
+			// aapt resource value: 0x7f050279
+			public const int btn_update = 2131034745;
+			
+			// aapt resource value: 0x7f05027a
+			public const int cancel = 2131034746;
+			
+			// aapt resource value: 0x7f05027b
+			public const int choosefavorite = 2131034747;
+			
+			// aapt resource value: 0x7f05027c
+			public const int contactnotfound = 2131034748;
+			
+			// aapt resource value: 0x7f05027d
+			public const int create_event_activity_title = 2131034749;
+			
+			// aapt resource value: 0x7f05027e
+			public const int dateisfull = 2131034750;
+			
+			// aapt resource value: 0x7f05027f
+			public const int doubletaptextaddingcalendareventsinstruction = 2131034751;
+			
+			// aapt resource value: 0x7f050280
+			public const int edit_event_title = 2131034752;
+			
+			// aapt resource value: 0x7f050281
+			public const int edit_yourself = 2131034753;
+			
+			// aapt resource value: 0x7f050282
+			public const int edittextaddingcalendareventsinstruction = 2131034754;
+			
+			// aapt resource value: 0x7f050283
+			public const int emailaddressalreadyexists = 2131034755;
+			
+			// aapt resource value: 0x7f050284
+			public const int emailaddressnotfound = 2131034756;
+			
+			// aapt resource value: 0x7f050285
+			public const int ev_participant_added_groups = 2131034757;
+			
+			// aapt resource value: 0x7f050286
+			public const int event_cancel_confirmation = 2131034758;
+			
+			// aapt resource value: 0x7f050287
+			public const int event_cancel_title = 2131034759;
+			
+			// aapt resource value: 0x7f050288
+			public const int event_date_title = 2131034760;
+			
+			// aapt resource value: 0x7f050289
+			public const int event_detail_participant = 2131034761;
+			
+			// aapt resource value: 0x7f05028a
+			public const int event_edit_step_date_time_header = 2131034762;
+			
+			// aapt resource value: 0x7f05028b
+			public const int event_edit_title = 2131034763;
+			
+			// aapt resource value: 0x7f05028c
+			public const int event_option_details = 2131034764;
+			
+			// aapt resource value: 0x7f05028d
+			public const int event_option_period = 2131034765;
+			
+			// aapt resource value: 0x7f05028e
+			public const int event_remove_title = 2131034766;
+			
+			// aapt resource value: 0x7f05028f
+			public const int event_remove_warning = 2131034767;
+			
+			// aapt resource value: 0x7f050290
+			public const int event_title_date = 2131034768;
+			
+			// aapt resource value: 0x7f050291
+			public const int eventnotsent = 2131034769;
+			
+			// aapt resource value: 0x7f050292
+			public const int extra_message_title = 2131034770;
+			
+			// aapt resource value: 0x7f050293
+			public const int extra_msg_text = 2131034771;
+			
+			// aapt resource value: 0x7f050294
+			public const int extra_msg_type_general = 2131034772;
+			
+			// aapt resource value: 0x7f050295
+			public const int extra_msg_type_reminder = 2131034773;
+			
+			// aapt resource value: 0x7f050296
+			public const int extra_msg_type_updated_info = 2131034774;
+			
+			// aapt resource value: 0x7f050297
+			public const int firstaddonlyinstruction = 2131034775;
+			
+			// aapt resource value: 0x7f050298
+			public const int general_cancel = 2131034776;
+			
+			// aapt resource value: 0x7f050299
+			public const int general_event = 2131034777;
+			
+			// aapt resource value: 0x7f05029a
+			public const int general_ok = 2131034778;
+			
+			// aapt resource value: 0x7f05029b
+			public const int global_cancel = 2131034779;
+			
+			// aapt resource value: 0x7f05029c
+			public const int global_remove = 2131034780;
+			
+			// aapt resource value: 0x7f05029d
+			public const int groupinuse = 2131034781;
+			
+			// aapt resource value: 0x7f05029e
+			public const int groupnotfound = 2131034782;
+			
+			// aapt resource value: 0x7f05029f
+			public const int information = 2131034783;
+			
+			// aapt resource value: 0x7f0502a0
+			public const int invalidpassword = 2131034784;
+			
+			// aapt resource value: 0x7f0502a1
+			public const int invalidrequest = 2131034785;
+			
+			// aapt resource value: 0x7f0502a2
+			public const int invalidscore = 2131034786;
+			
+			// aapt resource value: 0x7f0502a3
+			public const int logout = 2131034787;
+			
+			// aapt resource value: 0x7f0502a4
+			public const int logout_question = 2131034788;
+			
+			// aapt resource value: 0x7f0502a5
+			public const int maxperparticipantexceeded = 2131034789;
+			
+			// aapt resource value: 0x7f0502a6
+			public const int messagenotfound = 2131034790;
+			
+			// aapt resource value: 0x7f0502a7
+			public const int moveinstruction = 2131034791;
+			
+			// aapt resource value: 0x7f0502a8
+			public const int nextx = 2131034792;
+			
+			// aapt resource value: 0x7f0502a9
+			public const int no = 2131034793;
+			
+			// aapt resource value: 0x7f0502aa
+			public const int ok = 2131034794;
+			
+			// aapt resource value: 0x7f0502ab
+			public const int participant_title = 2131034795;
+			
+			// aapt resource value: 0x7f0502ac
+			public const int participants_title = 2131034796;
+			
+			// aapt resource value: 0x7f0502ad
+			public const int planner_title = 2131034797;
+			
+			// aapt resource value: 0x7f0502ae
+			public const int planner_today = 2131034798;
+			
+			// aapt resource value: 0x7f0502af
+			public const int potentialtimes = 2131034799;
+			
+			// aapt resource value: 0x7f0502b0
+			public const int primaryemailaddresscannotberemoved = 2131034800;
+			
+			// aapt resource value: 0x7f0502b1
+			public const int remove = 2131034801;
+			
+			// aapt resource value: 0x7f0502b2
+			public const int remove_email_address = 2131034802;
+			
+			// aapt resource value: 0x7f0502b3
+			public const int remove_email_address_question = 2131034803;
+			
+			// aapt resource value: 0x7f0502b4
+			public const int search = 2131034804;
+			
+			// aapt resource value: 0x7f0502b5
+			public const int settings = 2131034805;
+			
+			// aapt resource value: 0x7f0502b6
+			public const int singletaptextaddingcalendareventsinstruction = 2131034806;
+			
+			// aapt resource value: 0x7f0502b7
+			public const int step_save_event = 2131034807;
+			
+			// aapt resource value: 0x7f0502b8
+			public const int step_send_event = 2131034808;
+			
+			// aapt resource value: 0x7f0502b9
+			public const int support = 2131034809;
+			
+			// aapt resource value: 0x7f0502ba
+			public const int templates_category_title = 2131034810;
+			
+			// aapt resource value: 0x7f0502bb
+			public const int tit_edit_event_category = 2131034811;
+			
+			// aapt resource value: 0x7f0502bc
+			public const int tit_edit_event_dates = 2131034812;
+			
+			// aapt resource value: 0x7f0502bd
+			public const int tit_eventedit_participant_group = 2131034813;
+			
+			// aapt resource value: 0x7f0502be
+			public const int yes = 2131034814;
+			
 		}
 		
 	}

@@ -466,6 +466,144 @@ namespace Zenriria {
 			
 			private Layout() {
 			}
+			// aapt resource value: 0x7f03008f
+			public const int CalendarFeed = 2130903183;
+			
+			// aapt resource value: 0x7f030090
+			public const int Container = 2130903184;
+			
+			// aapt resource value: 0x7f030091
+			public const int EventCalendar = 2130903185;
+			
+			// aapt resource value: 0x7f030092
+			public const int EventEditActivities = 2130903186;
+			
+			// aapt resource value: 0x7f030093
+			public const int EventEditLayout = 2130903187;
+			
+			// aapt resource value: 0x7f030094
+			public const int EventEditMessage = 2130903188;
+			
+			// aapt resource value: 0x7f030095
+			public const int EventEditStepContactListCell = 2130903189;
+			
+			// aapt resource value: 0x7f030096
+			public const int EventEditStepContactListFragment = 2130903190;
+			
+			// aapt resource value: 0x7f030097
+			public const int EventEditStepLocationsSearchFragment = 2130903191;
+			
+			// aapt resource value: 0x7f030098
+			public const int EventEditStepType = 2130903192;
+			
+			// aapt resource value: 0x7f030099
+			public const int EventExtraMessage = 2130903193;
+			
+			// aapt resource value: 0x7f03009a
+			public const int GenericScrollingView = 2130903194;
+			
+			// aapt resource value: 0x7f03009b
+			public const int GridViewItem4ImageText = 2130903195;
+			
+			// aapt resource value: 0x7f03009c
+			public const int Information = 2130903196;
+			
+			// aapt resource value: 0x7f03009d
+			public const int LayoutEditContactUserInfo = 2130903197;
+			
+			// aapt resource value: 0x7f03009e
+			public const int LayoutEditGroup = 2130903198;
+			
+			// aapt resource value: 0x7f03009f
+			public const int LoginActivity = 2130903199;
+			
+			// aapt resource value: 0x7f0300a0
+			public const int LoginFragment = 2130903200;
+			
+			// aapt resource value: 0x7f0300a1
+			public const int LoginPageElement = 2130903201;
+			
+			// aapt resource value: 0x7f0300a2
+			public const int LoginView = 2130903202;
+			
+			// aapt resource value: 0x7f0300a3
+			public const int LoginWithEmail = 2130903203;
+			
+			// aapt resource value: 0x7f0300a4
+			public const int PersonAdapter = 2130903204;
+			
+			// aapt resource value: 0x7f0300a5
+			public const int SingleTextCell = 2130903205;
+			
+			// aapt resource value: 0x7f0300a6
+			public const int SingleTextView = 2130903206;
+			
+			// aapt resource value: 0x7f0300a7
+			public const int SpinnerItem = 2130903207;
+			
+			// aapt resource value: 0x7f0300a8
+			public const int SpinnerItemDetailSmall = 2130903208;
+			
+			// aapt resource value: 0x7f0300a9
+			public const int Tab_Calendar = 2130903209;
+			
+			// aapt resource value: 0x7f0300aa
+			public const int Tab_Events = 2130903210;
+			
+			// aapt resource value: 0x7f0300ab
+			public const int Tab_Settings = 2130903211;
+			
+			// aapt resource value: 0x7f0300ac
+			public const int dp_quickstart_step3 = 2130903212;
+			
+			// aapt resource value: 0x7f0300ad
+			public const int even_edit_summary_layout = 2130903213;
+			
+			// aapt resource value: 0x7f0300ae
+			public const int event_cancel_layout = 2130903214;
+			
+			// aapt resource value: 0x7f0300af
+			public const int event_category_item = 2130903215;
+			
+			// aapt resource value: 0x7f0300b0
+			public const int event_edit_date_cell = 2130903216;
+			
+			// aapt resource value: 0x7f0300b1
+			public const int event_edit_invite_contact_cell = 2130903217;
+			
+			// aapt resource value: 0x7f0300b2
+			public const int event_edit_step_category = 2130903218;
+			
+			// aapt resource value: 0x7f0300b3
+			public const int event_edit_step_other = 2130903219;
+			
+			// aapt resource value: 0x7f0300b4
+			public const int event_edit_step_participants_contact_item = 2130903220;
+			
+			// aapt resource value: 0x7f0300b5
+			public const int event_edit_text_cell = 2130903221;
+			
+			// aapt resource value: 0x7f0300b6
+			public const int fragment_event_category = 2130903222;
+			
+			// aapt resource value: 0x7f0300b7
+			public const int fragment_event_create_invite = 2130903223;
+			
+			// aapt resource value: 0x7f0300b8
+			public const int fragment_event_edit_add_participant = 2130903224;
+			
+			// aapt resource value: 0x7f0300b9
+			public const int fragment_event_edit_dates = 2130903225;
+			
+			// aapt resource value: 0x7f0300ba
+			public const int login = 2130903226;
+			
+			// aapt resource value: 0x7f0300bb
+			public const int loginconfirmation = 2130903227;
+			
+			// aapt resource value: 0x7f0300bc
+			public const int widget_event_edit_summary_header = 2130903228;
+			
 		}
 	}
 }

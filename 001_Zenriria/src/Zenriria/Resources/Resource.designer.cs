@@ -1517,6 +1517,510 @@ namespace Zenriria
 			public const int wrap_content = 2131361798;
 			
 			public const int yesButton = 2131362479;
+			public const int AddDateImage = 2131362548;
+			
+			public const int AddedParticipantsTextView = 2131362549;
+			
+			public const int AllDayGridRelativeLayout = 2131362550;
+			
+			public const int AllDayRelativeLayout = 2131362551;
+			
+			public const int AllDayTextRelativeLayout = 2131362552;
+			
+			public const int BlankLayoutListLinearLayout = 2131362553;
+			
+			public const int BlankScrollingLinearLayout = 2131362554;
+			
+			public const int BodyEditText = 2131362555;
+			
+			public const int CalendarAllDayRelativeLayout = 2131362556;
+			
+			public const int CalendarDaysOfWeekRelativeLayout = 2131362557;
+			
+			public const int CalendarGridRelativeLayout = 2131362558;
+			
+			public const int CalendarHoursRelativeLayout = 2131362559;
+			
+			public const int CalendarScrollView = 2131362560;
+			
+			public const int CalendarWeekDateRelativeLayout = 2131362561;
+			
+			public const int CategoryGridLayout = 2131362562;
+			
+			public const int CheckImage = 2131362563;
+			
+			public const int ContactEmailTextView = 2131362564;
+			
+			public const int ContactNameTextView = 2131362565;
+			
+			public const int ContactsImageView = 2131362566;
+			
+			public const int ContactsListView = 2131362567;
+			
+			public const int ContactsSearchView = 2131362568;
+			
+			public const int DateCellDetailsLinearLayout = 2131362569;
+			
+			public const int DateLabelTextView = 2131362570;
+			
+			public const int DatesHeaderTextView = 2131362571;
+			
+			public const int DatesLabelTextView = 2131362572;
+			
+			public const int DatesRelativeLayout = 2131362573;
+			
+			public const int DeleteButton = 2131362574;
+			
+			public const int DraroFenendarRelativeLayout = 2131362575;
+			
+			public const int Duration1HalfTextView = 2131362576;
+			
+			public const int Duration1hTextView = 2131362577;
+			
+			public const int Duration2hTextView = 2131362578;
+			
+			public const int Duration30mTextView = 2131362579;
+			
+			public const int DurationDayTextView = 2131362580;
+			
+			public const int DurationLinearLayout = 2131362581;
+			
+			public const int DurationOtherTextView = 2131362582;
+			
+			public const int EditContactEmailAddressEditText = 2131362583;
+			
+			public const int EditContactGroupsContainer = 2131362584;
+			
+			public const int EditContactListView = 2131362585;
+			
+			public const int EditContactNameContainer = 2131362586;
+			
+			public const int EditContactNameEditText = 2131362587;
+			
+			public const int EditGroupGroupNameContainer = 2131362588;
+			
+			public const int EditGroupListView = 2131362589;
+			
+			public const int EditGroupNameEditText = 2131362590;
+			
+			public const int EditGroupSelectContactsContainer = 2131362591;
+			
+			public const int EmailAddressEditText = 2131362592;
+			
+			public const int EmailRelativeLayout = 2131362593;
+			
+			public const int EventEditDateCellDeleteImageButton = 2131362594;
+			
+			public const int EventEditDateCellDetails = 2131362595;
+			
+			public const int EventEditDateCellMonth = 2131362596;
+			
+			public const int EventEditDatesLinearLayout = 2131362597;
+			
+			public const int FacebookRelativeLayout = 2131362598;
+			
+			public const int InfoBoxLayerRelativeLayout = 2131362599;
+			
+			public const int InvitationsSentTextView = 2131362600;
+			
+			public const int LeftArrowImageButton = 2131362601;
+			
+			public const int LoginPageElementView_Desc_Textview = 2131362602;
+			
+			public const int LoginPageElementView_Imageview = 2131362603;
+			
+			public const int LoginPageElementView_Title_Textview = 2131362604;
+			
+			public const int LoginView_ViewPagerContainer = 2131362605;
+			
+			public const int Login_Bullet1 = 2131362606;
+			
+			public const int Login_Bullet2 = 2131362607;
+			
+			public const int Login_Bullet3 = 2131362608;
+			
+			public const int Login_Bullet4 = 2131362609;
+			
+			public const int Login_submittext = 2131362610;
+			
+			public const int MailUsRelativeLayout = 2131362611;
+			
+			public const int MainDateTextView = 2131362612;
+			
+			public const int MainListView = 2131362613;
+			
+			public const int NameEditText = 2131362614;
+			
+			public const int OpenRegistrationCopyButton = 2131362615;
+			
+			public const int OpenRegistrationUrl = 2131362616;
+			
+			public const int OtherRelativeLayout = 2131362617;
+			
+			public const int OtherTextView = 2131362618;
+			
+			public const int ParentRelativeLayout = 2131362619;
+			
+			public const int ParticipantAddToList = 2131362620;
+			
+			public const int ParticipantEmailEditText = 2131362621;
+			
+			public const int ParticipantNameEditText = 2131362622;
+			
+			public const int ParticipantsLocalContactsAddressBook = 2131362623;
+			
+			public const int ParticipantsLocalContactsTextView = 2131362624;
+			
+			public const int ParticipantsZenririaContactsAddressbook = 2131362625;
+			
+			public const int ParticipantsZenririaGroupsAddressBook = 2131362626;
+			
+			public const int ParticipantsZenririaTextView = 2131362627;
+			
+			public const int PersonImageView = 2131362628;
+			
+			public const int PersonNameTextView = 2131362629;
+			
+			public const int PersonUsernameTextView = 2131362630;
+			
+			public const int RateUsRelativeLayout = 2131362631;
+			
+			public const int RightArrowImageButton = 2131362632;
+			
+			public const int SearchListView = 2131362633;
+			
+			public const int SearchLocationText = 2131362634;
+			
+			public const int ShareEventViaTextView = 2131362635;
+			
+			public const int SmsRelativeLayout = 2131362636;
+			
+			public const int SubscribeToCalendarFeedButton = 2131362637;
+			
+			public const int TextTextView = 2131362638;
+			
+			public const int Text_Cell_DetailText = 2131362639;
+			
+			public const int Text_Cell_MainText = 2131362640;
+			
+			public const int Text_Cell_image = 2131362641;
+			
+			public const int TwitterRelativeLayout = 2131362642;
+			
+			public const int TypeSpinner = 2131362643;
+			
+			public const int UserBox = 2131362644;
+			
+			public const int UserLabel = 2131362645;
+			
+			public const int WebsiteRelativeLayout = 2131362646;
+			
+			public const int WhatsappRelativeLayout = 2131362647;
+			
+			public const int arrowNext = 2131362648;
+			
+			public const int bottomBorder = 2131362649;
+			
+			public const int category_check = 2131362650;
+			
+			public const int category_description = 2131362651;
+			
+			public const int category_image = 2131362652;
+			
+			public const int category_list = 2131362653;
+			
+			public const int category_name = 2131362654;
+			
+			public const int cell_delete = 2131362655;
+			
+			public const int cell_details = 2131362656;
+			
+			public const int checkMark = 2131362657;
+			
+			public const int contentarea_layout_contentfragmentlayout = 2131362658;
+			
+			public const int contentarea_layout_messagebannerview = 2131362659;
+			
+			public const int delete_button = 2131362660;
+			
+			public const int detail1 = 2131362661;
+			
+			public const int display_name = 2131362662;
+			
+			public const int email = 2131362663;
+			
+			public const int email_login_close_page_imageview = 2131362664;
+			
+			public const int email_login_first_edit_imageview = 2131362665;
+			
+			public const int email_login_first_edittext = 2131362666;
+			
+			public const int email_login_have_account_button = 2131362667;
+			
+			public const int email_login_mainimageview = 2131362668;
+			
+			public const int email_login_scrollview = 2131362669;
+			
+			public const int email_login_scrollview_child_relativelayout = 2131362670;
+			
+			public const int email_login_second_edit_imageview = 2131362671;
+			
+			public const int email_login_second_edittext = 2131362672;
+			
+			public const int email_login_signup_button = 2131362673;
+			
+			public const int end_date_edittext = 2131362674;
+			
+			public const int end_date_tablerow = 2131362675;
+			
+			public const int end_time_edittext = 2131362676;
+			
+			public const int eventEditEditGeneralTypeImageView = 2131362677;
+			
+			public const int eventEditGeneralAppointmentTypeChevronImageView = 2131362678;
+			
+			public const int eventEditGeneralAppointmentTypeRelativeLayout = 2131362679;
+			
+			public const int eventEditGeneralEmailEditText = 2131362680;
+			
+			public const int eventEditGeneralHideParticipantsCheckBox = 2131362681;
+			
+			public const int eventEditGeneralHideParticipantsTextView = 2131362682;
+			
+			public const int eventEditGeneralNotificationCheckBox = 2131362683;
+			
+			public const int eventEditGeneralNotificationTextView = 2131362684;
+			
+			public const int eventEditGeneralOpenRegistrationCheckBox = 2131362685;
+			
+			public const int eventEditGeneralOpenRegistrationTextView = 2131362686;
+			
+			public const int eventEditGeneralOptionsLayout = 2131362687;
+			
+			public const int eventEditGeneralOrganizerEditText = 2131362688;
+			
+			public const int eventEditGeneralParticipantsChangeAvailabilityCheckBox = 2131362689;
+			
+			public const int eventEditGeneralParticipantsChangeAvailabilityRelativeLayout = 2131362690;
+			
+			public const int eventEditGeneralParticipantsChangeAvailabilityTextView = 2131362691;
+			
+			public const int eventEditGeneralShowOptionsTextView = 2131362692;
+			
+			public const int eventEditGeneralTypeRelativeLayout = 2131362693;
+			
+			public const int eventEditGeneralTypeTextView = 2131362694;
+			
+			public const int event_cancel_remark_reason = 2131362695;
+			
+			public const int event_dates_content = 2131362696;
+			
+			public const int event_dates_header = 2131362697;
+			
+			public const int event_description_row = 2131362698;
+			
+			public const int event_edit_description = 2131362699;
+			
+			public const int event_edit_label = 2131362700;
+			
+			public const int event_edit_location = 2131362701;
+			
+			public const int event_edit_max_date = 2131362702;
+			
+			public const int event_edit_max_participant = 2131362703;
+			
+			public const int event_edit_options_continuous_availability = 2131362704;
+			
+			public const int event_edit_options_continuous_availability_cb = 2131362705;
+			
+			public const int event_edit_options_hide_participants = 2131362706;
+			
+			public const int event_edit_options_hide_participants_cb = 2131362707;
+			
+			public const int event_edit_options_open_registration = 2131362708;
+			
+			public const int event_edit_options_open_registration_cb = 2131362709;
+			
+			public const int event_edit_options_send_reminders = 2131362710;
+			
+			public const int event_edit_options_send_reminders_cb = 2131362711;
+			
+			public const int event_edit_organizer_emailadress = 2131362712;
+			
+			public const int event_edit_organizer_name = 2131362713;
+			
+			public const int event_edit_participant_layout = 2131362714;
+			
+			public const int event_edit_subscription_view = 2131362715;
+			
+			public const int event_edit_summary_description_text = 2131362716;
+			
+			public const int event_edit_summary_picture = 2131362717;
+			
+			public const int event_edit_summary_title_text = 2131362718;
+			
+			public const int event_edit_type = 2131362719;
+			
+			public const int event_location_row = 2131362720;
+			
+			public const int event_newevent_category = 2131362721;
+			
+			public const int event_newevent_row = 2131362722;
+			
+			public const int event_newevent_row_title_date = 2131362723;
+			
+			public const int event_newevent_title = 2131362724;
+			
+			public const int event_participant_row_emailaddress = 2131362725;
+			
+			public const int event_participant_row_name = 2131362726;
+			
+			public const int event_participants_content = 2131362727;
+			
+			public const int eventeditadddate_enddate = 2131362728;
+			
+			public const int eventeditadddate_enddaterelativelayout = 2131362729;
+			
+			public const int eventeditadddate_enddaterl = 2131362730;
+			
+			public const int eventeditadddate_endtime = 2131362731;
+			
+			public const int eventeditadddate_endtimerl = 2131362732;
+			
+			public const int eventeditadddate_hasenddatecheckbox = 2131362733;
+			
+			public const int eventeditadddate_remarkedittext = 2131362734;
+			
+			public const int eventeditadddate_specifyenddaterelativelayout = 2131362735;
+			
+			public const int eventeditadddate_startdate = 2131362736;
+			
+			public const int eventeditadddate_startdaterl = 2131362737;
+			
+			public const int eventeditadddate_starttime = 2131362738;
+			
+			public const int eventeditadddate_starttimerl = 2131362739;
+			
+			public const int has_end_date_checkbox = 2131362740;
+			
+			public const int image = 2131362741;
+			
+			public const int imageview = 2131362742;
+			
+			public const int indentedBottomBorder = 2131362743;
+			
+			public const int invite_contact_delete = 2131362744;
+			
+			public const int invite_contact_emailaddress = 2131362745;
+			
+			public const int invite_contact_image = 2131362746;
+			
+			public const int invite_contact_name = 2131362747;
+			
+			public const int login_description_textview = 2131362748;
+			
+			public const int login_emailaddress_edittext = 2131362749;
+			
+			public const int login_emailbutton = 2131362750;
+			
+			public const int login_emailfragment_framelayout = 2131362751;
+			
+			public const int login_facebook_button = 2131362752;
+			
+			public const int login_facebookbutton = 2131362753;
+			
+			public const int login_facebooktext = 2131362754;
+			
+			public const int login_googlebutton = 2131362755;
+			
+			public const int login_googletext = 2131362756;
+			
+			public const int login_logo_imageview = 2131362757;
+			
+			public const int login_relativelayout = 2131362758;
+			
+			public const int loginconfirmation_continue_button = 2131362759;
+			
+			public const int loginconfirmation_edit_button = 2131362760;
+			
+			public const int loginconfirmation_emailaddress = 2131362761;
+			
+			public const int main_nextstep_button = 2131362762;
+			
+			public const int menu_archive = 2131362763;
+			
+			public const int menu_cancel = 2131362764;
+			
+			public const int menu_delete = 2131362765;
+			
+			public const int menu_edit = 2131362766;
+			
+			public const int menu_extramessage = 2131362767;
+			
+			public const int menu_refresh = 2131362768;
+			
+			public const int menu_setfinaldate = 2131362769;
+			
+			public const int menu_share = 2131362770;
+			
+			public const int participant_add = 2131362771;
+			
+			public const int participant_header_textview = 2131362772;
+			
+			public const int participant_list = 2131362773;
+			
+			public const int remark_edittext = 2131362774;
+			
+			public const int selectcontact_checkbox = 2131362775;
+			
+			public const int start_date_edittext = 2131362776;
+			
+			public const int start_time_edittext = 2131362777;
+			
+			public const int step_address_category_image = 2131362778;
+			
+			public const int step_address_description = 2131362779;
+			
+			public const int step_address_edit_button = 2131362780;
+			
+			public const int step_address_header = 2131362781;
+			
+			public const int step_address_title = 2131362782;
+			
+			public const int step_date_edit_button = 2131362783;
+			
+			public const int step_date_header = 2131362784;
+			
+			public const int step_date_list = 2131362785;
+			
+			public const int step_location_edit_button = 2131362786;
+			
+			public const int step_location_header = 2131362787;
+			
+			public const int step_location_header_bar = 2131362788;
+			
+			public const int step_location_list = 2131362789;
+			
+			public const int step_participant_edit_button = 2131362790;
+			
+			public const int step_participant_header = 2131362791;
+			
+			public const int step_participant_list = 2131362792;
+			
+			public const int tabtitle_calendar_textview = 2131362793;
+			
+			public const int tabtitle_event_textview = 2131362794;
+			
+			public const int tabtitle_settings_textview = 2131362795;
+			
+			public const int templates = 2131362796;
+			
+			public const int text1 = 2131362797;
+			
+			public const int textview = 2131362798;
+			
+			public const int topBorder = 2131362799;
+			
 		}
 	}
 }

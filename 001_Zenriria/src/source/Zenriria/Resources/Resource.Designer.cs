@@ -463,6 +463,21 @@ namespace Zenriria {
 			
 			private Color() {
 			}
+			// aapt resource value: 0x7f060020
+			public const int appBlack = 2131099680;
+			
+			// aapt resource value: 0x7f060021
+			public const int appGrayDark = 2131099681;
+			
+			// aapt resource value: 0x7f060022
+			public const int appGrayLight = 2131099682;
+			
+			// aapt resource value: 0x7f060023
+			public const int appWhite = 2131099683;
+			
+			// aapt resource value: 0x7f060024
+			public const int gridLayoutColor = 2131099684;
+			
 		}
 		
 		public class Dimension {
@@ -1626,6 +1641,75 @@ namespace Zenriria {
 			
 			private Drawable() {
 			}
+			// aapt resource value: 0x7f020166
+			public const int BigButton = 2130837862;
+			
+			// aapt resource value: 0x7f020167
+			public const int CellBorderSingle = 2130837863;
+			
+			// aapt resource value: 0x7f020168
+			public const int ColorGridBackground = 2130837864;
+			
+			// aapt resource value: 0x7f020169
+			public const int DoubleTap = 2130837865;
+			
+			// aapt resource value: 0x7f02016a
+			public const int EditCalendar = 2130837866;
+			
+			// aapt resource value: 0x7f02016b
+			public const int Lock = 2130837867;
+			
+			// aapt resource value: 0x7f02016c
+			public const int Mail = 2130837868;
+			
+			// aapt resource value: 0x7f02016d
+			public const int MoveCalendar = 2130837869;
+			
+			// aapt resource value: 0x7f02016e
+			public const int Planning = 2130837870;
+			
+			// aapt resource value: 0x7f02016f
+			public const int Seen = 2130837871;
+			
+			// aapt resource value: 0x7f020170
+			public const int SideSwipeLeftToRight = 2130837872;
+			
+			// aapt resource value: 0x7f020171
+			public const int SingleTap = 2130837873;
+			
+			// aapt resource value: 0x7f020172
+			public const int Unseen = 2130837874;
+			
+			// aapt resource value: 0x7f020173
+			public const int User = 2130837875;
+			
+			// aapt resource value: 0x7f020174
+			public const int conversation_item_background = 2130837876;
+			
+			// aapt resource value: 0x7f020175
+			public const int custom_button = 2130837877;
+			
+			// aapt resource value: 0x7f020176
+			public const int dashed_line = 2130837878;
+			
+			// aapt resource value: 0x7f020177
+			public const int ic_list_background = 2130837879;
+			
+			// aapt resource value: 0x7f020178
+			public const int list_calendar_date_background = 2130837880;
+			
+			// aapt resource value: 0x7f020179
+			public const int list_calendar_date_background_inactive = 2130837881;
+			
+			// aapt resource value: 0x7f02017a
+			public const int location_icon_48 = 2130837882;
+			
+			// aapt resource value: 0x7f02017b
+			public const int person_icon_48 = 2130837883;
+			
+			// aapt resource value: 0x7f02017c
+			public const int rounded_calendar_time_back_selected = 2130837884;
+			
 		}
 	}
 }
