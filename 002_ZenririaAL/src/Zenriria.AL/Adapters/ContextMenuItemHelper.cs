@@ -11,6 +11,7 @@ namespace Zenriria.AL
 	{
 		public const int _RemoveId = 1;
 		public const int _CancelId = 2;
+		public const int DeleteActionKey = _RemoveId;
 
 		public static IMenuItem CreateDelete(IContextMenu contextMenu)
 		{

@@ -9,14 +9,14 @@ namespace Zenriria.AL
 {
     public static class SherlockListFragmentExtensions
     {
-        public static void SetActivityTitle(this SherlockFragmentActivity activity, string title, bool homeUpEnabled, bool enabled = true)
+        public static void SetActivityTitle(this SherlockFragmentActivity activity, string title, bool setEventTitle = true, bool setActionbar = true)
         {
             if (activity == null)
                 return;
 			activity.SupportActionBar.Title = title;
-            activity.SupportActionBar.SetDisplayHomeAsUpEnabled(homeUpEnabled);
-            activity.SupportActionBar.SetHomeButtonEnabled(enabled);
-            activity.SupportActionBar.SetDisplayShowHomeEnabled(enabled);
+            activity.SupportActionBar.SetDisplayHomeAsUpEnabled(setEventTitle);
+            activity.SupportActionBar.SetHomeButtonEnabled(setActionbar);
+            activity.SupportActionBar.SetDisplayShowHomeEnabled(setActionbar);
             activity.SupportActionBar.SetDisplayShowHomeEnabled(false);
         }
 
@@ -29,6 +29,16 @@ namespace Zenriria.AL
             activity.SupportActionBar.SetHomeButtonEnabled(enabled);
             activity.SupportActionBar.SetDisplayShowHomeEnabled(enabled);
             activity.SupportActionBar.SetDisplayShowHomeEnabled(false);
+        }
+
+        public static string GetTranslation(this Context context, int identifier)
+        {
+            return LanguageHelper.GetTranslation(context, identifier);
+        }
+
+        public static void SetActivityTitle(this SherlockFragment fragment, int title, bool homeUpEnabled, bool enabled = true)
+        {
+            (fragment.Activity as SherlockFragmentActivity).SetActivityTitle(title, homeUpEnabled, enabled);
         }
 
         public static void HideKeyboard(this SherlockFragmentActivity activity)
