@@ -37,6 +37,7 @@ using Zenriria.Core.Services.UniversalLinking;
 using Zenriria.Core.Util.Presentation;
 using Zenriria.Core.ViewModels;
 using Zenriria.Core.ViewModels.Base;
+using Zenriria.Core.ViewModels.Main;
 
 namespace CoreHost
 {
@@ -99,6 +100,9 @@ namespace CoreHost
             {
                 if (vm is BaseViewModel viewModel)
                     viewModel.Interaction.Requested += (_, e) => OnInteraction(e.Value);
+                // Main's view opens its tabs (stacked here: Events, AddressBook, then Settings on top)
+                if (vm is MainViewModel main)
+                    Ui.Post(_ => main.ShowInitialViewModelsCommand.ExecuteAsync(), null);
             };
             Navigation.InitializeFailed += (vm, e) => Console.WriteLine($"[error] {vm.GetType().Name}.Initialize: {e.Message}");
             Navigation.AddPresentationHintHandler<CloseStackPresentationHint>(_ => CloseWizard());
@@ -120,7 +124,12 @@ namespace CoreHost
             return true;
         }
 
-        public void Settle() => Ui.RunUntilIdle();
+        // and while the current screen's task runs (its busy indicator), up to about ten seconds
+        public void Settle()
+        {
+            for (var i = 0; i < 70 && (i == 0 || (Current as BaseViewModel)?.TaskNotifier?.IsCompleted == false); i++)
+                Ui.RunUntilIdle();
+        }
 
         private void OnInteraction(InteractionModel interaction)
         {
@@ -189,13 +198,15 @@ namespace CoreHost
                 command.Execute(parameter);
         }
 
+        // PROPERTY of the view model, or #N: the text of the N-th row on screen (a text field typed into)
         private void Set(string name, string value)
         {
-            var property = Current.GetType().GetProperty(name);
+            var target = name.StartsWith("#") ? Items(Current).ElementAtOrDefault(int.Parse(name.Substring(1))) : Current;
+            var property = target?.GetType().GetProperty(name.StartsWith("#") ? "Text" : name);
             if (property == null || !property.CanWrite)
                 Console.WriteLine($"no settable property {name}");
             else
-                property.SetValue(Current, Convert(value, property.PropertyType));
+                property.SetValue(target, Convert(value, property.PropertyType));
         }
 
         private void Answer(string answer)

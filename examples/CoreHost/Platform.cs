@@ -11,6 +11,7 @@ using MvvmCross;
 using MvvmCross.Base;
 using MvvmCross.Navigation;
 using MvvmCross.Plugin.WebBrowser;
+using MvvmCross.ViewModels;
 using Platform.ICore.Permissions;
 using Platform.ICore.Services;
 using Platform.ICore.Services.Calendar;
@@ -27,6 +28,7 @@ using Zenriria.Core.Services.Notifications;
 using Zenriria.Core.Services.Notifications.Model;
 using Zenriria.Core.Services.UniversalLinking;
 using Zenriria.Core.ViewModels.Event.Detail;
+using Zenriria.Core.ViewModels.Home;
 using EssentialsPermission = Xamarin.Essentials.PermissionStatus;
 
 namespace CoreHost
@@ -154,7 +156,7 @@ namespace CoreHost
             Console.WriteLine($"[analytics] {eventId} {string.Join(" ", parameters.Select(p => $"{p.Key}={p.Value}"))}");
     }
 
-    /// <summary>Universal links and push messages open the organizer, participant or public event screen of a key.</summary>
+    /// <summary>Universal links and push messages open the organizer, participant or public event screen of a key; a social-login link signs in.</summary>
     public class EventLinkService : IUniversalLinkingService, IPushNotificationService
     {
         public void OpenUrl(string url)
@@ -163,6 +165,20 @@ namespace CoreHost
             var key = parts.Last();
             var kind = parts.Length > 1 ? parts[parts.Length - 2].ToLowerInvariant() : "";
             var navigation = Mvx.IoCProvider.Resolve<IMvxNavigationService>();
+            if (kind == "sociallogin")
+            {
+                // the social-login page's link back (wcl://sociallogin/KEY): a Home given the key, as MvvmCross hands a link's parameters to Init
+                var shown = (MvxNavigationService)navigation;
+                Action<IMvxViewModel> init = null;
+                init = vm =>
+                {
+                    shown.Showing -= init;
+                    ((HomeViewModel)vm).Init(key);
+                };
+                shown.Showing += init;
+                navigation.Navigate(typeof(HomeViewModel));
+                return;
+            }
             var target = kind == "organizer" ? typeof(OrganizerEventViewModel)
                 : kind == "participant" ? typeof(ParticipantEventViewModel)
                 : typeof(PublicEventViewModel);

@@ -60,6 +60,7 @@ namespace Zenriria.Server
             MapAccount(app, state);
             MapEvents(app, state);
             MapDrarofen(app, state);
+            PlannerApi.Map(app, state);
             return app;
         }
 

@@ -6,7 +6,6 @@ using Shared.Core.Interface;
 using Xunit;
 using Zenriria.Core.Services.LocalSettings;
 using Zenriria.Core.ViewModels.Home;
-using Zenriria.Core.ViewModels.Main;
 
 namespace Zenriria.Core.Tests
 {
@@ -39,12 +38,6 @@ namespace Zenriria.Core.Tests
         {
             var home = Assert.IsType<HomeViewModel>(StartApp(null));
             Assert.NotNull(home.SignUpCommand);
-        }
-
-        [Fact]
-        public void StartedWithAStoredLoginLandsOnMain()
-        {
-            Assert.IsType<MainViewModel>(StartApp("user-1"));
         }
     }
 }

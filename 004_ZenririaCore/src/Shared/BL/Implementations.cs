@@ -1,6 +1,7 @@
-// The maker's Shared.BL implementations (the Shared library isn't in the first commit). The local ones are
-// real: settings (language, sorts) and the account's stored identifier. The ones that call the planner API
-// are PLACEHOLDERS until its client is written (issues 13-15): they throw NotImplementedException.
+// The maker's Shared.BL implementations (the Shared library isn't in the first commit): the local settings
+// (language, sorts), the account (its session identifier stored in the local settings), e-mail addresses, the
+// address book and the helpdesk over the planner API SAL. The event BLs are PLACEHOLDERS until issues 14-15:
+// they throw NotImplementedException.
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
@@ -17,6 +18,7 @@ using Shared.Models.Event.Location;
 using Shared.Models.Locations;
 using Shared.Models.User;
 using Shared.Models.User.Actions.Password;
+using Shared.SAL.Interface;
 
 namespace Shared.BL.Implementation
 {
@@ -100,57 +102,100 @@ namespace Shared.BL.Implementation
 
     public class AddressBookBL : IAddressBookBL
     {
-        public Task<AddressBook> GetAddressBook() => throw Planner.NotWritten();
-        public Task EditContact(AddressBookContact contact) => throw Planner.NotWritten();
-        public Task EditGroup(AddressBookGroup group) => throw Planner.NotWritten();
-        public Task RemoveContact(AddressBookContact contact) => throw Planner.NotWritten();
-        public Task RemoveGroup(AddressBookGroup group) => throw Planner.NotWritten();
+        private readonly IAddressBookSAL _addressBookSAL;
+
+        public AddressBookBL(IAddressBookSAL addressBookSAL)
+        {
+            _addressBookSAL = addressBookSAL;
+        }
+
+        public Task<AddressBook> GetAddressBook() => _addressBookSAL.GetAddressBook();
+        public Task EditContact(AddressBookContact contact) => _addressBookSAL.EditContact(contact);
+        public Task EditGroup(AddressBookGroup group) => _addressBookSAL.EditGroup(group);
+        public Task RemoveContact(AddressBookContact contact) => _addressBookSAL.RemoveContact(contact.Id);
+        public Task RemoveGroup(AddressBookGroup group) => _addressBookSAL.RemoveGroup(group.Id);
     }
 
     public class EmailBL : IEmailBL
     {
-        public Task AddEmailAddress(string emailAddress) => throw Planner.NotWritten();
-        public Task EditEmailAdress(Email email, string newEmailAddress) => throw Planner.NotWritten();
-        public Task RemoveEmailAddress(Email email) => throw Planner.NotWritten();
-        public Task SetPrimaryEmailAddress(Email email) => throw Planner.NotWritten();
+        private readonly IAccountSAL _accountSAL;
+
+        public EmailBL(IAccountSAL accountSAL)
+        {
+            _accountSAL = accountSAL;
+        }
+
+        public Task AddEmailAddress(string emailAddress) => _accountSAL.AddEmailAddress(emailAddress);
+        public Task EditEmailAdress(Email email, string newEmailAddress) => _accountSAL.EditEmailAddress(email.EmailAddress, newEmailAddress);
+        public Task RemoveEmailAddress(Email email) => _accountSAL.RemoveEmailAddress(email.EmailAddress);
+        public Task SetPrimaryEmailAddress(Email email) => _accountSAL.SetPrimaryEmailAddress(email.EmailAddress);
     }
 
     public class HelpdeskBL : IHelpdeskBL
     {
-        public Task SendRequest(string message) => throw Planner.NotWritten();
+        private readonly IHelpdeskSAL _helpdeskSAL;
+
+        public HelpdeskBL(IHelpdeskSAL helpdeskSAL)
+        {
+            _helpdeskSAL = helpdeskSAL;
+        }
+
+        public Task SendRequest(string message) => _helpdeskSAL.SendRequest(message);
     }
 }
 
 namespace Shared.BL.Account
 {
-    using Shared.BL.Implementation;
+    using System.Net.Http;
+    using Shared.Core.Exceptions;
 
     public class AccountBL : IAccountBL
     {
         private readonly ILocalSettingsService _settings;
+        private readonly IAccountSAL _accountSAL;
 
-        public AccountBL(ILocalSettingsService settings)
+        public AccountBL(ILocalSettingsService settings, IAccountSAL accountSAL)
         {
             _settings = settings;
+            _accountSAL = accountSAL;
         }
 
         /// <summary>Whether a user identifier is stored (set by a login).</summary>
         public bool HasIdentifier() => !string.IsNullOrEmpty(_settings.GetString(LocalSettingsKeys.UserIdentifier));
 
-        // PLACEHOLDER: logged in = an identifier is stored; the session check against the planner API comes with its client
-        public Task<bool> IsLoggedIn() => Task.FromResult(HasIdentifier());
-
-        public Task Logout()
+        /// <summary>False with no stored identifier; else the server checks the session (DTPUnauthorizedException if it is refused).</summary>
+        public async Task<bool> IsLoggedIn()
         {
-            _settings.SetString(LocalSettingsKeys.UserIdentifier, null);
-            return Task.CompletedTask;
+            if (!HasIdentifier())
+                return false;
+            await _accountSAL.GetUser();
+            return true;
         }
 
-        public Task<User> GetUser() => throw Planner.NotWritten();
-        public Task ValidateSocialLogin(string guid) => throw Planner.NotWritten();
-        public Task<User> SaveUser(User user) => throw Planner.NotWritten();
-        public Task ForgotPassword(string email) => throw Planner.NotWritten();
-        public Task SetPassword(SetPassword setPassword) => throw Planner.NotWritten();
-        public Task<User> ActivateCalendarFeed(User user) => throw Planner.NotWritten();
+        private void Store(string identifier) => _settings.SetString(LocalSettingsKeys.UserIdentifier, identifier);
+
+        public async Task Login(string emailAddress, string password) => Store(await _accountSAL.Login(emailAddress, password));
+        public async Task Register(string name, string emailAddress) => Store(await _accountSAL.Register(name, emailAddress));
+        public async Task ValidateSocialLogin(string guid) => Store(await _accountSAL.ValidateSocialLogin(guid));
+
+        /// <summary>Ends the session on the server if it can, and forgets it here in any case.</summary>
+        public async Task Logout()
+        {
+            try
+            {
+                if (HasIdentifier())
+                    await _accountSAL.Logout();
+            }
+            catch (Exception e) when (e is DTPException || e is HttpRequestException)
+            {
+            }
+            Store(null);
+        }
+
+        public Task<User> GetUser() => _accountSAL.GetUser();
+        public Task<User> SaveUser(User user) => _accountSAL.SaveUser(user);
+        public Task ForgotPassword(string email) => _accountSAL.ForgotPassword(email);
+        public Task SetPassword(SetPassword setPassword) => _accountSAL.SetPassword(setPassword);
+        public Task<User> ActivateCalendarFeed(User user) => _accountSAL.ActivateCalendarFeed();
     }
 }

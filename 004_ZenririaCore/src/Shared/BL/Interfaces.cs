@@ -27,6 +27,8 @@ namespace Shared.BL.Interfaces
         Task ForgotPassword(string email);
         Task SetPassword(SetPassword setPassword);
         Task<User> ActivateCalendarFeed(User user);
+        Task Login(string emailAddress, string password);
+        Task Register(string name, string emailAddress);
     }
 
     public interface IEventBL

@@ -124,5 +124,7 @@ namespace Shared.IConfiguration
         string HelpDeskUrliOS { get; }
         bool HasAccountType { get; }
         string DeleteAccount { get; }
+        string PlannerApiUrl { get; }
+        string PlannerApiPublicKey { get; }
     }
 }

@@ -5,7 +5,7 @@ namespace Zenriria.Core.BrandSettings {
 
     public class BaseSettings : IConfigurationService {
         public virtual string Name => "Zenriria";
-        public virtual string Url => "https://planner.example";
+        public virtual string Url => System.Environment.GetEnvironmentVariable("ZENRIRIA_SERVER") ?? "https://planner.example";
         public string PlannerApiUrl => $"{this.Url}/api/v2/";
         public virtual string PlannerApiPublicKey => DeviceInfo.Platform == DevicePlatform.iOS ? "iphone@planner.example" : "android@planner.example";
         public virtual string PlannerApiPrivateKey => DeviceInfo.Platform == DevicePlatform.iOS ? "<PLANNER_API_PRIVATE_KEY_IOS>" : "<PLANNER_API_PRIVATE_KEY_ANDROID>";
@@ -13,8 +13,8 @@ namespace Zenriria.Core.BrandSettings {
 
         /*================================CONTENT=SERVICE=================================*/
 
-        public virtual string ContentServiceGraphQLUrl => "https://re.planner.example/graph";
-        public virtual string ContentServiceUrl => "https://re.planner.example/sgg/v2/api/";
+        public virtual string ContentServiceGraphQLUrl => (System.Environment.GetEnvironmentVariable("ZENRIRIA_SERVER") ?? "https://re.planner.example") + "/graph";
+        public virtual string ContentServiceUrl => (System.Environment.GetEnvironmentVariable("ZENRIRIA_SERVER") ?? "https://re.planner.example") + "/sgg/v2/api/";
         public virtual string ContentServicePublicKey => "planner.example";
         public virtual string ContentServicePrivateKey => "<CONTENT_SERVICE_PRIVATE_KEY>";
 

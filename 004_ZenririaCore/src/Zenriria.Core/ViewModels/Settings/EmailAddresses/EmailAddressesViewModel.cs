@@ -56,6 +56,14 @@ namespace Zenriria.Core.ViewModels.Settings.EmailAddresses
             TaskNotifier = SyterelNotifyTask.Create(async () => { await RefreshAsync(); }, HandleExceptionAsync);
         }
 
+        // back from the editor: the list shows the change
+        public override void ViewAppeared()
+        {
+            base.ViewAppeared();
+            if (User != null)
+                TaskNotifier = SyterelNotifyTask.Create(RefreshAsync, HandleExceptionAsync);
+        }
+
         public User User
         {
             get => _user;

@@ -175,7 +175,7 @@ namespace Zenriria.Core.ViewModels.Home
                 if (exception is DTPUnauthorizedException unauthorizedException)
                 {
                     if (!string.IsNullOrEmpty(unauthorizedException.Action) &&
-                        unauthorizedException.Action == "login_confirmation" && !Loaded)
+                        unauthorizedException.Action == "login_confirmation")
                     {
                         await NavigateAsync<RegisterViewModel>();
                     }
