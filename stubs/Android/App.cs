@@ -38,9 +38,18 @@ namespace Android.App
 	[AttributeUsage(AttributeTargets.Class)]
 	public sealed class ServiceAttribute : Attribute { }
 
+	[AttributeUsage(AttributeTargets.Class)]
+	public sealed class ApplicationAttribute : Attribute { }
+
+	// the app's [Application] class is made and created before its first activity (see Device.Run)
 	public class Application : Context
 	{
 		public static Context Context { get; } = new Application();
+
+		public Application() { }
+		protected Application(IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer) : base(javaReference, transfer) { }
+
+		public virtual void OnCreate() { }
 	}
 
 	public class Activity : Context

@@ -16,6 +16,9 @@ namespace Android.Content
 		public const string InputMethodService = "input_method", NotificationService = "notification", ClipboardService = "clipboard",
 			TelephonyService = "phone", VibratorService = "vibrator";
 
+		protected Context() { }
+		protected Context(IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer) : base(javaReference, transfer) { }
+
 		public virtual Resources Resources => Resources.App;
 		public AssetManager Assets { get; } = new AssetManager();
 		public virtual string PackageName => Resources.Package;

@@ -37,6 +37,9 @@ push KEY=VALUE ... | notification N | wait | quit";
 			Looper.MainLooper.Prepare();
 			var launcher = app.GetTypes().First(t => t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true);
 			var device = new Device(output);
+			var application = app.GetTypes().FirstOrDefault(t => typeof(Application).IsAssignableFrom(t) && t.GetCustomAttribute<ApplicationAttribute>() != null);
+			if (application != null)
+				((Application)Activator.CreateInstance(application, IntPtr.Zero, Android.Runtime.JniHandleOwnership.DoNotTransfer)).OnCreate();
 			Application.Context.StartActivity(launcher);
 			device.Settle();
 			device.Screen();
@@ -48,6 +51,7 @@ push KEY=VALUE ... | notification N | wait | quit";
 					device.Do(line.Trim());
 				} catch (Exception e) {
 					output.WriteLine("! " + e.GetType().Name + ": " + e.Message);
+					Console.Error.WriteLine(e);
 				}
 				device.Settle();
 				device.Screen();
@@ -100,15 +104,19 @@ push KEY=VALUE ... | notification N | wait | quit";
 		}
 
 		// a tap on a list row is an item click; elsewhere a click on the view or the nearest clickable parent
+		// (a list row when the tapped view is in one)
 		void Tap(View view)
 		{
-			if (rowOf.TryGetValue(view, out var list)) {
-				list.PerformItemClick(view, positionOf[view], list.Adapter?.GetItemId(positionOf[view]) ?? 0);
-				return;
-			}
 			if (view is EditText)
 				view.RequestFocus();
-			view.PerformClick();
+			for (var v = view; v != null; v = v.Parent) {
+				if (rowOf.TryGetValue(v, out var list)) {
+					list.PerformItemClick(v, positionOf[v], list.Adapter?.GetItemId(positionOf[v]) ?? 0);
+					return;
+				}
+				if (v.PerformClick())
+					return;
+			}
 		}
 
 		void Pick(AdapterView view, int position)
@@ -240,6 +248,13 @@ push KEY=VALUE ... | notification N | wait | quit";
 
 		int toastsShown, intentsShown, hitsShown;
 
+		// moved (e.g. slid away by an animation) by at least the screen's width or height
+		static bool OffScreen(View view)
+		{
+			var metrics = Resources.App.DisplayMetrics;
+			return Math.Abs(view.TranslationX) >= metrics.WidthPixels || Math.Abs(view.TranslationY) >= metrics.HeightPixels;
+		}
+
 		// a line per shown view: id name, type, text, checked, image; a list's rows below it
 		void Print(View view, int depth)
 		{
@@ -248,14 +263,16 @@ push KEY=VALUE ... | notification N | wait | quit";
 			shown.Add(view);
 			var line = new List<string> { view.GetType().Name };
 			if (Name(view) != null) line.Insert(0, Name(view));
-			if (view.Visibility == ViewStates.Invisible) {
-				output.WriteLine(new string(' ', 2 * depth) + string.Join(" ", line) + " (invisible)");
+			if (view.Visibility == ViewStates.Invisible || OffScreen(view)) {
+				output.WriteLine(new string(' ', 2 * depth) + string.Join(" ", line) + (view.Visibility == ViewStates.Invisible ? " (invisible)" : " (off screen)"));
 				return;
 			}
+			if (view.Selected) line.Add("(selected)");
 			if (!view.Enabled) line.Add("(disabled)");
 			if (view is CompoundButton box) line.Add(box.Checked ? "[x]" : "[ ]");
 			if (view is TextView text && (text.Text.Length > 0 || text.Hint != null)) line.Add(text.Text.Length > 0 ? "\"" + text.Text + "\"" : "(" + text.Hint + ")");
 			if (view is ImageView image && image.Image != null) line.Add("<" + image.Image + ">");
+			if (view.Background != null && view.Background.StartsWith("drawable/")) line.Add("[" + view.Background + "]");
 			if (view is Spinner spinner && spinner.SelectedItemPosition >= 0) line.Add("selected " + spinner.SelectedItemPosition);
 			output.WriteLine(new string(' ', 2 * depth) + string.Join(" ", line));
 			if (view is ViewGroup group)

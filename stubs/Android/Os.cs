@@ -12,6 +12,9 @@ namespace Android.OS
 
 	public static class Build
 	{
+		public static string Manufacturer { get; } = "unknown";
+		public static string Model { get; } = "stand-in";
+
 		// the Android version of the stand-in device: the setting ANDROID_SDK_INT (19, Android 4.4, when unset)
 		public static class VERSION
 		{
@@ -191,6 +194,10 @@ namespace Android.Graphics
 	public static class BitmapFactory
 	{
 		public static Bitmap DecodeResource(Android.Content.Res.Resources res, int id) => new Bitmap(null, res.GetDrawable(id).ToString());
+
+		// a picture file; null when there is none
+		public static Bitmap DecodeFile(string pathName) =>
+			System.IO.File.Exists(pathName) ? new Bitmap(System.IO.File.ReadAllBytes(pathName), null) : null;
 
 		public static Bitmap DecodeByteArray(byte[] data, int offset, int length) =>
 			data == null || length <= 0 ? null : new Bitmap(data.AsSpan(offset, length).ToArray(), null);

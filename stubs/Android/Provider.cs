@@ -92,6 +92,24 @@ namespace Android.Database
 
 namespace Android.Provider
 {
+	public static class ContactsContract
+	{
+		public static class CommonDataKinds
+		{
+			// the e-mail rows of the address book: content://com.android.contacts/data/emails
+			public static class Email
+			{
+				public static Uri ContentUri { get; } = Uri.Parse("content://com.android.contacts/data/emails");
+				public const string Address = "data1";
+
+				public static class InterfaceConsts
+				{
+					public const string DisplayName = "display_name", PhotoThumbnailUri = "photo_thumb_uri";
+				}
+			}
+		}
+	}
+
 	public static class CalendarContract
 	{
 		public static class Calendars

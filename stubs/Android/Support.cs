@@ -129,6 +129,8 @@ namespace Android.Support.V4.App
 			transaction.Commit();
 		}
 
+		public void Show(FragmentManager manager, string tag) => Show(manager.BeginTransaction(), tag);
+
 		public void Dismiss() => Dialog?.Dismiss();
 
 		public override void OnActivityCreated(Bundle savedInstanceState)

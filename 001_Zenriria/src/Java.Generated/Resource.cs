@@ -1,7 +1,6 @@
 #pragma warning disable 1591
 
 namespace Zenriria {
-	[global::System.CodeDom.Compiler.GeneratedCodeAttribute ("Xamarin.Android.Build.Tasks", "1.0.0.0")]
 	public partial class Resource {
 		public partial class String {
 			// aapt resource value: 0x7f050025
@@ -2120,6 +2119,100 @@ namespace Zenriria {
 			
 			// aapt resource value: 0x7f0502be
 			public const int yes = 2131034814;
+			
+			public const int Address = 2131034815;
+			
+			public const int DateStepTypeParticipantText = 2131034816;
+			
+			public const int DateStepTypePerDateMax = 2131034817;
+			
+			public const int DateStepTypePerParticipantMax = 2131034818;
+			
+			public const int DateStepTypeSubscriptionText = 2131034819;
+			
+			public const int DateText = 2131034820;
+			
+			public const int EventEditStepType = 2131034821;
+			
+			public const int EventEditSubscriptionCountHeader = 2131034822;
+			
+			public const int SaveChangesConfirmation = 2131034823;
+			
+			public const int YesAndSaveTheConcept = 2131034824;
+			
+			public const int YouNeedToInvite = 2131034825;
+			
+			public const int CancelWithoutSaving = 2131034826;
+			
+			public const int AllowReactionsAfterEndDate = 2131034827;
+			
+			public const int HideMoreOptions = 2131034828;
+			
+			public const int HideParticipantsFromOtherParticipants = 2131034829;
+			
+			public const int NotifyMeForEachReaction = 2131034830;
+			
+			public const int ParticipantsMayChangeTheirAvailability = 2131034831;
+			
+			public const int ShowMoreOptions = 2131034832;
+			
+			public const int AccountRefreshed = 2131034833;
+			
+			public const int EmailAddressAdded = 2131034834;
+			
+			public const int EmailAddressChanged = 2131034835;
+			
+			public const int EmailAddressRemoved = 2131034836;
+			
+			public const int EventListRefreshed = 2131034837;
+			
+			public const int EventArchived = 2131034838;
+			
+			public const int EventRefreshed = 2131034839;
+			
+			public const int EventRemoved = 2131034840;
+			
+			public const int DateScheduled = 2131034841;
+			
+			public const int DateClosed = 2131034842;
+			
+			public const int DateOpened = 2131034843;
+			
+			public const int FinalDateSetToast = 2131034844;
+			
+			public const int EventCancelledToast = 2131034845;
+			
+			public const int ExtraMessageSent = 2131034846;
+			
+			public const int ContactAdded = 2131034847;
+			
+			public const int ContactChanged = 2131034848;
+			
+			public const int ContactRemoved = 2131034849;
+			
+			public const int GroupAdded = 2131034850;
+			
+			public const int GroupChanged = 2131034851;
+			
+			public const int GroupRemoved = 2131034852;
+			
+			public const int EventDateAdded = 2131034853;
+			
+			public const int EventSaved = 2131034854;
+			
+			public const int EventUpdated = 2131034855;
+			
+			public const int TalmetiaAlertTitle = 2131034856;
+			
+			public const int TalmetiaAlertMessage = 2131034857;
+			
+			public const int TalmetiaInstall = 2131034858;
+			
+			public const int LoginConfirmationIntro = 2131034859;
+			
+			public const int LoginConfirmationOtherAddress = 2131034860;
+			
+			public const int LoginConfirmationContinue = 2131034861;
 			
 		}
 		

@@ -6,6 +6,7 @@ using Xamarin.ActionbarSherlockBinding.App;
 using Zenriria.BL;
 using Zenriria.Core;
 using Xamarin.ActionbarSherlockBinding.Views;
+using IMenuItem = Xamarin.ActionbarSherlockBinding.Views.IMenuItem;
 using Xamarin.ActionbarSherlockBinding.Widget;
 using Zenriria.Model;
 

@@ -4,6 +4,7 @@ using Android.Widget;
 using Zenriria.AL;
 using Xamarin.ActionbarSherlockBinding.App;
 using Xamarin.ActionbarSherlockBinding.Views;
+using IMenuItem = Xamarin.ActionbarSherlockBinding.Views.IMenuItem;
 using Xamarin.ActionbarSherlockBinding.Widget;
 using System;
 using Zenriria.BL;

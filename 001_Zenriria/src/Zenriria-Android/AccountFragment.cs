@@ -5,6 +5,7 @@ using Zenriria.AL;
 using Xamarin.ActionbarSherlockBinding.App;
 using Xamarin.ActionbarSherlockBinding.Widget;
 using Xamarin.ActionbarSherlockBinding.Views;
+using IMenuItem = Xamarin.ActionbarSherlockBinding.Views.IMenuItem;
 using Zenriria.BL;
 using Zenriria.Core;
 using Android.Content;

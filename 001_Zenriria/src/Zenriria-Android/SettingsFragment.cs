@@ -99,7 +99,7 @@ namespace Zenriria
 
 			fragment.PositiveEventHandler += async (sender, e) => {
 				try {
-					AnalyticsHelper.TrackEvent (Activity, "Account", "Logout", "");
+					AnalyticsHelper.TrackEvent (SherlockActivity, "Account", "Logout", "");
 					new AccountBL ().Logout ();
 					Activity.StartActivity (typeof(NewLoginActivity));
 					Activity.Finish ();

@@ -12,6 +12,7 @@ using Zenriria.Model;
 using Zenriria.AL;
 using Xamarin.ActionbarSherlockBinding.App;
 using Xamarin.ActionbarSherlockBinding.Views;
+using IMenuItem = Xamarin.ActionbarSherlockBinding.Views.IMenuItem;
 using Zenriria.AL.Exceptions;
 using Zenriria.AL.Infrastructure;
 using Android.Graphics;

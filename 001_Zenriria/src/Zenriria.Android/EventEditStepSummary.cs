@@ -125,7 +125,7 @@ namespace Zenriria
                 {
                     if (IsEditingExistingEvent)
                     {
-                        var eventEditStepOverview = new OLDEventEditStepGeneral();
+                        var eventEditStepOverview = new EventEditStepGeneral();
                         eventEditStepOverview.ShowNext = false;
                         eventEditStepOverview.ShowCancel = false;
                         eventEditStepOverview.ShowBack = true;
@@ -243,7 +243,7 @@ namespace Zenriria
                 {
                     if (IsEditingExistingEvent)
                     {
-                        var eventEditStepOverview = new OLDEventEditStepGeneral();
+                        var eventEditStepOverview = new EventEditStepGeneral();
                         eventEditStepOverview.ShowNext = false;
                         eventEditStepOverview.ShowCancel = false;
                         eventEditStepOverview.ShowBack = true;

@@ -150,7 +150,7 @@ namespace com.google.analytics.tracking.android
 		}
 	}
 
-	// one tracker for the app; hits are dispatched when the last started activity stops
+	// one tracker for the app; a started activity is a screen view; hits are dispatched when the last started activity stops
 	public class EasyTracker : Tracker
 	{
 		static EasyTracker instance;
@@ -158,7 +158,13 @@ namespace com.google.analytics.tracking.android
 
 		public static EasyTracker getInstance(Android.Content.Context ctx) => instance ??= new EasyTracker();
 
-		public void activityStart(Android.App.Activity activity) { started++; }
+		// automatic activity tracking: a screen view named after the activity's class
+		public void activityStart(Android.App.Activity activity)
+		{
+			started++;
+			set("&cd", activity.GetType().FullName);
+			send(MapBuilder.createAppView().build());
+		}
 
 		public void activityStop(Android.App.Activity activity)
 		{

@@ -13,6 +13,7 @@ using Zenriria.Activities.Event;
 
 using Xamarin.ActionbarSherlockBinding.App;
 using Xamarin.ActionbarSherlockBinding.Views;
+using IMenuItem = Xamarin.ActionbarSherlockBinding.Views.IMenuItem;
 
 namespace Zenriria
 {

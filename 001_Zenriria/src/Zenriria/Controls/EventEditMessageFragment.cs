@@ -11,6 +11,7 @@ using Zenriria.Model;
 
 using Xamarin.ActionbarSherlockBinding.App;
 using Xamarin.ActionbarSherlockBinding.Views;
+using IMenuItem = Xamarin.ActionbarSherlockBinding.Views.IMenuItem;
 
 namespace Zenriria
 {

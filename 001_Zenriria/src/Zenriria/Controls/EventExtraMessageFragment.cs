@@ -10,6 +10,7 @@ using Zenriria.Model;
 
 using Xamarin.ActionbarSherlockBinding.App;
 using Xamarin.ActionbarSherlockBinding.Views;
+using IMenuItem = Xamarin.ActionbarSherlockBinding.Views.IMenuItem;
 
 namespace Zenriria
 {

@@ -1737,7 +1737,7 @@ namespace Zenriria
 			
 			public const int checkMark = 2131362657;
 			
-			public const int contentarea_layout_contentfragmentlayout = 2131362658;
+			public const int contentarea_layout_contentfragmentlayout = fragment_container; // the one fragment container, under the name LoggedInActivity uses
 			
 			public const int contentarea_layout_messagebannerview = 2131362659;
 			
@@ -1947,21 +1947,21 @@ namespace Zenriria
 			
 			public const int main_nextstep_button = 2131362762;
 			
-			public const int menu_archive = 2131362763;
+			public const int menu_archive = global::Zenriria.AL.MenuItemHelper._ArchiveEventId; // the item MenuItemHelper adds
 			
-			public const int menu_cancel = 2131362764;
+			public const int menu_cancel = global::Zenriria.AL.MenuItemHelper._CancelEventId; // the item MenuItemHelper adds
 			
-			public const int menu_delete = 2131362765;
+			public const int menu_delete = global::Zenriria.AL.MenuItemHelper._DeleteEventId; // the item MenuItemHelper adds
 			
-			public const int menu_edit = 2131362766;
+			public const int menu_edit = global::Zenriria.AL.MenuItemHelper._EditEventId; // the item MenuItemHelper adds
 			
-			public const int menu_extramessage = 2131362767;
+			public const int menu_extramessage = global::Zenriria.AL.MenuItemHelper._ExtraMessageEventId; // the item MenuItemHelper adds
 			
-			public const int menu_refresh = 2131362768;
+			public const int menu_refresh = global::Zenriria.AL.MenuItemHelper._RefreshId; // the item MenuItemHelper adds
 			
-			public const int menu_setfinaldate = 2131362769;
+			public const int menu_setfinaldate = global::Zenriria.AL.MenuItemHelper._SetFinalDateId; // the item MenuItemHelper adds
 			
-			public const int menu_share = 2131362770;
+			public const int menu_share = global::Zenriria.AL.MenuItemHelper._EventShare; // the item MenuItemHelper adds
 			
 			public const int participant_add = 2131362771;
 			
@@ -2020,6 +2020,8 @@ namespace Zenriria
 			public const int textview = 2131362798;
 			
 			public const int topBorder = 2131362799;
+			
+			public const int cellEditTextEditText = 2131362800;
 			
 		}
 	}

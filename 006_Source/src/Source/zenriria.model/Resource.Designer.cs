@@ -377,6 +377,7 @@ namespace Zenriria.Model
 			public static int open_registration = 2131034443;
 			public static int open_registration_with_public_link = 2131034584;
 			public static int open_settings_app_and_go_to = 2131034182;
+			public static int @or = 2131034614;
 			public static int or_add_dates_manually = 2131034569;
 			public static int or_browse_your_calendar = 2131034571;
 			public static int other_suggestion = 2131034594;

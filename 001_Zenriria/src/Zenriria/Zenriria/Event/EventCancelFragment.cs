@@ -7,6 +7,7 @@ using Android.Views;
 using Android.Widget;
 using Zenriria.Model;
 using Xamarin.ActionbarSherlockBinding.Views;
+using IMenuItem = Xamarin.ActionbarSherlockBinding.Views.IMenuItem;
 using Zenriria.AL;
 using Zenriria.BL;
 using Zenriria.Core;

@@ -40,7 +40,7 @@ namespace Zenriria.AL
         public const int _Next = 70;
         public const int _Share = 80;
         // the names that the app's screens use for the same ids
-        public const int SetFinalDateMenuId = _SetFinalDateId, AcceptID = _CreateAcceptId, RefreshID = _RefreshId, RefreshMenuId = _RefreshId,
+        public const int SetFinalDateMenuId = _SetFinalDateSave, AcceptID = _CreateAcceptId, RefreshID = _RefreshId, RefreshMenuId = _RefreshId,
             SaveActionKey = _EventEditSave, SaveAsConceptActionKey = _EventEditSaveConcept, RemoveActionKey = _RemoveId;
         
         public static IMenuItem CreateNextButton(IMenu menu)

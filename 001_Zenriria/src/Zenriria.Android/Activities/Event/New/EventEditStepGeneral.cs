@@ -14,7 +14,7 @@ using Xamarin. ActionbarSherlockBinding.App;
 
 namespace Zenriria
 {
-    public class OLDEventEditStepGeneral : EventEditStepBase
+    public class EventEditStepGeneral : EventEditStepBase
 	{
 		BaseAdvancedAdapter Adapter;
 		ListView ListView;
@@ -54,7 +54,7 @@ namespace Zenriria
 		
 		private CheckBox ParticipantsChangeAvailabilityCheckBox { get; set; }
 
-		public OLDEventEditStepGeneral()
+		public EventEditStepGeneral()
 		{
 			this.ShowNext = true;
 

@@ -8,6 +8,7 @@ using Android.Views;
 using Zenriria.AL;
 using Xamarin.ActionbarSherlockBinding.App;
 using Xamarin.ActionbarSherlockBinding.Views;
+using IMenuItem = Xamarin.ActionbarSherlockBinding.Views.IMenuItem;
 using Xamarin.ActionbarSherlockBinding.Graphics.Drawable;
 using DDay.iCal.Serialization.iCalendar;
 using Zenriria.BL;

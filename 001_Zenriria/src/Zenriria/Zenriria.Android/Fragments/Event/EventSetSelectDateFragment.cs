@@ -10,6 +10,7 @@ using Zenriria.Model;
 using Zenriria.Core;
 using Xamarin.ActionbarSherlockBinding.App;
 using Xamarin.ActionbarSherlockBinding.Views;
+using IMenuItem = Xamarin.ActionbarSherlockBinding.Views.IMenuItem;
 using Android.Views;
 using Zenriria.AL.Resources;
 

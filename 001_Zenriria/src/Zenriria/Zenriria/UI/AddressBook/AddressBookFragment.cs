@@ -13,6 +13,7 @@ using Zenriria.BL;
 using Xamarin.ActionbarSherlockBinding.App;
 using Android.Text.Style;
 using Xamarin.ActionbarSherlockBinding.Views;
+using IMenuItem = Xamarin.ActionbarSherlockBinding.Views.IMenuItem;
 
 namespace Zenriria
 {
@@ -37,7 +38,7 @@ namespace Zenriria
             ListView = view.FindViewById<ListView>(Resource.Id.MainListView);
             ListView.ItemClick += (sender, e) => 
             {
-				Adapter.Cells[e.Position]();
+				Adapter.Cells[e.Position].OnClick();
             };
 			
 			return view;

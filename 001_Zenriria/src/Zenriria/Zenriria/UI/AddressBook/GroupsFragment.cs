@@ -39,7 +39,7 @@ namespace Zenriria
             ListView = view.FindViewById<ListView>(Resource.Id.MainListView);
             ListView.ItemClick += (sender, e) =>
             {
-                Adapter.Cells[e.Position]();
+                Adapter.Cells[e.Position].OnClick();
             };
 
             return view;

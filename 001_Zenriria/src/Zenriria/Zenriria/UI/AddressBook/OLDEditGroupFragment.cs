@@ -13,6 +13,7 @@ using Android.Views.InputMethods;
 using Xamarin.ActionbarSherlockBinding.App;
 using Android.Support.V4.App;
 using Xamarin.ActionbarSherlockBinding.Views;
+using IMenuItem = Xamarin.ActionbarSherlockBinding.Views.IMenuItem;
 using Android.Graphics;
 
 namespace Zenriria
