@@ -28,7 +28,9 @@ using Zenriria.Core;
 using Zenriria.Core.BrandSettings;
 using Zenriria.Core.Models;
 using Zenriria.Core.Models.Message;
+using Zenriria.Core.Models.Message.AddToAgenda;
 using Zenriria.Core.Models.Message.Alert;
+using Zenriria.Core.Models.Message.Share;
 using Zenriria.Core.Models.Sections;
 using Zenriria.Core.Services;
 using Zenriria.Core.Services.Notifications;
@@ -72,6 +74,7 @@ namespace CoreHost
         public MvxNavigationService Navigation { get; } = new MvxNavigationService();
         public ConsoleDialogService Dialogs { get; } = new ConsoleDialogService();
         public InteractionModel LastInteraction { get; private set; }
+        public FileCalendarService Calendar { get; } = new FileCalendarService();
 
         public IMvxViewModel Current => Navigation.Current;
 
@@ -86,7 +89,7 @@ namespace CoreHost
             var network = new ConsoleNetworkService();
             ioc.RegisterSingleton<INetworkService>(network);
             ioc.RegisterSingleton<IMvxWebBrowserTask>(network);
-            ioc.RegisterSingleton<ICalendarService>(new FileCalendarService());
+            ioc.RegisterSingleton<ICalendarService>(Calendar);
             ioc.RegisterSingleton<IContactsService>(new FileContactsService());
             ioc.RegisterSingleton<IOpenAppService>(new UrlOpenAppService());
             ioc.RegisterSingleton<ILocationsService>(new DeviceLocationsService());
@@ -116,12 +119,16 @@ namespace CoreHost
             Settle();
         }
 
-        // a wizard is the run of step view models on top of the stack
-        private async Task<bool> CloseWizard()
+        // the wizard (its step view models) and the action screens opened over an event, which the platform dismisses
+        // once the call that asked for it has gone on (so that their results reach the screens that wait for them)
+        private Task<bool> CloseWizard()
         {
-            while (Current is BaseStepViewModel)
-                await Navigation.Close(Current);
-            return true;
+            Ui.Post(async _ =>
+            {
+                foreach (var vm in Navigation.Stack.Where(vm => vm is BaseStepViewModel || vm.GetType().Namespace.StartsWith("Zenriria.Core.ViewModels.Event.Actions")).Reverse().ToList())
+                    await Navigation.Close(vm);
+            }, null);
+            return Task.FromResult(true);
         }
 
         // and while the current screen's task runs (its busy indicator), up to about ten seconds
@@ -135,6 +142,11 @@ namespace CoreHost
         {
             LastInteraction = interaction;
             Console.WriteLine($"[interaction] {Describe(interaction)}");
+            if (interaction is InteractionShareModel share)
+                Console.WriteLine($"[share] {share.Model?.Url}");
+            // the platform's "add to calendar" sheet, confirmed
+            if (interaction is InteractionAddToAgendaModel agenda)
+                Calendar.Add(agenda.Start, agenda.End ?? agenda.Start.AddHours(1), agenda.Title);
         }
 
         /// <summary>Runs one typed command; false on quit.</summary>
@@ -183,8 +195,11 @@ namespace CoreHost
 
         private void Run(string name, string arg)
         {
-            var property = Current.GetType().GetProperty(name);
-            if (!(property?.GetValue(Current) is ICommand command))
+            var target = Target(ref name, "Command");
+            if (name.StartsWith("#") && arg == null)
+                arg = name.Split('.')[0];
+            var property = target?.GetType().GetProperty(name.Split('.').Last());
+            if (!(property?.GetValue(target) is ICommand command))
             {
                 Console.WriteLine($"no command {name}");
                 return;
@@ -198,11 +213,27 @@ namespace CoreHost
                 command.Execute(parameter);
         }
 
-        // PROPERTY of the view model, or #N: the text of the N-th row on screen (a text field typed into)
+        // the view model, or for #N[.PROPERTY] the N-th row on screen (PROPERTY defaulting to the given one)
+        private object Target(ref string name, string property)
+        {
+            if (!name.StartsWith("#"))
+                return Current;
+            var parts = name.Substring(1).Split('.');
+            name = "#" + parts[0] + "." + (parts.Length > 1 ? parts[1] : property);
+            return Items(Current).ElementAtOrDefault(int.Parse(parts[0]));
+        }
+
+        // PROPERTY of the view model, or #N: the text of the N-th row on screen (a text field typed into), #N.PROPERTY another of its properties
         private void Set(string name, string value)
         {
-            var target = name.StartsWith("#") ? Items(Current).ElementAtOrDefault(int.Parse(name.Substring(1))) : Current;
-            var property = target?.GetType().GetProperty(name.StartsWith("#") ? "Text" : name);
+            // field: the text field of the open alert
+            if (name == "field" && LastInteraction is InteractionAlertModel alert && alert.TextFields?.Count > 0)
+            {
+                alert.TextFields[0].Text = value;
+                return;
+            }
+            var target = Target(ref name, "Text");
+            var property = target?.GetType().GetProperty(name.Split('.').Last());
             if (property == null || !property.CanWrite)
                 Console.WriteLine($"no settable property {name}");
             else
@@ -247,7 +278,7 @@ namespace CoreHost
             return item;
         }
 
-        private static IEnumerable<object> Items(object viewModel) =>
+        public static IEnumerable<object> Items(object viewModel) =>
             Collections(viewModel).SelectMany(c => c.Value.Cast<object>().SelectMany(i => i is ISection s ? s.Rows.Cast<object>() : new[] { i }));
 
         private static IEnumerable<KeyValuePair<string, IEnumerable>> Collections(object viewModel) =>

@@ -75,7 +75,7 @@ namespace CoreHost
             Alert(title, message, yesButton, noButton, action);
     }
 
-    /// <summary>The device calendar: ZENRIRIA_CALENDAR names a file of lines "start;end;title" (yyyy-MM-dd HH:mm).</summary>
+    /// <summary>The device calendar: ZENRIRIA_CALENDAR names a file of lines "start;end;title" (yyyy-MM-dd HH:mm); an event added is a line more.</summary>
     public class FileCalendarService : ICalendarService
     {
         private static string File => Environment.GetEnvironmentVariable("ZENRIRIA_CALENDAR");
@@ -89,6 +89,14 @@ namespace CoreHost
             System.IO.File.ReadAllLines(File).Select(l => l.Split(';')).Where(p => p.Length >= 3)
                 .Select(p => new DeviceEvent { Start = Parse(p[0]), End = Parse(p[1]), Title = p[2] })
                 .Where(e => e.Start < end && e.End > start).ToList();
+
+        public void Add(DateTime start, DateTime end, string title)
+        {
+            if (GetPermissionStatus() != PermissionStatus.Granted)
+                return;
+            System.IO.File.AppendAllLines(File, new[] { $"{start:yyyy-MM-dd HH:mm};{end:yyyy-MM-dd HH:mm};{title}" });
+            Console.WriteLine($"[calendar] added {start:yyyy-MM-dd HH:mm} - {end:yyyy-MM-dd HH:mm} {title}");
+        }
 
         private static DateTime Parse(string value) => DateTime.ParseExact(value.Trim(), "yyyy-MM-dd HH:mm", CultureInfo.InvariantCulture);
     }

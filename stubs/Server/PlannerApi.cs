@@ -313,12 +313,12 @@ namespace Zenriria.Server
             };
         }
 
-        private static string Required(string value, string param, string key)
+        internal static string Required(string value, string param, string key)
         {
             return string.IsNullOrWhiteSpace(value) ? throw new PlannerError(400, key, param) : value.Trim();
         }
 
-        private static string EmailAddress(string value)
+        internal static string EmailAddress(string value)
         {
             var email = Required(value, "EmailAddress", "Email_address_required").ToLowerInvariant();
             return email.ValidateEmail() ? email : throw new PlannerError(400, "EmailAddressInvalid", "EmailAddress");
@@ -350,7 +350,7 @@ namespace Zenriria.Server
         }
 
         // one v2 call: checks the app key, finds the session, reads the JSON body, answers JSON or the error
-        private static void Api<TIn>(WebApplication app, ServerState state, PlannerState planner, string verb, string path, Func<PlannerCall, TIn, object> handler)
+        internal static void Api<TIn>(WebApplication app, ServerState state, PlannerState planner, string verb, string path, Func<PlannerCall, TIn, object> handler)
         {
             app.MapMethods("/api/v2/" + path, new[] { verb }, async (HttpContext http) =>
             {

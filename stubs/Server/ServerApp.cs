@@ -61,6 +61,7 @@ namespace Zenriria.Server
             MapEvents(app, state);
             MapDrarofen(app, state);
             PlannerApi.Map(app, state);
+            PlannerEvents.Map(app, state);
             return app;
         }
 

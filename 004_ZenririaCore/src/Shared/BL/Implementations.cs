@@ -1,7 +1,7 @@
 // The maker's Shared.BL implementations (the Shared library isn't in the first commit): the local settings
 // (language, sorts), the account (its session identifier stored in the local settings), e-mail addresses, the
-// address book and the helpdesk over the planner API SAL. The event BLs are PLACEHOLDERS until issues 14-15:
-// they throw NotImplementedException.
+// address book and the helpdesk over the planner API SAL (the events are in Events.cs). The category, cover and
+// location BLs are PLACEHOLDERS until issue 15: they throw NotImplementedException.
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
@@ -50,37 +50,6 @@ namespace Shared.BL.Implementation
         public void SetEventLocationsSort(EventLocationsSort sort) => Set(LocalSettingsKeys.EventLocationsSort, sort);
         public EventParticipantsSort GetEventParticipantsSort() => Get<EventParticipantsSort>(LocalSettingsKeys.EventParticipantsSort);
         public void SetEventParticipantsSort(EventParticipantsSort sort) => Set(LocalSettingsKeys.EventParticipantsSort, sort);
-    }
-
-    public class EventBL : IEventBL
-    {
-        public Task<EventDetail> CreateEventTemplate() => throw Planner.NotWritten();
-        public Task<EventDetail> GetOrganizerEvent(string organizerKey) => throw Planner.NotWritten();
-        public Task<EventDetail> GetParticipantEvent(string participantKey) => throw Planner.NotWritten();
-        public Task<EventDetail> GetPublicEvent(string key) => throw Planner.NotWritten();
-        public Task<EventDetail> SaveEvent(EventDetail eventDetail, bool asDraft, bool sendInvitations) => throw Planner.NotWritten();
-        public Task DeleteEvent(EventDetail eventDetail) => throw Planner.NotWritten();
-        public Task<EventDetail> CancelEvent(EventDetail eventDetail, string message) => throw Planner.NotWritten();
-        public Task ArchiveEvent(EventDetail eventDetail, bool archive) => throw Planner.NotWritten();
-        public Task EndParticipation(EventDetail eventDetail, string reason) => throw Planner.NotWritten();
-        public Task<EventDetail> SetAvailability(EventDetail eventDetail) => throw Planner.NotWritten();
-        public Task<EventDetail> SetParticipantAvailabilityByOrganizer(EventDetail eventDetail, EventParticipant participant) => throw Planner.NotWritten();
-        public Task SetAvailabilityReminder(EventDetail eventDetail, AvailabilityReminderType reminderType) => throw Planner.NotWritten();
-        public Task<EventDetail> SubscribeToEvent(EventDetail eventDetail, string name, string email) => throw Planner.NotWritten();
-        public Task LikeLocation(EventDetail eventDetail, EventLocation location, bool like) => throw Planner.NotWritten();
-        public Task<EventDetail> NewChatMessage(EventDetail eventDetail, string body) => throw Planner.NotWritten();
-        public Task<EventDetail> EditChatMessage(EventDetail eventDetail, EventMessage message) => throw Planner.NotWritten();
-        public Task<EventDetail> DeleteChatMessage(EventDetail eventDetail, EventMessage message) => throw Planner.NotWritten();
-        public Task<EventDetail> FinalizeEvent(EventDetail eventDetail) => throw Planner.NotWritten();
-        public Task<EventDetail> FinalizeSingleEvent(EventDetail eventDetail, string message, bool sendToAll) => throw Planner.NotWritten();
-        public Task<EventDetail> FinalizeRosterEvent(EventDetail eventDetail) => throw Planner.NotWritten();
-        public Task<EventDetail> FinalizeRegistrationEvent(EventDetail eventDetail) => throw Planner.NotWritten();
-        public Task SendExtraMessageToParticipants(EventDetail eventDetail, string text, MessageToParticipantsType type) => throw Planner.NotWritten();
-    }
-
-    public class EventsBL : IEventsBL
-    {
-        public Task<Events> GetEvents() => throw Planner.NotWritten();
     }
 
     public class EventCategoryBL : IEventCategoryBL
@@ -192,7 +161,8 @@ namespace Shared.BL.Account
             Store(null);
         }
 
-        public Task<User> GetUser() => _accountSAL.GetUser();
+        /// <summary>The signed-in user; none without a session (an event opened by its key needs none).</summary>
+        public Task<User> GetUser() => HasIdentifier() ? _accountSAL.GetUser() : Task.FromResult<User>(null);
         public Task<User> SaveUser(User user) => _accountSAL.SaveUser(user);
         public Task ForgotPassword(string email) => _accountSAL.ForgotPassword(email);
         public Task SetPassword(SetPassword setPassword) => _accountSAL.SetPassword(setPassword);

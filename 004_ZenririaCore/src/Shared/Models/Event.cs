@@ -309,13 +309,14 @@ namespace Shared.Models.Event.Location
         public List<EventLocationResponse> Responses { get; set; } = new List<EventLocationResponse>();
         [JsonIgnore] public int Votes => Responses.Count;
 
-        public bool DidLike(EventParticipant participant) => participant != null && Responses.Any(r => r.ParticipantId == participant.Id);
+        // a public visitor, who has no participant yet, answers as participant 0
+        public bool DidLike(EventParticipant participant) => Responses.Any(r => r.ParticipantId == (participant?.Id ?? 0));
 
         public void Like(EventParticipant participant, bool like)
         {
-            Responses.RemoveAll(r => r.ParticipantId == participant.Id);
+            Responses.RemoveAll(r => r.ParticipantId == (participant?.Id ?? 0));
             if (like)
-                Responses.Add(new EventLocationResponse { ParticipantId = participant.Id });
+                Responses.Add(new EventLocationResponse { ParticipantId = participant?.Id ?? 0 });
         }
     }
 }

@@ -212,7 +212,20 @@ namespace Zenriria.Core.Models.View.Event.EditAvailability
         public EventDate EventDate { get; }
         public EventParticipant Participant { get; }
         public string Title => EventDate.Format();
-        public EventScore? Score => EventDate.GetResponse(Participant)?.ScoreEnum;
+
+        /// <summary>The participant's answer; the organizer sets it (a yes only where it fits the maxima).</summary>
+        public EventScore? Score
+        {
+            get => EventDate.GetResponse(Participant)?.ScoreEnum;
+            set
+            {
+                if (value.HasValue && EventDate.CanUpdateResponse(EventDetail, Participant, value.Value, out _))
+                    EventDate.UpdateResponse(EventDetail, Participant, value.Value);
+                else if (!value.HasValue)
+                    EventDate.Responses.Remove(EventDate.GetResponse(Participant));
+                OnPropertyChanged(nameof(Score));
+            }
+        }
     }
 
     /// <summary>The organizer's attending editor for one participant on one date of a registration.</summary>

@@ -202,7 +202,7 @@ namespace Zenriria.Core.ViewModels.Event.Detail
         public virtual bool HasResponded =>
             EventDetail == null ||
             (EventDetail != null && (!EventDetail.CanEditAvailability ||
-                                     EventDetail.Participant.ParticipantStatus == ParticipantStatus.None));
+                                     EventDetail.Participant?.HasResponded == true));
 
         public EventParticipant Participant { get; set; }
 

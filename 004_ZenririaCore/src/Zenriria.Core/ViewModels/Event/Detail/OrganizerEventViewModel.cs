@@ -71,7 +71,7 @@ namespace Zenriria.Core.ViewModels.Event.Detail
                         (
                             "ContinueManageAppointment".Localize(),
                             "ContinueManageAppointmentDescriptionClose".Localize(
-                                EventDetail.Participant.Emailaddress),
+                                EventDetail.Organizer.Emailaddress),
                             "CreateAccount".Localize(),
                             "MaybeLater".Localize(),
                             async (value) => 

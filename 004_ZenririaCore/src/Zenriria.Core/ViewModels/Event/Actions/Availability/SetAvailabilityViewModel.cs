@@ -185,12 +185,12 @@ namespace Zenriria.Core.ViewModels.Event.Actions.Availability
         {
             _isSaving = true;
 
-			if ((EventDetail.EventType == EventType.None || EventDetail.EventType == EventType.Date || EventDetail.EventType == EventType.Combo) && !EventDetail.Dates.All(x => x.Responses.Any(r => r.ParticipantId == EventDetail.Participant.Id)))
+			if ((EventDetail.EventType == EventType.None || EventDetail.EventType == EventType.Date || EventDetail.EventType == EventType.Combo) && !EventDetail.Dates.All(x => x.Responses.Any(r => r.ParticipantId == EventParticipant.Id)))
 			{
 				throw new DTPException("SpecifyYourAvailability");
 			}
 
-			if ((EventDetail.EventType == EventType.Time || EventDetail.EventType == EventType.TimeWithDuration) && !EventDetail.Dates.Any(x => x.Responses.Any(r => r.ParticipantId == EventDetail.Participant.Id)))
+			if ((EventDetail.EventType == EventType.Time || EventDetail.EventType == EventType.TimeWithDuration) && !EventDetail.Dates.Any(x => x.Responses.Any(r => r.ParticipantId == EventParticipant.Id)))
 			{
 				throw new DTPException("SpecifyYourAvailability");
 			}

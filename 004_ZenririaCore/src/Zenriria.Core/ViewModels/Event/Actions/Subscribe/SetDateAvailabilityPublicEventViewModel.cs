@@ -49,14 +49,14 @@ namespace Zenriria.Core.ViewModels.Event.Actions.Subscribe
                 case EventType.Giveaway:
                 case EventType.DateMatch:
                 case EventType.TimeMatch:
-                    if (!EventDetail.Dates.All(x => x.Responses.Any(r => r.ParticipantId == EventDetail.Participant.Id)))
+                    if (!EventDetail.Dates.All(x => x.Responses.Any(r => r.ParticipantId == EventParticipant.Id)))
                     {
                         throw new DTPException("SpecifyYourAvailability");
                     }
                     break;
                 case EventType.DateSchedule:
                 case EventType.TimeSchedule:
-                    if (!EventDetail.Dates.Any(x => x.Responses.Any(r => r.ParticipantId == EventDetail.Participant.Id)))
+                    if (!EventDetail.Dates.Any(x => x.Responses.Any(r => r.ParticipantId == EventParticipant.Id)))
                     {
                         throw new DTPException("SpecifyYourAvailability");
                     }

@@ -385,7 +385,7 @@ namespace Zenriria.Core.ViewModels.Event.Manage
                         if (!_accountBL.HasIdentifier())
                         {
                             _settingsService.SetString(
-                                LocalSettingsKeys.Current_Organizer_Key,
+                                LocalSettingsKeys.AnonymousEvent,
                                 EventDetail.Organizer.OrganizerKey);
                         }
 

@@ -1177,7 +1177,7 @@ namespace Zenriria.Core.ViewModels.Event.Detail
 
                 ActionButtonType? actionButtonType = null;
 
-                if (!EventDetail.IsCompleted && !EventDetail.IsCancelled && EventDetail.Locations.Any() && EventDetail.Participant.HasResponded)
+                if (!EventDetail.IsCompleted && !EventDetail.IsCancelled && EventDetail.Locations.Any() && EventDetail.Participant?.HasResponded == true)
                     actionButtonType = ActionButtonType.Like;
 
                 section.Rows.AddRange(locations
@@ -1186,7 +1186,7 @@ namespace Zenriria.Core.ViewModels.Event.Detail
                         {
                             DetailCommand = MoreInfoCommand,
                             ActionCommand = LikeLocationCommand,
-                            Liked = x.Responses.Any(p => p.ParticipantId == EventDetail.Participant.Id)
+                            Liked = x.Responses.Any(p => p.ParticipantId == EventDetail.Participant?.Id)
                         }));
 
                 if (showAllButton)

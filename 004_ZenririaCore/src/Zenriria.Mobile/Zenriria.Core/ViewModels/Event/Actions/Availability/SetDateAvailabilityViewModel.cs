@@ -195,6 +195,7 @@ namespace Zenriria.Core.ViewModels.Event.Actions.Availability
                     NoSelected = _eventScore == EventScore.CanNotParticipate;
 
                     _eventDate.UpdateResponse(EventDetail, EventParticipant, value);
+                    _eventDateResponse = _eventDate.GetResponse(EventParticipant);
                     RemarkHidden = EventDetail.EventType == EventType.Registration && EventScore != EventScore.CanParticipate;
                 }
                 catch (Exception e)
@@ -332,14 +333,14 @@ namespace Zenriria.Core.ViewModels.Event.Actions.Availability
                         EventDetail.EventType == EventType.Event ||
                         EventDetail.EventType == EventType.Chat)
                     {
-                        if (!EventDetail.Dates.All(x => x.Responses.Any(r => r.ParticipantId == EventDetail.Participant.Id)))
+                        if (!EventDetail.Dates.All(x => x.Responses.Any(r => r.ParticipantId == EventParticipant.Id)))
                             throw new DTPException("SpecifyYourAvailability");
                     }
 
                     if (EventDetail.EventType == EventType.Registration ||
                         EventDetail.EventType == EventType.Dienstensysteem)
                     {
-                        if (!EventDetail.Dates.Any(x => x.Responses.Any(r => r.ParticipantId == EventDetail.Participant.Id)))
+                        if (!EventDetail.Dates.Any(x => x.Responses.Any(r => r.ParticipantId == EventParticipant.Id)))
                             throw new DTPException("SpecifyYourAvailability");
                     }
 
@@ -447,7 +448,7 @@ namespace Zenriria.Core.ViewModels.Event.Actions.Availability
             {
                 _remark = value;
 
-                _eventDateResponse.Remark = value;
+                if (_eventDateResponse != null) _eventDateResponse.Remark = value;
                 RaisePropertyChanged(nameof(Remark));
             }
         }
@@ -462,7 +463,7 @@ namespace Zenriria.Core.ViewModels.Event.Actions.Availability
             }
         }
 
-        public bool HasResponded => EventDetail == null || (EventDetail != null && EventDetail.Participant.ParticipantStatus == ParticipantStatus.None);
+        public bool HasResponded => EventDetail == null || (EventDetail != null && EventDetail.Participant?.HasResponded == true);
 
         public override IList<MenuItem> GetMenuItems() => HasResponded ? MenuItemWithSaveAll : MenuItemWithOutSaveAll;
 

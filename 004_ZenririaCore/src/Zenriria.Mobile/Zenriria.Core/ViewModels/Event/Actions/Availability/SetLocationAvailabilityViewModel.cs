@@ -98,7 +98,7 @@ namespace Zenriria.Core.ViewModels.Event.Actions.Availability
 
         protected override int GetCurrentStepNumber()
         {
-            return EventDetail.Dates.Count() + 1;
+            return EventDetail.SetAvailabilityDatesWithParticipant(EventParticipant).Count() + 1;
         }
     }
 }
