@@ -24,6 +24,7 @@ using Platform.ICore.Services.Contacts;
 using Platform.ICore.Services.Locations;
 using Platform.ICore.Services.OpenApp;
 using Shared.IConfiguration;
+using Shared.Models.Event.Date;
 using Zenriria.Core;
 using Zenriria.Core.BrandSettings;
 using Zenriria.Core.Models;
@@ -32,6 +33,7 @@ using Zenriria.Core.Models.Message.AddToAgenda;
 using Zenriria.Core.Models.Message.Alert;
 using Zenriria.Core.Models.Message.Share;
 using Zenriria.Core.Models.Sections;
+using Zenriria.Core.Models.View.Agenda;
 using Zenriria.Core.Services;
 using Zenriria.Core.Services.Notifications;
 using Zenriria.Core.Services.Notifications.Model;
@@ -106,6 +108,9 @@ namespace CoreHost
                 // Main's view opens its tabs (stacked here: Events, AddressBook, then Settings on top)
                 if (vm is MainViewModel main)
                     Ui.Post(_ => main.ShowInitialViewModelsCommand.ExecuteAsync(), null);
+                // the location step's view asks for the venue suggestions once it shows
+                if (vm is Zenriria.Core.ViewModels.Event.Manage.ManageEventStepLocationViewModel location)
+                    Ui.Post(_ => location.LoadSuggestionsActionAsync(), null);
             };
             Navigation.InitializeFailed += (vm, e) => Console.WriteLine($"[error] {vm.GetType().Name}.Initialize: {e.Message}");
             Navigation.AddPresentationHintHandler<CloseStackPresentationHint>(_ => CloseWizard());
@@ -123,6 +128,9 @@ namespace CoreHost
         // once the call that asked for it has gone on (so that their results reach the screens that wait for them)
         private Task<bool> CloseWizard()
         {
+            // the event editor's steps wait for no result: they go at once, so that a screen opened next lands above the screen below them
+            foreach (var step in Navigation.Stack.OfType<Zenriria.Core.ViewModels.Event.Manage.BaseManageEventStepViewModel>().Reverse().ToList())
+                Navigation.Close(step);
             Ui.Post(async _ =>
             {
                 foreach (var vm in Navigation.Stack.Where(vm => vm is BaseStepViewModel || vm.GetType().Namespace.StartsWith("Zenriria.Core.ViewModels.Event.Actions")).Reverse().ToList())
@@ -206,7 +214,8 @@ namespace CoreHost
             }
             var parameterType = command.GetType().GetInterfaces()
                 .FirstOrDefault(i => i.IsGenericType && i.GetGenericTypeDefinition() == typeof(IMvxCommand<>))?.GetGenericArguments()[0];
-            var parameter = arg == null ? null : arg.StartsWith("#") ? Item(int.Parse(arg.Substring(1)), parameterType) : Convert(arg, parameterType ?? typeof(string));
+            var parameter = arg == null ? null : arg.StartsWith("#") ? Item(int.Parse(arg.Substring(1)), parameterType)
+                : parameterType == typeof(EventDate) ? Slot(arg) : Convert(arg, parameterType ?? typeof(string));
             if (command is IMvxAsyncCommand asyncCommand)
                 asyncCommand.ExecuteAsync(parameter);
             else
@@ -221,6 +230,16 @@ namespace CoreHost
             var parts = name.Substring(1).Split('.');
             name = "#" + parts[0] + "." + (parts.Length > 1 ? parts[1] : property);
             return Items(Current).ElementAtOrDefault(int.Parse(parts[0]));
+        }
+
+        // the time picker: "yyyy-MM-dd HH:mm[-HH:mm]" is a time slot of that day; the slot on screen with those times if there is one
+        private EventDate Slot(string text)
+        {
+            var parts = text.Split('-', 4);
+            var start = DateTime.Parse(string.Join("-", parts.Take(3)), CultureInfo.InvariantCulture);
+            DateTime? end = parts.Length > 3 ? start.Date + TimeSpan.Parse(parts[3], CultureInfo.InvariantCulture) : null;
+            var shown = Items(Current).OfType<CalendarDay>().SelectMany(d => d.EventDates).FirstOrDefault(d => d.StartDateTime == start && (end == null || d.EndDateTime == end));
+            return shown ?? new EventDate { StartDateTime = start, EndDateTime = end };
         }
 
         // PROPERTY of the view model, or #N: the text of the N-th row on screen (a text field typed into), #N.PROPERTY another of its properties

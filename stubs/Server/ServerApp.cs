@@ -62,6 +62,7 @@ namespace Zenriria.Server
             MapDrarofen(app, state);
             PlannerApi.Map(app, state);
             PlannerEvents.Map(app, state);
+            ContentService.Map(app);
             return app;
         }
 

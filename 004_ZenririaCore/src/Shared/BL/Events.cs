@@ -74,7 +74,13 @@ namespace Shared.BL.Implementation
             };
         }
 
-        public Task<EventDetail> GetOrganizerEvent(string organizerKey) => Load(_eventSAL.GetEvent(organizerKey));
+        /// <summary>The event as its organizer sees it; a draft is still being created (its wizard goes on to the invitations).</summary>
+        public async Task<EventDetail> GetOrganizerEvent(string organizerKey)
+        {
+            var e = await Load(_eventSAL.GetEvent(organizerKey));
+            e.IsCreating = e.IsConcept;
+            return e;
+        }
         public Task<EventDetail> GetParticipantEvent(string participantKey) => Load(_eventSAL.GetEvent(participantKey));
         public Task<EventDetail> GetPublicEvent(string key) => Load(_eventSAL.GetEvent(key));
         public Task<EventDetail> SaveEvent(EventDetail eventDetail, bool asDraft, bool sendInvitations) => Load(_eventSAL.SaveEvent(eventDetail, asDraft, sendInvitations));

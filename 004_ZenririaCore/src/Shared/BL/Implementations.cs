@@ -1,11 +1,14 @@
 // The maker's Shared.BL implementations (the Shared library isn't in the first commit): the local settings
 // (language, sorts), the account (its session identifier stored in the local settings), e-mail addresses, the
-// address book and the helpdesk over the planner API SAL (the events are in Events.cs). The category, cover and
-// location BLs are PLACEHOLDERS until issue 15: they throw NotImplementedException.
+// address book and the helpdesk over the planner API SAL (the events are in Events.cs); the categories, covers and
+// venues over the content service.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
 using System.Threading.Tasks;
 using Shared.BL.Interfaces;
+using Shared.CS.SAL.Interface;
 using Shared.Core.Interface;
 using Shared.Models.AddressBook;
 using Shared.Models.Enums;
@@ -22,11 +25,6 @@ using Shared.SAL.Interface;
 
 namespace Shared.BL.Implementation
 {
-    internal static class Planner
-    {
-        public static Exception NotWritten() => new NotImplementedException("the planner API client is not written yet");
-    }
-
     public class LocalSettingsBL : ILocalSettingsBL
     {
         private readonly ILocalSettingsService _settings;
@@ -52,21 +50,63 @@ namespace Shared.BL.Implementation
         public void SetEventParticipantsSort(EventParticipantsSort sort) => Set(LocalSettingsKeys.EventParticipantsSort, sort);
     }
 
+    /// <summary>The content service's categories in the language of the app (asked once per language).</summary>
     public class EventCategoryBL : IEventCategoryBL
     {
-        public Task<IEnumerable<EventCategory>> GetCategories() => throw Planner.NotWritten();
-        public Task<EventCategory> GetCategoryById(int id) => throw Planner.NotWritten();
+        private readonly IContentSAL _contentSAL;
+        private readonly Dictionary<string, IEnumerable<EventCategory>> _categories = new Dictionary<string, IEnumerable<EventCategory>>();
+
+        public EventCategoryBL(IContentSAL contentSAL)
+        {
+            _contentSAL = contentSAL;
+        }
+
+        public async Task<IEnumerable<EventCategory>> GetCategories()
+        {
+            var language = CultureInfo.CurrentUICulture.TwoLetterISOLanguageName;
+            if (!_categories.TryGetValue(language, out var categories))
+                _categories[language] = categories = (await _contentSAL.GetCategories(language)).ToList();
+            return categories;
+        }
+
+        /// <summary>The category of the id, null for none (0) or an unknown one.</summary>
+        public async Task<EventCategory> GetCategoryById(int id) => id == 0 ? null : (await GetCategories()).FirstOrDefault(c => c.Id == id);
     }
 
     public class EventCoverBL : IEventCoverBL
     {
-        public Task<IEnumerable<EventCover>> GetCovers(EventDetail eventDetail) => throw Planner.NotWritten();
+        private readonly IContentSAL _contentSAL;
+
+        public EventCoverBL(IContentSAL contentSAL)
+        {
+            _contentSAL = contentSAL;
+        }
+
+        /// <summary>The covers for the event's category first, then the general ones.</summary>
+        public Task<IEnumerable<EventCover>> GetCovers(EventDetail eventDetail) => _contentSAL.GetCovers(eventDetail.Category);
     }
 
     public class LocationBL : ILocationBL
     {
-        public Task<IEnumerable<Venue>> Search(string term, Location near) => throw Planner.NotWritten();
-        public Task<IEnumerable<Venue>> Suggestions(EventDetail eventDetail, Location near) => throw Planner.NotWritten();
+        private readonly ILocationSAL _locationSAL;
+
+        public LocationBL(ILocationSAL locationSAL)
+        {
+            _locationSAL = locationSAL;
+        }
+
+        /// <summary>Venues whose name or address hold the term, near the position first; none for a blank term (no call).</summary>
+        public async Task<IEnumerable<Venue>> Search(string term, Location near) =>
+            string.IsNullOrWhiteSpace(term) ? Enumerable.Empty<Venue>() : await _locationSAL.Search(term.Trim(), near);
+
+        /// <summary>Venues for the event's category near the position; one the event has already can't be added again.</summary>
+        public async Task<IEnumerable<Venue>> Suggestions(EventDetail eventDetail, Location near)
+        {
+            var venues = (await _locationSAL.Suggestions(eventDetail.Category, near)).ToList();
+            foreach (var venue in venues)
+                venue.AddEnabled = !eventDetail.Locations.Any(l => !l.Delete && l.Name == venue.Name && l.Address == venue.Address);
+            return venues;
+        }
     }
 
     public class AddressBookBL : IAddressBookBL

@@ -126,5 +126,8 @@ namespace Shared.IConfiguration
         string DeleteAccount { get; }
         string PlannerApiUrl { get; }
         string PlannerApiPublicKey { get; }
+        string ContentServiceGraphQLUrl { get; }
+        string ContentServiceUrl { get; }
+        string ContentServicePublicKey { get; }
     }
 }

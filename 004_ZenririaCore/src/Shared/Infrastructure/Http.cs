@@ -1,8 +1,8 @@
-// The maker's Shared HTTP layer and the content-service types that App registers (the Shared library isn't in the
+// The maker's Shared HTTP layer (the Shared library isn't in the
 // first commit). HttpHandler sends one request to the planner API with the app's public key (X-App-Key) and the
 // stored user identifier (X-User-Identifier), and turns the error answers ({ key, param, action }) into the DTP
 // exceptions; a failed transport stays an HttpRequestException. HttpService makes the JSON calls at PlannerApiUrl.
-// The content-service client is a PLACEHOLDER until issue 15.
+// The content-service client is in CS/ContentService.cs.
 using System;
 using System.Net;
 using System.Net.Http;
@@ -14,8 +14,9 @@ namespace Shared.Core.Http.Handler
 {
     public interface IHttpHandler
     {
-        /// <summary>Sends the JSON body (or none) and returns the answer's body; throws the DTP exception of an error answer.</summary>
-        Task<string> SendAsync(HttpMethod method, string url, string json);
+        /// <summary>Sends the JSON body (or none) and returns the answer's body; throws the DTP exception of an error answer.
+        /// The app key is the planner API's unless another (the content service's) is given.</summary>
+        Task<string> SendAsync(HttpMethod method, string url, string json, string appKey = null);
     }
 }
 
@@ -45,10 +46,10 @@ namespace Shared.Infrastructure.Http.Http.Handler
             public string Action { get; set; }
         }
 
-        public async Task<string> SendAsync(HttpMethod method, string url, string json)
+        public async Task<string> SendAsync(HttpMethod method, string url, string json, string appKey = null)
         {
             var request = new HttpRequestMessage(method, url);
-            request.Headers.Add("X-App-Key", _configuration.PlannerApiPublicKey);
+            request.Headers.Add("X-App-Key", appKey ?? _configuration.PlannerApiPublicKey);
             request.Headers.Add("X-User-Identifier", _settings.GetString(LocalSettingsKeys.UserIdentifier) ?? "");
             if (json != null)
                 request.Content = new StringContent(json, Encoding.UTF8, "application/json");
@@ -108,25 +109,5 @@ namespace Shared.Infrastructure.Http.Http
             var json = await _handler.SendAsync(method, _configuration.PlannerApiUrl + path, body == null ? null : JsonConvert.SerializeObject(body));
             return string.IsNullOrEmpty(json) ? default : JsonConvert.DeserializeObject<T>(json);
         }
-    }
-}
-
-namespace Shared.CS.SAL.Interface
-{
-    public interface IGraphQLClient
-    {
-    }
-
-    public interface ILocationSAL
-    {
-    }
-}
-
-namespace Shared.CS.SAL
-{
-    using Shared.CS.SAL.Interface;
-
-    public class GraphQLClient : IGraphQLClient
-    {
     }
 }

@@ -8,6 +8,7 @@ using Zenriria.Core.Models.Message.Info;
 using Zenriria.Core.Models.View.Event;
 using Zenriria.Core.Services.Usage;
 using Zenriria.Core.UI.Style.Button;
+using MvvmCross;
 using MvvmCross.Commands;
 using MvvmCross.ViewModels;
 using Platform.ICore.Services.Locations;
@@ -43,6 +44,7 @@ namespace Zenriria.Core.ViewModels.Event.Manage
         public ManageEventStepLocationViewModel(IEventBL eventBL, IUsageService usageService, IAccountBL accountBL, ILocationBL locationBL, ILocalSettingsService settingsService) : base(eventBL, usageService, accountBL, settingsService)
         {
             _locationBL = locationBL;
+            _locationService = Mvx.IoCProvider.Resolve<ILocationsService>();
         }
 
         public override async void ViewCreated()

@@ -86,7 +86,8 @@ namespace Zenriria.Core.ViewModels.Event.Manage
                 EventDetail.AddParticipant(new EventParticipant
                 {
                     Name = Name,
-                    Emailaddress = EmailAddress
+                    Emailaddress = EmailAddress,
+                    IsOrganizer = true
                 });
             }
             base.NextCommand.Execute();

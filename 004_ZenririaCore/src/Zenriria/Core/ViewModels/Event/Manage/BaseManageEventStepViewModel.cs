@@ -111,7 +111,7 @@ namespace Zenriria.Core.ViewModels.Event.Manage
                         });
                     }
                 }
-                else
+                if (!EventDetail.IsCreating || EventDetail.IsConcept)
                 {
                     menuItems.Add(new MenuItem
                     {

@@ -106,7 +106,7 @@ namespace Zenriria.Core.ViewModels.Event.Manage
             set
             {
                 _covers = value;
-                if(string.IsNullOrEmpty(EventDetail.ImageKey) && EventDetail.EventCover == null) SelectedCover = _covers.FirstOrDefault();
+                if(string.IsNullOrEmpty(EventDetail.ImageKey) && EventDetail.EventCover == null) SelectedCover = _covers?.FirstOrDefault();
 
                 if(_covers != null)
                 {
