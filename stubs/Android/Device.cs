@@ -20,8 +20,8 @@ namespace Android.StandIn
 	public class Device
 	{
 		const string Help = @"screen | tap ID[#N] | longtap ID[#N] | type ID[#N] TEXT | check ID[#N] | pick ID INDEX | menu TITLE|ITEMID
-tab INDEX|TAG | dialog positive|negative|neutral | date YYYY-MM-DD | time HH:MM | back | intent URI
-push KEY=VALUE ... | notification N | wait | quit";
+tab INDEX|TAG | dialog positive|negative|neutral | date YYYY-MM-DD [BUTTON] | time HH:MM | back | intent URI
+push KEY=VALUE ... | notification N | wait | touch ID[#N] X Y [MS] | drag ID[#N] X Y X2 Y2 | quit";
 
 		readonly TextWriter output;
 		// the views on screen as last listed, with the rows their lists' adapters made
@@ -76,22 +76,52 @@ push KEY=VALUE ... | notification N | wait | quit";
 			switch (words[0]) {
 			case "screen": break;
 			case "tap": Tap(Find(Arg(1))); break;
-			case "longtap": Find(Arg(1)).PerformLongClick(); break;
+			case "longtap": for (var v = Find(Arg(1)); v != null && !v.PerformLongClick(); v = v.Parent) { } break;
 			case "type": var field = (TextView)Find(Arg(1)); field.RequestFocus(); field.Text = words.Length > 2 ? words[2] : ""; break;
 			case "check": ((CompoundButton)Find(Arg(1))).PerformClick(); break;
 			case "pick": Pick((AdapterView)Find(Arg(1)), int.Parse(Arg(2))); break;
 			case "menu": ChooseMenu(command.Substring(5).Trim()); break;
 			case "tab": SelectTab(Arg(1)); break;
 			case "dialog": Press(Arg(1)); break;
-			case "date": SetDate(DateTime.ParseExact(Arg(1), "yyyy-MM-dd", null)); break;
+			case "date": SetDate(DateTime.ParseExact(Arg(1), "yyyy-MM-dd", null), words.Length > 2 ? words[2] : "positive"); break;
 			case "time": SetTime(TimeSpan.ParseExact(Arg(1), "hh\\:mm", null)); break;
 			case "back": Back(); break;
 			case "intent": Application.Context.StartActivity(new Intent(Intent.ActionView, Android.Net.Uri.Parse(Arg(1)))); break;
 			case "push": Push(words.Skip(1).SelectMany(w => w.Split(' ', StringSplitOptions.RemoveEmptyEntries))); break;
 			case "notification": NotificationManager.Instance.Open(NotificationManager.Instance.Posted.Keys.ElementAt(int.Parse(Arg(1)) - 1)); break;
 			case "wait": Wait(); break;
+			case "touch": Touch(Find(Arg(1)), Numbers(words[2]), false); break;
+			case "drag": Touch(Find(Arg(1)), Numbers(words[2]), true); break;
 			default: throw new ArgumentException(Help);
 			}
+		}
+
+		static float[] Numbers(string text) => text.Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(float.Parse).ToArray();
+
+		// a finger put down at (x, y) pixels of the view and lifted there (after ms milliseconds, 100 when not given);
+		// a drag is held until its long press starts a drag, which is dropped at (x2, y2) of the view
+		void Touch(View view, float[] at, bool drag)
+		{
+			var location = new int[2];
+			view.GetLocationOnScreen(location);
+			MotionEvent Event(MotionEventActions action, float x, float y) => new MotionEvent(action, x, y, location[0] + x, location[1] + y);
+			if (!view.DispatchTouchEvent(Event(MotionEventActions.Down, at[0], at[1])))
+				throw new ArgumentException("the view takes no touches");
+			var end = DateTime.UtcNow.AddMilliseconds(drag ? 700 : at.Length > 2 ? at[2] : 100);
+			while (DateTime.UtcNow < end)
+				Looper.MainLooper.RunNext(end - DateTime.UtcNow);
+			if (!drag || View.Dragged == null) {
+				if (View.Dragged == null)
+					view.DispatchTouchEvent(Event(MotionEventActions.Up, drag ? at[2] : at[0], drag ? at[3] : at[1]));
+				return;
+			}
+			view.DispatchTouchEvent(Event(MotionEventActions.Cancel, at[0], at[1]));
+			var state = View.Dragged;
+			var listeners = Tree(Activity.Current?.Content).ToList();
+			foreach (var v in listeners) v.DispatchDragEvent(new DragEvent(DragAction.Started, 0, 0, state));
+			view.DispatchDragEvent(new DragEvent(DragAction.Location, at[2], at[3], state));
+			view.DispatchDragEvent(new DragEvent(DragAction.Drop, at[2], at[3], state));
+			foreach (var v in listeners) v.DispatchDragEvent(new DragEvent(DragAction.Ended, at[2], at[3], state));
 		}
 
 		// ID or ID#N: the N-th (from 1) shown view with that id name (or, for a view without an id, type name)
@@ -158,13 +188,13 @@ push KEY=VALUE ... | notification N | wait | quit";
 			view == null ? Enumerable.Empty<View>() : new[] { view }.Concat(view is ViewGroup g ? Enumerable.Range(0, g.ChildCount).SelectMany(i => Tree(g.GetChildAt(i))) : Enumerable.Empty<View>());
 
 		// the dialog's pickers are set; it is confirmed when no other picker is left to set
-		void SetDate(DateTime date)
+		void SetDate(DateTime date, string button)
 		{
 			var dialog = TopDialog;
 			var picker = (dialog as DatePickerDialog)?.DatePicker ?? Tree(dialog.View).OfType<DatePicker>().First();
 			picker.UpdateDate(date.Year, date.Month - 1, date.Day);
 			if (!Tree(dialog.View).OfType<TimePicker>().Any())
-				dialog.Press(AlertDialog.ButtonPositive);
+				Press(button);
 		}
 
 		void SetTime(TimeSpan time)
@@ -193,10 +223,7 @@ push KEY=VALUE ... | notification N | wait | quit";
 			var intent = new Intent("com.google.android.c2dm.intent.RECEIVE");
 			foreach (var pair in pairs.Select(p => p.Split('=', 2)))
 				intent.PutExtra(pair[0], pair.Length > 1 ? pair[1] : "");
-			var receiver = AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => a.IsDynamic ? Type.EmptyTypes : a.GetTypes())
-				.First(t => typeof(BroadcastReceiver).IsAssignableFrom(t) && !t.IsAbstract
-					&& t.GetCustomAttributes<IntentFilterAttribute>().Any(f => f.Actions.Contains(intent.Action)));
-			((BroadcastReceiver)Activator.CreateInstance(receiver)).OnReceive(Application.Context, intent);
+			PushSharp.Client.PushClient.Deliver(intent);
 		}
 
 		static string Name(View view)
@@ -239,6 +266,8 @@ push KEY=VALUE ... | notification N | wait | quit";
 			foreach (var intent in Intent.Sent.Skip(intentsShown))
 				output.WriteLine("intent sent: " + intent + (intent.Extras.TryGetValue(Intent.ExtraIntent, out var target) ? " -> " + target : ""));
 			intentsShown = Intent.Sent.Count;
+			if (((ClipboardManager)Application.Context.GetSystemService(Context.ClipboardService)).PrimaryClip is ClipData clip && clip != clipShown)
+				output.WriteLine("clipboard: " + (clipShown = clip).Text);
 			foreach (var (n, notification) in NotificationManager.Instance.Posted.Values.Select((v, i) => (i + 1, v)))
 				output.WriteLine("notification " + n + ": " + notification.Title + " | " + notification.Text);
 			foreach (var hit in GoogleAnalytics.HitLog.All.Skip(hitsShown))
@@ -247,6 +276,7 @@ push KEY=VALUE ... | notification N | wait | quit";
 		}
 
 		int toastsShown, intentsShown, hitsShown;
+		ClipData clipShown;
 
 		// moved (e.g. slid away by an animation) by at least the screen's width or height
 		static bool OffScreen(View view)
@@ -274,6 +304,7 @@ push KEY=VALUE ... | notification N | wait | quit";
 			if (view is ImageView image && image.Image != null) line.Add("<" + image.Image + ">");
 			if (view.Background != null && view.Background.StartsWith("drawable/")) line.Add("[" + view.Background + "]");
 			if (view is Spinner spinner && spinner.SelectedItemPosition >= 0) line.Add("selected " + spinner.SelectedItemPosition);
+			if (view is ScrollView && view.ScrollY > 0) line.Add("scrolled " + view.ScrollY);
 			output.WriteLine(new string(' ', 2 * depth) + string.Join(" ", line));
 			if (view is ViewGroup group)
 				for (int i = 0; i < group.ChildCount; i++)

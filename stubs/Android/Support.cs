@@ -64,9 +64,30 @@ namespace Android.Support.V4.App
 				if (View != null && container != null)
 					container.AddView(View);
 				OnActivityCreated(null);
+				RestoreViewState();
 			}
 			if (activity.IsStarted && !started) { started = true; OnStart(); }
 			if (activity.IsResumed && !resumed) { resumed = true; OnResume(); }
+		}
+
+		// a view taken down while the fragment stays (on the back stack) keeps the text of its edit texts,
+		// the state of its check boxes and the place of its scroll views, by id, and gets them back when it is made again
+		List<(int Id, object Value)> savedViewState;
+
+		static List<View> Views(View view) =>
+			(view == null ? new View[0] : new[] { view }.Concat(view is ViewGroup g ? Enumerable.Range(0, g.ChildCount).SelectMany(i => Views(g.GetChildAt(i))) : new View[0]))
+				.Where(v => v.Id > 0 && (v is Android.Widget.EditText || v is Android.Widget.CompoundButton || v is Android.Widget.ScrollView)).ToList();
+
+		void RestoreViewState()
+		{
+			var views = Views(View);
+			for (int i = 0; savedViewState != null && i < views.Count && i < savedViewState.Count; i++) {
+				if (views[i].Id != savedViewState[i].Id) continue;
+				if (views[i] is Android.Widget.CompoundButton box && savedViewState[i].Value is bool isChecked && box.Checked != isChecked) box.Checked = isChecked;
+				else if (views[i] is Android.Widget.EditText text && savedViewState[i].Value is string value && text.Text != value) text.Text = value;
+				else if (views[i] is Android.Widget.ScrollView scroll && savedViewState[i].Value is int y) scroll.ScrollTo(0, y);
+			}
+			savedViewState = null;
 		}
 
 		// down to stopped (activity stopped), to its view gone (removed on the back stack, detached) or destroyed
@@ -76,6 +97,7 @@ namespace Android.Support.V4.App
 			if (started) { started = false; OnStop(); }
 			if ((destroyView || destroy) && viewCreated) {
 				viewCreated = false;
+				savedViewState = destroy ? null : Views(View).Select(v => (v.Id, (v as Android.Widget.CompoundButton)?.Checked ?? (v as Android.Widget.EditText)?.Text ?? (object)v.ScrollY)).ToList();
 				OnDestroyView();
 				(View?.Parent as ViewGroup)?.RemoveView(View);
 				View = null;

@@ -122,8 +122,10 @@ namespace Android.Views
 		public Android.OS.IBinder WindowToken { get; } = null;
 		public bool Focusable { get; set; }
 		public bool FocusableInTouchMode { get; set; }
-		public int Left { get; set; }
-		public int Top { get; set; }
+		// without a layout pass: the place the margins give the view in its parent
+		int? left, top;
+		public int Left { get => left ?? (LayoutParameters as ViewGroup.MarginLayoutParams)?.Margins[0] ?? 0; set => left = value; }
+		public int Top { get => top ?? (LayoutParameters as ViewGroup.MarginLayoutParams)?.Margins[1] ?? 0; set => top = value; }
 		public int Width => LayoutParameters.Width > 0 ? LayoutParameters.Width : 0;
 		public int Height => LayoutParameters.Height > 0 ? LayoutParameters.Height : 0;
 		public float TranslationX { get; set; }
@@ -192,6 +194,24 @@ namespace Android.Views
 		}
 
 		public static Java.Lang.Object Dragged { get; internal set; }
+
+		// a touch on the view goes to its touch handlers; false when there are none
+		public bool DispatchTouchEvent(MotionEvent e)
+		{
+			if (Touch == null)
+				return false;
+			Touch(this, new TouchEventArgs(true, e));
+			return true;
+		}
+
+		// a drag event goes to the view's drag listener; the drag is over when it has ended
+		public bool DispatchDragEvent(DragEvent e)
+		{
+			var handled = dragListener?.OnDrag(this, e) ?? false;
+			if (e.Action == DragAction.Ended)
+				Dragged = null;
+			return handled;
+		}
 
 		bool IsDescendantOf(View ancestor) => this == ancestor || (Parent != null && Parent.IsDescendantOf(ancestor));
 

@@ -304,7 +304,9 @@ namespace Android.Widget
 	{
 		public Spinner(Context context) : base(context) { }
 
-		public int SelectedItemPosition { get; private set; } = -1;
+		// with items and nothing selected yet, the first item shows as selected
+		int selected = -1;
+		public int SelectedItemPosition { get => selected < 0 && Adapter?.Count > 0 ? 0 : selected; private set => selected = value; }
 
 		public void SetSelection(int position)
 		{

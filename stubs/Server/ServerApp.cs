@@ -449,6 +449,10 @@ namespace Zenriria.Server
                 {
                     record.Actions.Add(action);
                 }
+                else
+                {
+                    record.Heartbeats++;
+                }
                 Console.WriteLine("DRAROFEN client {0}: {1} {2}", record.Identifier, action ?? "heartbeat", data);
                 return DrarofenResult(record.Identifier, null);
             }

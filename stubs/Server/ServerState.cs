@@ -76,6 +76,7 @@ namespace Zenriria.Server
         public string OsVersion;
         public DateTime LastSeen;
         public List<string> Actions = new List<string>();
+        public int Heartbeats;
     }
 
     public record CategoryData(int Id, string Key, string Image);
@@ -644,7 +645,8 @@ namespace Zenriria.Server
             {
                 var status = StatusOf(item.Detail);
                 var dates = status == EventStatus.FinalDateSet ? item.Detail.Dates.Where(date => date.Picked)
-                    : status == EventStatus.InvitationsSent || status == EventStatus.EveryoneHasResponded ? item.Detail.Dates : Enumerable.Empty<EventDate>();
+                    : status == EventStatus.InvitationsSent || status == EventStatus.EveryoneHasResponded
+                        || (status == EventStatus.Concept && listItem.OrganizerKey != null) ? item.Detail.Dates : Enumerable.Empty<EventDate>();
                 foreach (var date in dates)
                 {
                     DateTime start, end;

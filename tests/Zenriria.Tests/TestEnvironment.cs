@@ -17,6 +17,7 @@ namespace Zenriria.Tests
             var home = Path.Combine(Path.GetTempPath(), "zenriria-tests-" + System.Environment.ProcessId);
             Directory.CreateDirectory(home);
             System.Environment.SetEnvironmentVariable("HOME", home);
+            Directory.SetCurrentDirectory(home); // the app's database (AanUit.db) is opened in the working folder here
             BaseBL.Environment = BaseModel.Environment = new Zenriria.Environment();
         }
 

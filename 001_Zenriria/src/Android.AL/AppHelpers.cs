@@ -160,9 +160,11 @@ namespace Zenriria.AL
 	/// </summary>
 	public static class DrarofenRegistrationHelper
 	{
+		// the report is made in the background, when the calling screen (and its activity) may be gone
 		static DrarofenBL CreateBL(Activity activity)
 		{
-			return new DrarofenBL(BaseBL.Environment, DeviceHelper.GetAppVersion(activity), DeviceHelper.GetAndroidVersion());
+			var context = Application.Context;
+			return new DrarofenBL(BaseBL.Environment, context.PackageManager.GetPackageInfo(context.PackageName, 0).VersionName, DeviceHelper.GetAndroidVersion());
 		}
 
 		public static async Task<IpInformation> UpdateLocation(Activity activity)
@@ -174,10 +176,13 @@ namespace Zenriria.AL
 			}
 		}
 
+		// the day's heartbeat (the first one registers the install), then the action
 		public static async Task<bool> RegisterAction(Activity activity, string action)
 		{
 			try {
-				return await CreateBL(activity).Execute(new Zenriria.Drarofen.RegistrationData { Action = action });
+				var bl = CreateBL(activity);
+				await bl.Execute(new Zenriria.Drarofen.RegistrationData());
+				return await bl.Execute(new Zenriria.Drarofen.RegistrationData { Action = action });
 			} catch (Exception) {
 				return false;
 			}

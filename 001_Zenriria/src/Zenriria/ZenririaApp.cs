@@ -1,6 +1,8 @@
 using System;
 using Android.App;
 using Android.Runtime;
+using PushSharp.Client;
+using PushSharp.ClientSample.MonoForAndroid;
 using Zenriria.AL;
 using Zenriria.BL;
 using Zenriria.Model;
@@ -8,7 +10,7 @@ using Zenriria.Model;
 namespace Zenriria
 {
 	/// <summary>
-	/// The app: before its first screen starts, the layers get the app's environment.
+	/// The app: before its first screen starts, the layers get the app's environment, and it registers for push.
 	/// </summary>
 	[Application]
 	public class ZenririaApp : Application
@@ -26,6 +28,7 @@ namespace Zenriria
 			BaseBL.Environment = Environment;
 			BaseModel.Environment = Environment;
 			LanguageHelper.Environment = Environment;
+			PushClient.Register(this, PushHandlerBroadcastReceiver.SENDER_IDS);
 		}
 	}
 }

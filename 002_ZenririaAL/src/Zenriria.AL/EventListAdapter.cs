@@ -186,7 +186,7 @@ namespace Zenriria.AL
                 if (EventList.HiddenInvitations.Count() > 0)
                 {
                     int? index = InvitationsHeader;
-                    int count = EventList.Invitations.Count();
+                    int count = Math.Max(1, EventList.Invitations.Count());
 
                     return index + count + 1;
                 }
@@ -203,7 +203,7 @@ namespace Zenriria.AL
                 if (EventList.HiddenInvitations.Count() > 0)
                 {
                     int? index = InvitationsHeader;
-                    int count = EventList.Invitations.Count();
+                    int count = Math.Max(1, EventList.Invitations.Count());
 
                     return index + count + 1; 
                 }
@@ -290,7 +290,7 @@ namespace Zenriria.AL
                         sssss = OrganizerEventHeader + 4;
                     }
 
-                    var element = index - (EventList.OrganizerEvents.Count() + EventList.Invitations.Count() + sssss) ;
+                    var element = index - (EventList.OrganizerEvents.Count() + Math.Max(1, EventList.Invitations.Count()) + sssss) ;
 
                     if (element < EventList.HiddenInvitations.Count())
                     {

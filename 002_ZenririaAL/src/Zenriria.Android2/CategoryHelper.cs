@@ -106,6 +106,7 @@ namespace Zenriria.AL
         public Bitmap GetCategoryImage(string category)
         {
             Bitmap bitmap = null;
+            category = category ?? "";
             
             if (Categories.ContainsKey(category))
             {

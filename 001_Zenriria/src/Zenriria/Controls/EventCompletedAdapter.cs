@@ -22,6 +22,7 @@ namespace Zenriria
 		{
 			Activity = activity;
 			EventDetail = eventDetail;
+			eventDetail.Messages?.RemoveAll(message => message.Deleted);
 			FinalDates = (eventDetail.Dates ?? new List<EventDate>()).Where(date => date.Picked).ToList();
 			int position = 2 + FinalDates.Count;
 			if (eventDetail.Participant != null)

@@ -31,7 +31,7 @@ namespace Zenriria
 
 			AnalyticsHelper.TrackScreen(this.SherlockActivity, "Event date detail");
 			
-			if (DeviceManager.Instance.CurrentEventDetail.Type == Constants.EventTypes.RegisterAttendance
+			if (DeviceManager.Instance.CurrentEventDetail.Type == Constants.EventTypes.RegisterAttendance || DeviceManager.Instance.CurrentEventDetail.Type == Constants.EventTypes.Appointment
 				|| (DeviceManager.Instance.CurrentEventDetail.Type == Constants.EventTypes.Planner && !DeviceManager.Instance.CurrentEventDate.Picked))
 			{
 				this.ListAdapter = new EventDateEventAdapter(this.Activity, DeviceManager.Instance.CurrentEventDetail, DeviceManager.Instance.CurrentEventDate);

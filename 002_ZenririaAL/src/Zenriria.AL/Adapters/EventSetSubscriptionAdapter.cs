@@ -46,8 +46,8 @@ namespace Zenriria.AL
 
 			if(position <= Count)
 			{
-				int index = position - (Count);
-				var participant = EventDetail.Participants.ElementAt(index);
+				int index = position - (ParticipantsHeaderPosition + 1);
+				var participant = EventDetail.Participants.Where(item => EventDate.GetParticipantResponse(item)?.Score == 100).ElementAt(index);
 				var response = EventDate.GetParticipantResponse(participant);
 				return ListViewItemHelper.CreateDateParticipantAvailabilityRow(Activity, parent, EventDetail, EventDate, participant, response);
 			}

@@ -1,9 +1,12 @@
+using System.Linq;
 using Android.App;
 using Android.OS;
 using Android.Widget;
 using Xamarin.ActionbarSherlockBinding.App;
 using Xamarin.ActionbarSherlockBinding.Views;
 using Zenriria.AL;
+using Zenriria.BL;
+using Zenriria.Core;
 using Zenriria.Core.Constants;
 
 namespace Zenriria.Activities.Event
@@ -46,6 +49,14 @@ namespace Zenriria.Activities.Event
 		async void Save()
 		{
 			await DeviceManager.Instance.SaveResponses();
+			// the detail screens below show the saved answers
+			var manager = DeviceManager.Instance;
+			try {
+				manager.CurrentEventDetail = await new EventBL().RefreshEvent(manager.CurrentEventDetail);
+				manager.CurrentEventDate = manager.CurrentEventDetail.Dates.FirstOrDefault(d => d.Id == manager.CurrentEventDate?.Id) ?? manager.CurrentEventDate;
+				manager.CurrentEventLocation = manager.CurrentEventDetail.Locations.FirstOrDefault(l => l.Id == manager.CurrentEventLocation?.Id) ?? manager.CurrentEventLocation;
+			} catch (ZenririaException) {
+			}
 			DeviceManager.Instance.RefreshEventList = true;
 			Finish();
 		}

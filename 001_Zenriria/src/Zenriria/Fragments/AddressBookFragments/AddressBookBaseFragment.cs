@@ -102,8 +102,8 @@ namespace Zenriria
 			AlertDialogFragment dialogFragment = new MessageBoxHelper(Activity).GetConfirmationMessageBox(
 				LanguageHelper.GetTranslation(Activity, Resource.String.ConfirmationRemove),
 				LanguageHelper.GetTranslation(Activity, Resource.String.QuestionRemove),
-				LanguageHelper.GetTranslation(Activity, Resource.String.Remove),
-				LanguageHelper.GetTranslation(Activity, Resource.String.Cancel));
+				LanguageHelper.GetTranslation(Activity, Resource.String.Cancel),
+				LanguageHelper.GetTranslation(Activity, Resource.String.Remove));
 
 			Android.Support.V4.App.FragmentTransaction transaction = Activity.SupportFragmentManager.BeginTransaction();
 		
@@ -135,8 +135,8 @@ namespace Zenriria
 			AlertDialogFragment dialogFragment = new MessageBoxHelper(Activity).GetConfirmationMessageBox(
 				LanguageHelper.GetTranslation(Activity, Resource.String.ConfirmationRemove),
 				LanguageHelper.GetTranslation(Activity, Resource.String.QuestionRemove),
-				LanguageHelper.GetTranslation(Activity, Resource.String.Remove),
-				LanguageHelper.GetTranslation(Activity, Resource.String.Cancel));
+				LanguageHelper.GetTranslation(Activity, Resource.String.Cancel),
+				LanguageHelper.GetTranslation(Activity, Resource.String.Remove));
 
 			Android.Support.V4.App.FragmentTransaction transaction = Activity.SupportFragmentManager.BeginTransaction();
 

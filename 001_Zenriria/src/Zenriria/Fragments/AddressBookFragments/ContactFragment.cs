@@ -117,7 +117,7 @@ namespace Zenriria
 					return;
 				}
 				
-				if (e.Code == ZenririaExceptionCode.Email)
+				if (e.Code == ZenririaExceptionCode.Email || e.Code == ZenririaExceptionCode.InvalidContactEmail)
 				{
 					EmailEditTextView.RequestFocus();
 

@@ -133,7 +133,7 @@ namespace Zenriria
 			this.ShowCellDeleteView(cellDetails);
 			participantAndCell.Value.FindViewById<RelativeLayout>(Resource.Id.cell_delete).Click += (sender, e) =>
 			{
-				if (cellDetails.TranslationX != 0)
+				if (cellDetails.TranslationX == 0)
 					return;
 				this.EventDetail.Participants.Remove(participantAndCell.Key);
 				participantAndCell.Value.Visibility = ViewStates.Gone;

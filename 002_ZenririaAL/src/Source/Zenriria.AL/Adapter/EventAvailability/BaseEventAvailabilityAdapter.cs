@@ -87,7 +87,7 @@ namespace Zenriria.AL
         {
             get
             {
-                if (Event.Type == Constants.EventTypes.Visit || Event.Type == Constants.EventTypes.Preliminary)
+                if ((Event.Type == Constants.EventTypes.Visit || Event.Type == Constants.EventTypes.Preliminary) && !HasLocationsSection)
                     return 2 + Event.Dates.Where(item => !item.HideEditAvailability).ToList().Where(item => !item.Picked).Count();
                 else if (HasLocationsSection == true)
                     return 2 + Event.Dates.Where(item => !item.HideEditAvailability).ToList().Count + Event.Locations.Count + 1;
