@@ -49,6 +49,8 @@ namespace Zenriria.Tests
                 new { _id = 3, title = "Holiday", dtstart = Ms(Today.AddDays(4)), dtend = Ms(Today.AddDays(5)), allDay = 1 } };
             File.WriteAllText(Path.Combine(content, "com.android.calendar", "events.json"), JsonSerializer.Serialize(events));
             Android.Content.ContentResolver.Folder = content;
+            // the app reads the device's address book once a process: read it again, as a new start would
+            Zenriria.AL.LocalContactsHelper.LoadLocalContactsAsync(new Android.App.Activity(), true).Wait();
         }
 
         public void Dispose()
