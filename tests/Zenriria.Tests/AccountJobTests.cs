@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Text.RegularExpressions;
-using System.Threading;
 using System.Threading.Tasks;
 using Xunit;
 using Zenriria.BL;
@@ -12,6 +11,7 @@ using Zenriria.Core.Constants;
 using Zenriria.DAL;
 using Zenriria.Model;
 using Zenriria.Server;
+using static Zenriria.Tests.DeviceScript;
 
 namespace Zenriria.Tests
 {
@@ -26,65 +26,7 @@ namespace Zenriria.Tests
         public AccountJobTests(ServerFixture server)
         {
             this.server = server;
-            var folder = new DirectoryInfo(AppContext.BaseDirectory);
-            while (!Directory.Exists(Path.Combine(folder.FullName, "001_Zenriria", "Resources")))
-                folder = folder.Parent;
-            Android.Content.Res.Resources.Directory = Path.Combine(folder.FullName, "001_Zenriria", "Resources");
-        }
-
-        // the lines typed on the device; an action runs where it stands (e.g. opening a mail's link),
-        // a function makes its line from what the device has printed so far
-        private sealed class Script : TextReader
-        {
-            private readonly Queue<object> steps = new Queue<object>();
-            private readonly StringWriter output;
-
-            public Script(StringWriter output, object[] steps)
-            {
-                this.output = output;
-                foreach (var step in steps)
-                    foreach (var line in step is string text ? text.Split('\n') : new[] { step })
-                        this.steps.Enqueue(line);
-            }
-
-            public override string ReadLine()
-            {
-                while (steps.Count > 0 && steps.Peek() is Action)
-                    ((Action)steps.Dequeue())();
-                if (steps.Count == 0)
-                    return null;
-                var step = steps.Dequeue();
-                return step as string ?? ((Func<string, string>)step)(output.ToString());
-            }
-        }
-
-        // starts the app on the device (the stored login stays) and types the script; what the device printed
-        private static string Run(params object[] steps)
-        {
-            Android.OS.Looper.MainLooper.Prepare();
-            foreach (var activity in Android.App.Activity.Stack.ToList())
-                activity.Finish();
-            var output = new StringWriter();
-            try
-            {
-                Android.StandIn.Device.Run(typeof(NewLoginActivity).Assembly, new Script(output, steps), output);
-            }
-            finally
-            {
-                SynchronizationContext.SetSynchronizationContext(null); // the UI thread's awaits end with the run
-            }
-            return output.ToString().Replace("\r", "");
-        }
-
-        // the screen printed after the n-th time (from 1) that the command was typed
-        private static string After(string output, string command, int n = 1)
-        {
-            return output.Split("\n> ").Where(screen => screen.StartsWith(command + "\n")).ElementAt(n - 1);
-        }
-
-        private static string Last(string output)
-        {
-            return output.Substring(output.LastIndexOf("\n> ") + 3);
+            DeviceScript.UseAppResources();
         }
 
         private Action Confirm(string email)

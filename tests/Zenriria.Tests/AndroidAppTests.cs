@@ -1,8 +1,7 @@
-using System;
-using System.IO;
 using System.Linq;
 using Xunit;
 using Zenriria.DAL;
+using static Zenriria.Tests.DeviceScript;
 
 namespace Zenriria.Tests
 {
@@ -13,18 +12,7 @@ namespace Zenriria.Tests
     {
         public AndroidAppTests(ServerFixture server)
         {
-            var folder = new DirectoryInfo(AppContext.BaseDirectory);
-            while (!Directory.Exists(Path.Combine(folder.FullName, "001_Zenriria", "Resources")))
-                folder = folder.Parent;
-            Android.Content.Res.Resources.Directory = Path.Combine(folder.FullName, "001_Zenriria", "Resources");
-        }
-
-        // the commands typed on the device, and what it printed
-        private static string Run(string commands)
-        {
-            var output = new StringWriter();
-            Android.StandIn.Device.Run(typeof(NewLoginActivity).Assembly, new StringReader(commands), output);
-            return output.ToString();
+            DeviceScript.UseAppResources();
         }
 
         [Fact]

@@ -1,12 +1,11 @@
 using System;
-using System.IO;
 using System.Linq;
-using System.Threading;
 using System.Threading.Tasks;
 using Xunit;
 using Zenriria.BL;
 using Zenriria.Core.Constants;
 using Zenriria.Model;
+using static Zenriria.Tests.DeviceScript;
 
 namespace Zenriria.Tests
 {
@@ -22,26 +21,14 @@ namespace Zenriria.Tests
         public EventJobTests(ServerFixture server)
         {
             this.server = server;
-            var folder = new DirectoryInfo(AppContext.BaseDirectory);
-            while (!Directory.Exists(Path.Combine(folder.FullName, "001_Zenriria", "Resources")))
-                folder = folder.Parent;
-            Android.Content.Res.Resources.Directory = Path.Combine(folder.FullName, "001_Zenriria", "Resources");
+            DeviceScript.UseAppResources();
         }
 
-        // the screens printed after the typed commands (the device leaves its UI thread's context on the calling thread)
+        // the screens printed after the typed commands
         private static string Run(string commands)
         {
-            var output = new StringWriter();
-            var context = SynchronizationContext.Current;
-            Android.StandIn.Device.Run(typeof(NewLoginActivity).Assembly, new StringReader("wait\n" + commands), output);
-            SynchronizationContext.SetSynchronizationContext(context);
-            var screen = output.ToString().Replace("\r", "");
+            var screen = DeviceScript.Run("wait\n" + commands);
             return screen.Substring(screen.IndexOf("\n> ") + 1);
-        }
-
-        private static string Last(string screens)
-        {
-            return screens.Substring(screens.LastIndexOf("\n> ") + 1);
         }
 
         private static Task LogIn(string emailAddress)

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text.Json;
@@ -9,6 +8,7 @@ using Xunit;
 using Zenriria.Core.Constants;
 using Zenriria.DAL;
 using Zenriria.Model;
+using static Zenriria.Tests.DeviceScript;
 
 namespace Zenriria.Tests
 {
@@ -31,10 +31,7 @@ namespace Zenriria.Tests
         public WizardCalendarJobTests(ServerFixture server)
         {
             this.server = server;
-            var folder = new DirectoryInfo(AppContext.BaseDirectory);
-            while (!Directory.Exists(Path.Combine(folder.FullName, "001_Zenriria", "Resources")))
-                folder = folder.Parent;
-            Android.Content.Res.Resources.Directory = Path.Combine(folder.FullName, "001_Zenriria", "Resources");
+            DeviceScript.UseAppResources();
             Android.OS.Build.VERSION.SdkInt = Android.OS.BuildVersionCodes.Kitkat;
 
             // the device's address book and calendar
@@ -60,33 +57,10 @@ namespace Zenriria.Tests
             Android.OS.Build.VERSION.SdkInt = Android.OS.BuildVersionCodes.Kitkat;
         }
 
-        // the lines typed on the device; a function makes its line from what the device has printed so far
-        private sealed class Script : TextReader
-        {
-            private readonly Queue<object> steps = new Queue<object>();
-            private readonly StringWriter output;
-
-            public Script(StringWriter output, object[] steps)
-            {
-                this.output = output;
-                foreach (var step in steps)
-                    foreach (var line in step is string text ? text.Split('\n') : new[] { step })
-                        this.steps.Enqueue(line);
-            }
-
-            public override string ReadLine()
-            {
-                if (steps.Count == 0)
-                    return null;
-                var step = steps.Dequeue();
-                return step as string ?? ((Func<string, string>)step)(output.ToString());
-            }
-        }
-
         // starts the app on the device, logged in as the stored user, and types the script; what the device printed
         private static string Run(params object[] steps)
         {
-            return RunFromStart(Enumerable.Repeat<object>(LoggedIn, 20).Concat(steps).ToArray());
+            return DeviceScript.Run(Enumerable.Repeat<object>(LoggedIn, 20).Concat(steps).ToArray());
         }
 
         // the stored login is checked with the server as the app starts: the device is looked at until it has gone on
@@ -97,45 +71,12 @@ namespace Zenriria.Tests
             return "screen";
         };
 
-        private static string RunFromStart(params object[] steps)
-        {
-            Android.OS.Looper.MainLooper.Prepare();
-            foreach (var activity in Android.App.Activity.Stack.ToList())
-                activity.Finish();
-            var output = new StringWriter();
-            try
-            {
-                Android.StandIn.Device.Run(typeof(NewLoginActivity).Assembly, new Script(output, steps), output);
-                // the app's calls still under way end before the next start
-                var end = DateTime.UtcNow.AddSeconds(10);
-                while (DateTime.UtcNow < end && (Android.OS.Looper.MainLooper.RunNext(TimeSpan.FromMilliseconds(300)) || Android.OS.Looper.MainLooper.Busy))
-                {
-                }
-            }
-            finally
-            {
-                SynchronizationContext.SetSynchronizationContext(null);
-            }
-            return output.ToString().Replace("\r", "");
-        }
-
-        // the screen printed after the n-th time (from 1) that the command was typed
-        private static string After(string output, string command, int n = 1)
-        {
-            return output.Split("\n> ").Where(screen => screen.StartsWith(command + "\n")).ElementAt(n - 1);
-        }
-
-        private static string Last(string output)
-        {
-            return output.Substring(output.LastIndexOf("\n> ") + 3);
-        }
-
         // signs up on the device and opens the confirmation mail's link: the device is logged in at its next start
         private string SignUp(string name)
         {
             var email = ServerFixture.NewEmailAddress(name.ToLower());
             new DeviceDAL().Clear();
-            RunFromStart("wait\ntap login_emailbutton\ntype email_login_first_edittext " + name + "\ntype email_login_second_edittext " + email + "\ntap email_login_signup_button\nwait");
+            DeviceScript.Run("wait\ntap login_emailbutton\ntype email_login_first_edittext " + name + "\ntype email_login_second_edittext " + email + "\ntap email_login_signup_button\nwait");
             server.Browser.GetAsync(server.LastMail(email).Body + "?password=secret").Result.EnsureSuccessStatusCode();
             return email;
         }
