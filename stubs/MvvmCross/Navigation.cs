@@ -34,6 +34,9 @@ namespace MvvmCross.Navigation
         /// <summary>A view model about to be shown: the host's stand-in of a view binds to it here.</summary>
         public event Action<IMvxViewModel> Showing;
 
+        /// <summary>Whether the platform presents a view model as a root: showing it replaces the stack.</summary>
+        public Func<IMvxViewModel, bool> IsRoot { get; set; }
+
         /// <summary>Failures of a view model's Initialize, which runs unobserved as in MvvmCross.</summary>
         public event Action<IMvxViewModel, Exception> InitializeFailed;
 
@@ -72,21 +75,28 @@ namespace MvvmCross.Navigation
             IMvxViewModel uncovered;
             lock (_stack)
             {
+                var onTop = _stack.LastOrDefault() == viewModel;
                 if (!_stack.Remove(viewModel))
                     return Task.FromResult(false);
-                uncovered = _stack.LastOrDefault();
+                // only the screen that comes back on top appears again
+                uncovered = onTop ? _stack.LastOrDefault() : null;
             }
             viewModel.ViewDisappearing();
             viewModel.ViewDisappeared();
-            viewModel.ViewDestroy(true);
-            if (viewModel.GetType().GetProperty("CloseCompletionSource")?.GetValue(viewModel) is TaskCompletionSource<object> tcs)
-                tcs.TrySetResult(null);
+            Destroy(viewModel);
             if (uncovered != null)
             {
                 uncovered.ViewAppearing();
                 uncovered.ViewAppeared();
             }
             return Task.FromResult(true);
+        }
+
+        private static void Destroy(IMvxViewModel viewModel)
+        {
+            viewModel.ViewDestroy(true);
+            if (viewModel.GetType().GetProperty("CloseCompletionSource")?.GetValue(viewModel) is TaskCompletionSource<object> tcs)
+                tcs.TrySetResult(null);
         }
 
         private async Task<TResult> ShowForResult<TResult>(Type viewModelType, Action<IMvxViewModel> prepare)
@@ -116,9 +126,12 @@ namespace MvvmCross.Navigation
             initialize.ContinueWith(t => InitializeFailed?.Invoke(viewModel, t.Exception.GetBaseException()), TaskContinuationOptions.OnlyOnFaulted);
             viewModel.Start();
             IMvxViewModel covered;
+            List<IMvxViewModel> replaced;
             lock (_stack)
             {
                 covered = _stack.LastOrDefault();
+                replaced = IsRoot?.Invoke(viewModel) == true ? Enumerable.Reverse(_stack).ToList() : new List<IMvxViewModel>();
+                _stack.RemoveAll(replaced.Contains);
                 _stack.Add(viewModel);
             }
             if (covered != null)
@@ -126,6 +139,7 @@ namespace MvvmCross.Navigation
                 covered.ViewDisappearing();
                 covered.ViewDisappeared();
             }
+            replaced.ForEach(Destroy);
             Showing?.Invoke(viewModel);
             viewModel.ViewCreated();
             viewModel.ViewAppearing();
