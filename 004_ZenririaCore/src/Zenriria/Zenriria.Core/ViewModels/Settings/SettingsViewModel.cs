@@ -57,6 +57,14 @@ namespace Zenriria.Core.ViewModels.Settings
             TaskNotifier = SyterelNotifyTask.Create(GetData, HandleExceptionAsync);
         }
 
+        // back from another screen (Email addresses): the user as it is now
+        public override void ViewAppeared()
+        {
+            base.ViewAppeared();
+            if (User != null)
+                TaskNotifier = SyterelNotifyTask.Create(GetData, HandleExceptionAsync);
+        }
+
         async Task GetData()
         {
             User = await _accountBL.GetUser();
