@@ -144,7 +144,7 @@ namespace Zenriria.Core.ViewModels.AddressBook
                         CloseCommand.Execute();
                     }, (exception) =>
                     {
-                        if (!exception.GetType().IsAssignableFrom(typeof(DTPException)))
+                        if (!(exception is DTPException))
                         {
                             Crashes.TrackError(exception);
                             Interaction.Raise(new InteractionMessageModel()
