@@ -27,9 +27,11 @@ using Shared.IConfiguration;
 using Shared.Models.Event.Date;
 using Zenriria.Core;
 using Zenriria.Core.BrandSettings;
+using Zenriria.Core.Extensions;
 using Zenriria.Core.Models;
 using Zenriria.Core.Models.Message;
 using Zenriria.Core.Models.Message.AddToAgenda;
+using Zenriria.Core.Models.Message.Info;
 using Zenriria.Core.Models.Message.Alert;
 using Zenriria.Core.Models.Message.Share;
 using Zenriria.Core.Models.Sections;
@@ -112,6 +114,8 @@ namespace CoreHost
                 if (vm is Zenriria.Core.ViewModels.Event.Manage.ManageEventStepLocationViewModel location)
                     Ui.Post(_ => location.LoadSuggestionsActionAsync(), null);
             };
+            // the platform presents Home and Main as roots: showing either replaces the stack
+            Navigation.IsRoot = vm => vm is Zenriria.Core.ViewModels.Home.HomeViewModel || vm is MainViewModel;
             Navigation.InitializeFailed += (vm, e) => Console.WriteLine($"[error] {vm.GetType().Name}.Initialize: {e.Message}");
             Navigation.AddPresentationHintHandler<CloseStackPresentationHint>(_ => CloseWizard());
             Navigation.AddPresentationHintHandler<AndroidCloseFragmentPresentationHint>(_ => Navigation.Close(Current));
@@ -139,10 +143,10 @@ namespace CoreHost
             return Task.FromResult(true);
         }
 
-        // and while the current screen's task runs (its busy indicator), up to about ten seconds
+        // and while there is no screen yet or the current screen's task runs (its busy indicator), up to about ten seconds
         public void Settle()
         {
-            for (var i = 0; i < 70 && (i == 0 || (Current as BaseViewModel)?.TaskNotifier?.IsCompleted == false); i++)
+            for (var i = 0; i < 70 && (i == 0 || Current == null || (Current as BaseViewModel)?.TaskNotifier?.IsCompleted == false); i++)
                 Ui.RunUntilIdle();
         }
 
@@ -169,6 +173,7 @@ namespace CoreHost
                 case "quit":
                     return false;
                 case "screen":
+                    Settle();
                     Console.Write(Screen());
                     return true;
                 case "run":
@@ -214,7 +219,10 @@ namespace CoreHost
             }
             var parameterType = command.GetType().GetInterfaces()
                 .FirstOrDefault(i => i.IsGenericType && i.GetGenericTypeDefinition() == typeof(IMvxCommand<>))?.GetGenericArguments()[0];
+            // a text may name a property of the view model that holds a parameter (e.g. the general step's RadioItem Roster)
+            var named = arg == null || parameterType == null ? null : Current?.GetType().GetProperty(arg)?.GetValue(Current);
             var parameter = arg == null ? null : arg.StartsWith("#") ? Item(int.Parse(arg.Substring(1)), parameterType)
+                : !parameterType.IsAssignableFrom(typeof(string)) && parameterType.IsInstanceOfType(named) ? named
                 : parameterType == typeof(EventDate) ? Slot(arg) : Convert(arg, parameterType ?? typeof(string));
             if (command is IMvxAsyncCommand asyncCommand)
                 asyncCommand.ExecuteAsync(parameter);
@@ -334,6 +342,10 @@ namespace CoreHost
                 return DateTime.Parse(text, CultureInfo.InvariantCulture);
             return System.Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
         }
+
+        // a view shows a message through the app's translations: a message that is a translation key shows as its text
+        private static string Describe(InteractionModel interaction) => interaction is InteractionMessageModel message && message.Message?.Localize() != message.Message
+            ? $"{Describe((object)interaction)}: \"{message.Message.Localize()}\"" : Describe((object)interaction);
 
         private static string Describe(object value)
         {
