@@ -196,6 +196,7 @@ namespace Zenriria.Core.ViewModels.Event.Actions.Availability
 
                     _eventDate.UpdateResponse(EventDetail, EventParticipant, value);
                     _eventDateResponse = _eventDate.GetResponse(EventParticipant);
+                    _eventDateResponse.Remark ??= Remark; // a remark typed before the first answer
                     RemarkHidden = EventDetail.EventType == EventType.Registration && EventScore != EventScore.CanParticipate;
                 }
                 catch (Exception e)
