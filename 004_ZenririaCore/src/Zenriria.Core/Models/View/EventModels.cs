@@ -103,7 +103,7 @@ namespace Zenriria.Core.Models.View.Event
         public string Name => Venue.Name;
         public string Address => Venue.Address;
         public VenueType Type { get; set; }
-        public bool AddEnabled { get; set; }
+        public bool AddEnabled { get => Venue.AddEnabled; set => Venue.AddEnabled = value; }
         public ICommand AddCommand { get; set; }
         public ICommand MoreInfoCommand { get; set; }
         public ICommand OtherCommand { get; set; }
