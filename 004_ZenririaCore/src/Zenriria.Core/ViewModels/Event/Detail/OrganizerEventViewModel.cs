@@ -31,12 +31,14 @@ namespace Zenriria.Core.ViewModels.Event.Detail
         IMvxViewModel<string, ShouldRefreshResult>,
         IMvxViewModelResult<ShouldRefreshResult>
     {
-        public override void ViewAppeared()
+        public override async void ViewAppeared()
         {
             base.ViewAppeared();
 
             if (!_accountBL.HasIdentifier())
             {
+                // the prompt names the organizer's address: once the event is loaded
+                await Task.WhenAny(TaskNotifier.Task);
                 Mvx.IoCProvider.Resolve<IDialogService>()
                     .Alert
                     (
