@@ -131,6 +131,7 @@ namespace Zenriria.Core.Tests
             phone.Do(() => List().User.MainEmailAddress == office, "run EmailSelectedCommand #2", "dialog 1");
             phone.Do(() => List().User.EmailAddresses.Count == 1, "run EmailSelectedCommand #1", "dialog 2", "dialog 1");
             Assert.Equal(office, List().User.EmailAddresses.Single().EmailAddress);
+            phone.Do(() => phone.Host.Current is SettingsViewModel s && s.User.MainEmailAddress == office, "back");
         }
 
         [Fact]
@@ -175,7 +176,8 @@ namespace Zenriria.Core.Tests
             phone.Do(() => phone.Message?.Field == "EmailAddress", "run AddCommand", "set #2 Kees", "set #3 jan@mail.example", "run SaveCommand");
             phone.Do(() => Book()?.Contacts.Count() == 2, "set #3 kees@mail.example", "run SaveCommand");
 
-            phone.Do(() => Book()?.Groups.Count() == 1, "set ViewMode Groups", "run AddCommand", "set #2 Friends", "run ContactSelectedCommand #3", "run ContactSelectedCommand #4", "run SaveCommand");
+            phone.Do(() => phone.Message?.Message == "Name_required", "set ViewMode Groups", "run AddCommand", "run SaveCommand");
+            phone.Do(() => Book()?.Groups.Count() == 1, "set #2 Friends", "run ContactSelectedCommand #3", "run ContactSelectedCommand #4", "run SaveCommand");
             Assert.Equal(2, Book().AddressBook.Groups.Single().Contacts.Count);
             phone.Do(() => Book().Contacts.Count() == 1, "run RemoveContactConfirmedCommand #0");
             Assert.Equal("Kees", Book().AddressBook.Groups.Single().Contacts.Single().Name);

@@ -80,7 +80,7 @@ namespace Zenriria.Core.Tests
             participant.Do(() => participant.Host.Current is SetDateAvailabilityViewModel, "run RightButtonCommand");
             onFirstDate?.Invoke();
             participant.Do("run YesCommand", "set Remark after eight", "run RightCommand");
-            participant.Do(() => participant.Host.Current is SetLocationAvailabilityViewModel, "run NoCommand", "run RightCommand");
+            participant.Do(() => participant.Host.Current is SetLocationAvailabilityViewModel, "set Remark not on Fridays", "run NoCommand", "run RightCommand");
             participant.Do(() => participant.Host.Current is ParticipantEventViewModel, "run #" + Row<EventLocationModel>(participant, l => l.Name == "Zuiderpark") + ".ActionCommand", "run RightCommand");
         }
 
@@ -116,7 +116,8 @@ namespace Zenriria.Core.Tests
             var piet = stored.Participants.Single(p => p.Name == "Piet");
             Assert.True(piet.HasResponded);
             Assert.Equal(new[] { 1, 3 }, stored.Dates.Select(d => d.Responses.Single(r => r.ParticipantId == piet.Id).ScoreEnum));
-            Assert.Equal("after eight", stored.Dates[0].Responses.Single(r => r.ParticipantId == piet.Id).Remark);
+            // a remark typed after the answer and one typed before it
+            Assert.Equal(new[] { "after eight", "not on Fridays" }, stored.Dates.Select(d => d.Responses.Single(r => r.ParticipantId == piet.Id).Remark));
             Assert.Equal(new[] { 0, 1 }, stored.Locations.Select(l => l.Responses.Count));
             Assert.True(participant.Current<ParticipantEventViewModel>().HasResponded);
         }
@@ -343,7 +344,7 @@ namespace Zenriria.Core.Tests
             var detail = Create(phone, "Anonymous");
             new Zenriria.Core.Services.LocalSettings.LocalSettingsService().SetString(Shared.Core.Interface.LocalSettingsKeys.AnonymousEvent, detail.Organizer.OrganizerKey);
             phone.Do(() => phone.Host.Current is OrganizerEventViewModel e && e.Sections != null, "run ShowAnonymousEvent");
-            Assert.NotNull(phone.Host.Dialogs.Pending);
+            Assert.Contains(_organizerEmail, phone.Host.Dialogs.Pending?.Text);
             phone.Do(() => phone.Host.Current is Zenriria.Core.ViewModels.Home.HomeViewModel, "dialog no", "back");
         }
 

@@ -62,7 +62,7 @@ namespace Zenriria.Core.Tests
         {
             phone.Do(() => On<ManageEventStepCategoryViewModel>(phone) && phone.Current<ManageEventStepCategoryViewModel>().CategoryModels != null, "run CreateEventCommand");
             phone.Do(() => On<ManageEventStepGeneralViewModel>(phone), "run CategorySelectedCommand #" + Row<EventCategoryModel>(phone, c => c.EventCategory.Name == "dinner"));
-            phone.Do(() => On<ManageEventStepDateViewModel>(phone), "set Title " + title, "run RightCommand");
+            phone.Do(() => On<ManageEventStepDateViewModel>(phone), "set Title " + title, "run EventTypeSelectedCommand Roster", "run RightCommand");
             phone.Do(() => phone.Host.Current is EventsViewModel && Stored(_organizerEmail) != null, "run SelectAgendaButtonCommand " + Day1, "run SelectAgendaButtonCommand " + Day2, "run DraftCommand");
         }
 
@@ -104,7 +104,8 @@ namespace Zenriria.Core.Tests
                 phone.Do(() => On<VenuesDetailViewModel>(phone), "run #" + Row<EventVenueModel>(phone, v => v.Name == "Cafe Noord") + ".MoreInfoCommand");
                 phone.Do(() => On<ManageEventStepLocationViewModel>(phone), "run AddOrRemoveLocationSelectedCommand");
                 Assert.False(phone.Current<ManageEventStepLocationViewModel>().SuggestedVenues.Single(v => v.Name == "Cafe Noord").AddEnabled);
-                phone.Do(() => On<ManageEventStepOrganizerViewModel>(phone), "run RightCommand");
+                phone.Do(() => On<VenuesDetailViewModel>(phone) && phone.Current<VenuesDetailViewModel>().RemoveEnabled, "run #" + Row<EventVenueModel>(phone, v => v.Name == "Cafe Noord") + ".MoreInfoCommand");
+                phone.Do(() => On<ManageEventStepOrganizerViewModel>(phone), "back", "run RightCommand");
                 var vera = Phone.NewEmailAddress("vera");
                 phone.Do("set Name Vera", "set EmailAddress vera@", "run RightCommand");
                 Assert.Equal("EmailAddressInvalid", phone.Message.Message);
@@ -146,6 +147,7 @@ namespace Zenriria.Core.Tests
             Task.Run(() => book.EditContact(new AddressBookContact { Name = "Piet", EmailAddress = piet })).Wait();
             DraftWithTwoDates(phone, "Board dinner");
             Assert.Equal(PlannerEventStore.Draft, Stored(_organizerEmail).EventStatus);
+            Assert.Equal((int)Shared.Models.Enums.EventType.Roster, Stored(_organizerEmail).EventType);
 
             OpenFromList(phone);
             for (var step = 0; step < 6; step++)
