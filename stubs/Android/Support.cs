@@ -449,6 +449,18 @@ namespace Android.Support.V4.View
 			PageSelected?.Invoke(this, new PageSelectedEventArgs(item));
 		}
 
+		// a finger moved sideways and lifted turns one page, the way it moved
+		float downX;
+
+		public override bool OnTouchEvent(MotionEvent e)
+		{
+			if (e.Action == MotionEventActions.Down)
+				downX = e.GetX();
+			else if (e.Action == MotionEventActions.Up && Math.Abs(e.GetX() - downX) > 16)
+				SetCurrentItem(current + (e.GetX() < downX ? 1 : -1), true);
+			return true;
+		}
+
 		void Show(int? position)
 		{
 			if (adapter == null)

@@ -195,14 +195,16 @@ namespace Android.Views
 
 		public static Java.Lang.Object Dragged { get; internal set; }
 
-		// a touch on the view goes to its touch handlers; false when there are none
+		// a touch on the view goes to its touch handlers, or else to the view's own handling; false when none takes it
 		public bool DispatchTouchEvent(MotionEvent e)
 		{
 			if (Touch == null)
-				return false;
+				return OnTouchEvent(e);
 			Touch(this, new TouchEventArgs(true, e));
 			return true;
 		}
+
+		public virtual bool OnTouchEvent(MotionEvent e) => false;
 
 		// a drag event goes to the view's drag listener; the drag is over when it has ended
 		public bool DispatchDragEvent(DragEvent e)

@@ -31,5 +31,18 @@ namespace Zenriria.Tests
             Assert.Contains(GoogleAnalytics.HitLog.All, hit => hit["&t"] == "appview" && hit["&cd"] == typeof(LoginActivity).FullName);
             Assert.StartsWith("> wait\n== NewLoginActivity", screen.Substring(screen.LastIndexOf("> wait")).Replace("\r", ""));
         }
+
+        [Fact]
+        public void IntroPagesTurnWithASwipe()
+        {
+            new DeviceDAL().Clear();
+
+            var screen = Run("wait\ndrag ViewPager 600 150 40 150\ndrag ViewPager 40 150 600 150\n");
+
+            var next = After(screen, "drag ViewPager 600 150 40 150");
+            Assert.Contains("LoginPageElementView_Title_Textview TextView \"1. Create a poll\"", next);
+            Assert.Contains("Login_Bullet2 ImageButton (selected)", next);
+            Assert.Contains("Login_Bullet1 ImageButton (selected)", After(screen, "drag ViewPager 40 150 600 150"));
+        }
     }
 }
