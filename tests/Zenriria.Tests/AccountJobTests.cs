@@ -179,14 +179,27 @@ namespace Zenriria.Tests
         }
 
         [Fact]
+        public void AfterLogOutTheNextUserSeesTheirOwnAddressBook()
+        {
+            SignUp("Ann");
+            Run(SettingsTab, "pick ListView 5\nwait\npick MainListView 1\ntype cellEditTextEditText#1 Cat\ntype cellEditTextEditText#2 cat@mail.example\nmenu 11\nwait",
+                "back\nwait\npick ListView 3\ndialog positive\nwait");
+            SignUp("Bob");
+            var book = Last(Run(SettingsTab, "pick ListView 5\nwait"));
+            Assert.Contains("listViewEditItemTitle TextView \"Add contact\"", book);
+            Assert.DoesNotContain("Cat", book);
+        }
+
+        [Fact]
         public void InformationLinksAndSupportMailOpenTheirApps()
         {
             SignUp("Ann");
-            var screen = Run(SettingsTab, "pick ListView 7\ntap FacebookRelativeLayout\ntap TwitterRelativeLayout\ntap MailUsRelativeLayout\ntap RateUsRelativeLayout\nback\npick ListView 8");
+            var screen = Run(SettingsTab, "pick ListView 7\ntap FacebookRelativeLayout\ntap TwitterRelativeLayout\ntap MailUsRelativeLayout\ntap RateUsRelativeLayout\ntap WebsiteRelativeLayout\nback\npick ListView 8");
             Assert.Contains("intent sent: android.intent.action.VIEW https://m.facebook.com/zenriria", After(screen, "tap FacebookRelativeLayout"));
             Assert.Contains("intent sent: android.intent.action.VIEW https://twitter.com/zenriria", After(screen, "tap TwitterRelativeLayout"));
             Assert.Contains("android.intent.action.SEND message/rfc822 android.intent.extra.EMAIL=info@scheduler.example", After(screen, "tap MailUsRelativeLayout"));
             Assert.Contains("intent sent: android.intent.action.VIEW market://details?id=zenriria", After(screen, "tap RateUsRelativeLayout"));
+            Assert.Contains("intent sent: android.intent.action.VIEW " + server.Url, After(screen, "tap WebsiteRelativeLayout"));
             Assert.Contains("android.intent.extra.SUBJECT=Support (android app)", After(screen, "pick ListView 8"));
         }
 

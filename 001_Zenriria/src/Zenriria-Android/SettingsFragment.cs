@@ -101,6 +101,7 @@ namespace Zenriria
 				try {
 					AnalyticsHelper.TrackEvent (SherlockActivity, "Account", "Logout", "");
 					new AccountBL ().Logout ();
+					DeviceManager.Instance.CurrentAddressBook = null;
 					Activity.StartActivity (typeof(NewLoginActivity));
 					Activity.Finish ();
 				} catch (ZenririaException ex) {

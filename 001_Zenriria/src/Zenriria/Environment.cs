@@ -49,7 +49,7 @@ namespace Zenriria
 
         public string GetSupportEmailAddress() { return SupportEmailAddress; }
 
-        public string GetApplicationUrl() { return "https://play.google.com/store/apps/details?id=com.example.zenriria"; }
+        public string GetApplicationUrl() { return Website; }
 
         public string GetProjectSenderId() { return "<GCM_SENDER_ID>"; }
 
