@@ -140,9 +140,9 @@ namespace Zenriria.Tests
         }
 
         [Fact]
-        public async Task ParticipantAddsEditsAndRemovesAComment()
+        public async Task ParticipantAddsAndEditsACommentThatTheOrganizerRemoves()
         {
-            await NewEvent();
+            var created = await NewEvent();
             await LogIn(piet);
 
             var empty = Run("pick ListView 3\nwait\ntap listViewEditItemTitle#3\nmenu 11\nwait\n");
@@ -152,9 +152,10 @@ namespace Zenriria.Tests
                 + "tap listViewEventMessageBody\ntype BodyEditText See you soon\nmenu 11\nwait\n");
             Assert.Contains("listViewEventMessageBody TextView \"See you soon\"", added);
 
-            var removed = Run("pick ListView 3\nwait\ntap listViewEventMessageBody\nmenu Remove\nwait\n");
-            Assert.Contains("fragments: EventFragment", removed);
-            Assert.DoesNotContain("See you", Last(removed));
+            var organizer = await new EventBL().RefreshEvent(created);
+            await new EventBL().RemoveMessage(organizer, organizer.Messages.Single());
+            var removed = Run("pick ListView 3\nwait\n");
+            Assert.Contains("listViewEventMessageBody TextView \"This comment was removed by the organizer\"", Last(removed));
         }
 
         [Fact]
@@ -184,6 +185,7 @@ namespace Zenriria.Tests
             Assert.Contains("toast: Final date of Dinner set to Sat 16 Jan 2027 19:00, Dam Square", final);
             Assert.Contains("intent sent: android.intent.action.VIEW geo:0,0?q=Dam, Amsterdam", final);
             Assert.Equal("Final date: Dinner", server.LastMail(eve).Subject);
+            Assert.Contains("eventStatusTextView TextView \"Final date set\"", Run(""));
         }
 
         [Fact]

@@ -25,7 +25,6 @@ namespace Zenriria.AL
 		public EventAdapter (Activity activity, EventDetail item)
 		{
 			EventDetail = item;
-			EventDetail.Messages.RemoveAll (message => message.Deleted);
 			Activity = activity;
 			LocationViews = new Dictionary<int, View> ();
 			DatesViews = new Dictionary<int, View> ();

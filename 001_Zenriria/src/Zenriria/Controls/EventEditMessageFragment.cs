@@ -78,17 +78,12 @@ namespace Zenriria
 		public override void OnCreateOptionsMenu (IMenu menu, MenuInflater inflater)
 		{
 			MenuItemHelper.CreateAccept(menu);
-			if (!this.IsNewMessage)
-				MenuItemHelper.CreateRemove(menu);
 		}
 		
 		public override bool OnOptionsItemSelected (IMenuItem item)
 		{
 			if (item.ItemId == MenuItemHelper.AcceptID) {
 				this.Action();
-				return true;
-			} else if (item.ItemId == MenuItemHelper._RemoveId) {
-				this.Remove();
 				return true;
 			} else {
 				return false;
@@ -109,19 +104,6 @@ namespace Zenriria
 				this.EventMessage.Body = this.BodyEditText.Text;
 				DeviceManager.Instance.CurrentEventDetail = await eventBL.EditMessage(DeviceManager.Instance.CurrentEventDetail, this.EventMessage);
 				
-				this.RemoveFragment();
-			}
-			catch (ZenririaException ex)
-			{
-				new MessageBoxHelper(this.Activity).ExceptionDialog(ex);
-			}
-		}
-
-		public async void Remove()
-		{
-			try
-			{
-				DeviceManager.Instance.CurrentEventDetail = await new EventBL().RemoveMessage(DeviceManager.Instance.CurrentEventDetail, this.EventMessage);
 				this.RemoveFragment();
 			}
 			catch (ZenririaException ex)

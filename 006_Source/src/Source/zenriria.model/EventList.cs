@@ -111,7 +111,7 @@ namespace Zenriria.Model
             {
                 return Resource.String.everyone_has_responded;
             }
-            else if (Status == EventStatus.FinalDateSet && Type == EventTypes.Unknown)
+            else if (Status == EventStatus.FinalDateSet)
             {
                 return Resource.String.final_date_set;
             }
