@@ -105,14 +105,16 @@ push KEY=VALUE ... | notification N | wait | touch ID[#N] X Y [MS] | drag ID[#N]
 			var location = new int[2];
 			view.GetLocationOnScreen(location);
 			MotionEvent Event(MotionEventActions action, float x, float y) => new MotionEvent(action, x, y, location[0] + x, location[1] + y);
+			var root = view.RootView;
 			if (!view.DispatchTouchEvent(Event(MotionEventActions.Down, at[0], at[1])))
 				throw new ArgumentException("the view takes no touches");
 			var end = DateTime.UtcNow.AddMilliseconds(drag ? 700 : at.Length > 2 ? at[2] : 100);
 			while (DateTime.UtcNow < end)
 				Looper.MainLooper.RunNext(end - DateTime.UtcNow);
 			if (!drag || View.Dragged == null) {
+				// a view that has left the screen meanwhile (e.g. replaced by the long press) gets a cancel instead
 				if (View.Dragged == null)
-					view.DispatchTouchEvent(Event(MotionEventActions.Up, drag ? at[2] : at[0], drag ? at[3] : at[1]));
+					view.DispatchTouchEvent(Event(view.RootView == root ? MotionEventActions.Up : MotionEventActions.Cancel, drag ? at[2] : at[0], drag ? at[3] : at[1]));
 				return;
 			}
 			view.DispatchTouchEvent(Event(MotionEventActions.Cancel, at[0], at[1]));

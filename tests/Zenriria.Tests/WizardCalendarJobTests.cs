@@ -142,6 +142,19 @@ namespace Zenriria.Tests
         }
 
         [Fact]
+        public void GeneralStepTogglesItsOptionsAndListsTheCategories()
+        {
+            SignUp("Ann");
+
+            var screen = Run("wait\nmenu 40\nwait\ntap eventEditGeneralShowOptionsTextView\ntap eventEditGeneralShowOptionsTextView\ntap eventEditGeneralTypeRelativeLayout\nwait");
+
+            Assert.DoesNotContain("eventEditGeneralNotificationCheckBox", After(screen, "wait", 2));
+            Assert.Contains("eventEditGeneralNotificationCheckBox CheckBox [x]", After(screen, "tap eventEditGeneralShowOptionsTextView"));
+            Assert.DoesNotContain("eventEditGeneralNotificationCheckBox", After(screen, "tap eventEditGeneralShowOptionsTextView", 2));
+            Assert.Contains("category_name TextView", Last(screen));
+        }
+
+        [Fact]
         public void SummaryEditsASentEventAndSendsAConcept()
         {
             SignUp("Ann");
@@ -278,6 +291,17 @@ namespace Zenriria.Tests
             var dates = Last(screen);
             Assert.Contains("DatesHeaderTextView TextView \"DATES (1)\"", dates);
             Assert.Contains("DateLabelTextView TextView \"" + Today.AddHours(Hour).ToString("ddd dd MMM yyyy HH:mm"), dates);
+        }
+
+        [Fact]
+        public void AddModeHoldOnAnEmptySlotOpensTheOtherDateForm()
+        {
+            SignUp("Ann");
+
+            var screen = Run("wait\nmenu 40\nwait\ntype eventEditGeneralTitleEditText Quiz\nmenu 70\ntap AddDateImage\nwait\nmenu 70", Touch(1, 10) + " 800", "menu 11\nwait");
+
+            Assert.Contains("action bar: < Dates (0)", After(screen, Touch(1, 10) + " 800"));
+            Assert.Contains("toast: Date added", After(screen, "menu 11"));
         }
     }
 }

@@ -21,8 +21,6 @@ namespace Zenriria
 			this.ShowNext = false;
 			this.ShowCancel = false;
 			this.ShowBack = false;
-
-			this.EventCategories = new EventCategories() { Categories = DeviceManager.Instance.Categories };
 		}
 
 		public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
@@ -33,10 +31,13 @@ namespace Zenriria
 			return view;
 		}
 
-		private void CreateCategoryList(View view)
+		private async void CreateCategoryList(View view)
 		{
 			LinearLayout categoryListLinearLayout = view.FindViewById<LinearLayout>(Resource.Id.category_list);
 			this.CategoryCellList = new List<View>();
+
+			await CategoryHelper.Instance.GetCategories(ScreenHelper.GetDensity(this.Activity));
+			this.EventCategories = new EventCategories() { Categories = DeviceManager.Instance.Categories };
 			
 			this.EventCategories.Categories.ForEach(x =>
 			{
