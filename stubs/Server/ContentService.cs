@@ -52,7 +52,7 @@ namespace Zenriria.Server
         {
             var venues = Load<VenueData>("venues.json");
             var categories = Load<ContentCategoryData>("content-categories.json");
-            var covers = Load<CoverData>("covers.json");
+            app.MapGet("/sgg/v2/images/{kind}/{size}/{name}", () => Results.Bytes(ServerApp.Placeholder, "image/png"));
 
             // GraphQL: the root field and its arguments (given as variables) choose the answer; only venues is known
             app.MapPost("/graph", async (HttpContext http) =>
@@ -110,13 +110,15 @@ namespace Zenriria.Server
             Api(app, "covers", http =>
             {
                 var category = http.Request.Query["category"].ToString();
-                return covers.Where(c => c.Category == category).Concat(covers.Where(c => c.Category == null)).Select(c => new
-                {
-                    c.Key,
-                    c.Mask,
-                    Preview = new { Medium = Base(http) + "/sgg/v2/images/covers/medium/" + c.Key + ".jpg" },
-                });
+                return Covers.Where(c => c.Category == category).Concat(Covers.Where(c => c.Category == null)).Select(c => Cover(http, c));
             });
+        }
+
+        public static readonly List<CoverData> Covers = Load<CoverData>("covers.json");
+
+        public static object Cover(HttpContext http, CoverData cover)
+        {
+            return new { cover.Key, cover.Mask, Preview = new { Medium = Base(http) + "/sgg/v2/images/covers/medium/" + cover.Key + ".jpg" } };
         }
 
         private static void Api(WebApplication app, string path, Func<HttpContext, object> handler)

@@ -336,8 +336,12 @@ namespace Zenriria.Server
             });
         }
 
+        // the blank image that answers the picture paths handed out (category images here, covers and venues in ContentService)
+        public static readonly byte[] Placeholder = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAAC0lEQVR4nGNgAAIAAAUAAXpeqz8AAAAASUVORK5CYII=");
+
         private static void MapEvents(WebApplication app, ServerState state)
         {
+            app.MapGet("/images/categories/{size}/{name}", () => Results.Bytes(Placeholder, "image/png"));
             Api<object, EventCategories>(app, state, "GET", "/event/categories", (call, _) =>
             {
                 CategorySize size;

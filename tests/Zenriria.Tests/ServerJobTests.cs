@@ -163,7 +163,7 @@ namespace Zenriria.Tests
         {
             await server.User("Ann", ServerFixture.NewEmailAddress("ann"));
             var eventBL = new EventBL();
-            Assert.Contains((await eventBL.GetEventCategories(CategorySize.Small)).Categories, c => c.Name == "dinner" && c.Image.Contains("/small/"));
+            Assert.Contains((await eventBL.GetEventCategories(CategorySize.Small)).Categories, c => c.Name == "Eat" && c.Image.Contains("/small/"));
 
             var bob = ServerFixture.NewEmailAddress("bob");
             var eve = ServerFixture.NewEmailAddress("eve");
