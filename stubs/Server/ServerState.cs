@@ -462,7 +462,7 @@ namespace Zenriria.Server
             var picked = detail.Dates.Where(date => dates.Any(x => x.Id == date.Id && x.Picked)).ToList();
             var pickedLocations = detail.Locations.Where(location => locations.Any(x => x.Id == location.Id && x.Picked)).ToList();
             var schedule = TypeOf(detail) == EventTypes.Schedule;
-            if (schedule ? picked.Count != 1 : picked.Count == 0)
+            if (schedule && picked.Count != 1)
             {
                 throw new ApiException("Select a date");
             }
@@ -478,8 +478,13 @@ namespace Zenriria.Server
                     .Select(x => x.ParticipantId).Where(ids.Contains).Distinct().Select(id => new Availability { ParticipantId = id }).ToList();
             }
             detail.Locations.ForEach(location => location.Picked = pickedLocations.Contains(location));
-            SetStatus(detail, EventStatus.FinalDateSet);
             Recount(detail);
+            // a Subscription's or Registration's dates are closed or scheduled one by one, and the event stays open
+            if (!schedule)
+            {
+                return OrganizerView(item);
+            }
+            SetStatus(detail, EventStatus.FinalDateSet);
             var when = string.Join(", ", picked.Select(date => date.Start)) + (pickedLocations.Count > 0 ? " at " + pickedLocations[0].Name : "");
             detail.Participants.ForEach(p => Mail(p.Emailaddress, "Final date: " + detail.Title,
                 string.Format("{0} has set a final date for the event \"{1}\": {2}. {3}", detail.Organizer.Name, detail.Title, when, setEvent.Remark)));

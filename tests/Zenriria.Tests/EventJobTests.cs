@@ -201,6 +201,21 @@ namespace Zenriria.Tests
         }
 
         [Fact]
+        public async Task SchedulingARegistrationDateKeepsTheEventOpen()
+        {
+            await NewEvent(EventTypes.Registration);
+            await LogIn(olga);
+
+            var scheduled = Run("pick ListView 1\nwait\nmenu 12\npick ListView 2\ntap listViewEventSetDateRegistrationButtonsYes#2\nmenu 40\nwait\n");
+            Assert.Contains("toast: Participants scheduled on Fri 15 Jan 2027 19:00", scheduled);
+            Assert.False(server.Read(state => state.Outbox.Any(mail => mail.To == eve && mail.Subject.StartsWith("Final date"))));
+
+            await LogIn(piet);
+            Run("pick ListView 3\nwait\ntap Button\nmenu 11\nwait\n");
+            Assert.Equal("Response: Dinner", server.LastMail(olga).Subject);
+        }
+
+        [Fact]
         public async Task OrganizerCancelsWithAReason()
         {
             await NewEvent();

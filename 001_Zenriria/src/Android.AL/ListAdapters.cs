@@ -71,10 +71,7 @@ namespace Zenriria.AL
 			Activity = activity;
 			EventDetail = eventDetail;
 			EventDate = eventDate;
-			Scheduled = eventDetail.Participants.Where(p => {
-				var response = eventDate.GetParticipantResponse(p);
-				return response != null && response.Score == (int)Constants.Scores.Yes;
-			}).ToList();
+			Scheduled = eventDetail.ScheduledParticipants(eventDate);
 		}
 
 		public override object this[int position]
