@@ -663,7 +663,8 @@ namespace Zenriria.Server
                             ParticipantKey = listItem.ParticipantKey,
                             Title = listItem.Title,
                             StartDateTime = start,
-                            EndDateTime = DateTime.TryParse(date.End, CultureInfo.InvariantCulture, DateTimeStyles.None, out end) ? end : (DateTime?)null,
+                            // the calendar shows a date by its end: a whole day ends at the next midnight, a date without an end lasts an hour
+                            EndDateTime = DateTime.TryParse(date.End, CultureInfo.InvariantCulture, DateTimeStyles.None, out end) ? end : date.StartDay ? start.Date.AddDays(1) : start.AddHours(1),
                             IsAllDay = date.StartDay,
                         });
                     }

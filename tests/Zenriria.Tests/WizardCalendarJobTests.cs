@@ -234,6 +234,20 @@ namespace Zenriria.Tests
         }
 
         [Fact]
+        public void CalendarTabShowsWholeDayDatesAndDatesWithoutAnEnd()
+        {
+            server.User("Ann", ServerFixture.NewEmailAddress("ann")).Wait();
+            var trip = new EventDetail { Title = "Trip", Status = EventStatus.New, Type = EventTypes.Schedule };
+            trip.Organizer.Name = "Ann";
+            trip.Dates.Add(new EventDate { StartDateTime = Today.AddDays(1), StartDay = true });
+            trip.Dates.Add(new EventDate { StartDateTime = Today.AddDays(2).AddHours(10) });
+            trip.Participants.Add(new Participant { Name = "Bob", Emailaddress = "bob@mail.example" });
+            new Zenriria.BL.EventBL().EditEvent(trip).Wait();
+
+            Assert.Equal(2, Regex.Matches(Last(Run("wait\ntab 1\nwait")), "TextView \"Trip\"").Count);
+        }
+
+        [Fact]
         public void OpeningAnOccurrenceShowsTheEventOrTheConceptSummary()
         {
             SignUp("Ann");
