@@ -208,7 +208,8 @@ namespace Zenriria.Server
                 (ev.Description, ev.Category, ev.CategoryId, ev.EventType, ev.ImageKey, ev.DayParts) = (input.Description, input.Category, input.CategoryId, input.EventType, input.ImageKey, input.DayParts);
                 (ev.Formal, ev.MaxPerDate, ev.MaxPerParticipant, ev.HideParticipants, ev.SendNotifications, ev.AddToAddressbook) =
                     (input.Formal, input.MaxPerDate, input.MaxPerParticipant, input.HideParticipants, input.SendNotifications, input.AddToAddressbook);
-                ev.EventStatus = save.AsDraft ? PlannerEventStore.Draft : ev.EventStatus < PlannerEventStore.Pending ? PlannerEventStore.Pending : ev.EventStatus;
+                ev.EventStatus = save.AsDraft ? PlannerEventStore.Draft : ev.EventStatus >= PlannerEventStore.Pending ? ev.EventStatus
+                    : save.SendInvitations ? PlannerEventStore.Pending : PlannerEventStore.Unpublished;
                 foreach (var date in input.Dates.Where(d => d.Id == 0 && !d.Delete))
                 {
                     ev.Dates.Add(new PlannerDate { Id = ++ev.NextId, StartDateTime = date.StartDateTime, EndDateTime = date.EndDateTime, AllDay = date.AllDay, StartDay = date.StartDay, EndDay = date.EndDay });
@@ -247,6 +248,9 @@ namespace Zenriria.Server
                     MailParticipants(state, ev, p => !p.Invited, "Invitation: " + ev.Title, p => ev.Organizer.Name + " invites you to \"" + ev.Title + "\". " + call.Base + "/participant/" + p.Key);
                     ev.Participants.ForEach(p => p.Invited = true);
                     ev.InvitationsSent = true;
+                    var book = ev.AddToAddressbook ? ev.Owner?.AddressBook : null;
+                    foreach (var p in ev.Participants.Where(p => book != null && !p.IsOrganizer && !book.Contacts.Any(c => c.EmailAddress == p.Emailaddress)))
+                        book.Contacts.Add(new Zenriria.Model.Contact { Id = ++ev.Owner.NextId, Name = p.Name, EmailAddress = p.Emailaddress });
                 }
                 return View(call, ev, true, ev.Participants.FirstOrDefault(p => p.IsOrganizer));
             });
@@ -410,7 +414,7 @@ namespace Zenriria.Server
                 Participants = ev.Participants.Where(p => organizer || !ev.HideParticipants || p == me || p.IsOrganizer).Select(p => Person(p, organizer || p == me)),
                 ev.Dates, ev.Locations,
                 Messages = ev.Messages.Select(m => new { m.Id, m.Date, Participant = Person(ev.Participants.FirstOrDefault(p => p.Id == m.ParticipantId) ?? organizerAsWriter, false), Body = m.Deleted ? "" : m.Body, m.Deleted, m.Modified }),
-                ev.ImageKey, OpenRegistrationLink = call.Base + "/public/" + ev.PublicKey, ev.DayParts, ev.Formal, ev.MaxPerDate, ev.MaxPerParticipant,
+                ev.ImageKey, EventCover = ContentService.Covers.Where(c => c.Key == ev.ImageKey).Select(c => ContentService.Cover(call.Http, c)).FirstOrDefault(), OpenRegistrationLink = call.Base + "/public/" + ev.PublicKey, ev.DayParts, ev.Formal, ev.MaxPerDate, ev.MaxPerParticipant,
                 ev.HideParticipants, ev.SendNotifications, ev.AddToAddressbook, ev.InvitationsSent,
                 Archived = me?.Archived == true, IsOrganizer = organizer, IsParticipant = me != null,
                 CanEditAvailability = ev.EventStatus != PlannerEventStore.Cancelled && (ev.EventStatus != PlannerEventStore.Completed || ev.EventType == PlannerEventStore.Registration),

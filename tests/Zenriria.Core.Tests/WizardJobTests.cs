@@ -111,12 +111,14 @@ namespace Zenriria.Core.Tests
                 phone.Do(() => On<ManageEventStepPreviewViewModel>(phone) && phone.Current<ManageEventStepPreviewViewModel>().Covers != null, "set EmailAddress " + vera, "run RightCommand");
                 phone.Do(() => On<ManageEventStepParticipantsViewModel>(phone),
                     "run CoverSelectedCommand #" + Row<EventSelectCoverModel>(phone, c => c.Model.Key == "kitchen"), "run RightCommand");
+                Assert.Equal(PlannerEventStore.Unpublished, Stored(vera).EventStatus);
                 // one from the address book, one typed with a bad address first
                 phone.Do(() => On<AddFromAddressBookViewModel>(phone), "run ShowSelectContactFromAddresBookView");
                 phone.Do(() => On<ManageEventStepParticipantsViewModel>(phone), "run ContactSelectionChanged #" + Row<Zenriria.Core.Models.View.AddressBook.GenericContactModel>(phone, c => c.Name == "Bob Book"), "run AddCommand");
                 phone.Do("set EmailAddress carl@bad", "set Name Carl", "run RightCommand");
                 Assert.Equal("email", phone.Message.Field);
                 phone.Do(() => On<OrganizerEventViewModel>(phone), "set EmailAddress " + carl, "run RightCommand");
+                phone.Do(() => CoreHost.Host.Items(phone.Host.Current).OfType<EventCoverModel>().SingleOrDefault()?.ImageUrl.EndsWith("/kitchen.jpg") == true);
 
                 var stored = Stored(vera);
                 Assert.Equal("Dinner at Vera's", stored.Title);
@@ -142,6 +144,7 @@ namespace Zenriria.Core.Tests
         {
             var phone = SignedUpOnEvents();
             var piet = Phone.NewEmailAddress("piet");
+            var ann = Phone.NewEmailAddress("ann");
             var book = Mvx.IoCProvider.Resolve<IAddressBookBL>();
             Task.Run(() => book.EditContact(new AddressBookContact { Name = "Piet", EmailAddress = piet })).Wait();
             DraftWithTwoDates(phone, "Board dinner");
@@ -153,9 +156,10 @@ namespace Zenriria.Core.Tests
             phone.Do(() => On<ManageEventStepParticipantsViewModel>(phone), "run RightCommand");
             phone.Do(() => On<AddFromAddressBookViewModel>(phone), "run ShowSelectContactFromAddresBookView");
             phone.Do(() => On<ManageEventStepParticipantsViewModel>(phone), "run ContactSelectionChanged #" + Row<Zenriria.Core.Models.View.AddressBook.GenericContactModel>(phone, c => c.Name == "Piet"), "run AddCommand");
-            phone.Do(() => On<OrganizerEventViewModel>(phone), "run RightCommand");
+            phone.Do(() => On<OrganizerEventViewModel>(phone), "set EmailAddress " + ann, "set Name Ann", "run RightCommand");
             Assert.Equal(PlannerEventStore.Pending, Stored(_organizerEmail).EventStatus);
             Assert.Equal(1, Mails(piet, "Invitation"));
+            Assert.Contains(ann, _server.Read(s => s.FindAccount(_organizerEmail).AddressBook.Contacts.Select(c => c.EmailAddress).ToList()));
         }
 
         [Fact]
