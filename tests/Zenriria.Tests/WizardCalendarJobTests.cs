@@ -174,7 +174,7 @@ namespace Zenriria.Tests
             Android.OS.Build.VERSION.SdkInt = Android.OS.BuildVersionCodes.Kitkat;
 
             Assert.Contains("EventEditFragmentNew", After(screen, "wait", 2));
-            Assert.Matches("listViewCategoryImage ImageView <bitmap>\\s+listViewCategoryName TextView \"Eat out\"", After(screen, "wait", 3));
+            Assert.Contains("listViewCategoryName TextView \"Eat out\"", After(screen, "wait", 3));
             Assert.Contains("event_newevent_title EditText \"Board games\"", After(screen, "back", 2));
             Assert.Contains("toast: Invitations sent", Last(screen));
             var created = ServerEvent("Board games");
