@@ -187,12 +187,13 @@ namespace Zenriria.Tests
             Android.OS.Build.VERSION.SdkInt = Android.OS.BuildVersionCodes.Kitkat;
 
             Assert.Contains("EventEditFragmentNew", After(screen, "wait", 2));
+            Assert.Contains("listViewCategoryName TextView \"Eat out\"", After(screen, "wait", 3));
             Assert.Contains("event_newevent_title EditText \"Board games\"", After(screen, "back", 2));
             Assert.Contains("toast: Invitations sent", Last(screen));
             var created = ServerEvent("Board games");
             Assert.Equal(date.AddHours(19.5), created.Dates.Single().StartDateTime);
             Assert.Equal(EventTypes.ROSTERPOLL, created.Type);
-            Assert.NotEqual("Event", created.Category);
+            Assert.Equal("Eat", created.Category);
             Assert.Contains(created.Participants, p => p.Emailaddress == "eve@mail.example");
         }
 
@@ -243,6 +244,20 @@ namespace Zenriria.Tests
             Assert.Contains("MainDateTextView TextView \"" + jump.ToString("MMMM yyyy") + "\"", After(screen, "wait", 5));
             Assert.Contains("TextView \"" + jump.Day + "\"", After(screen, "wait", 5));
             Assert.Contains("TextView \"Dentist\"", Last(screen));
+        }
+
+        [Fact]
+        public void CalendarTabShowsWholeDayDatesAndDatesWithoutAnEnd()
+        {
+            server.User("Ann", ServerFixture.NewEmailAddress("ann")).Wait();
+            var trip = new EventDetail { Title = "Trip", Status = EventStatus.New, Type = EventTypes.Schedule };
+            trip.Organizer.Name = "Ann";
+            trip.Dates.Add(new EventDate { StartDateTime = Today.AddDays(1), StartDay = true });
+            trip.Dates.Add(new EventDate { StartDateTime = Today.AddDays(2).AddHours(10) });
+            trip.Participants.Add(new Participant { Name = "Bob", Emailaddress = "bob@mail.example" });
+            new Zenriria.BL.EventBL().EditEvent(trip).Wait();
+
+            Assert.Equal(2, Regex.Matches(Last(Run("wait\ntab 1\nwait")), "TextView \"Trip\"").Count);
         }
 
         [Fact]
