@@ -200,6 +200,13 @@ namespace Zenriria.Tests
 
             var closed = Run("pick ListView 1\nwait\nmenu 12\npick ListView 2\nmenu 40\nwait\n");
             Assert.Contains("toast: Fri 15 Jan 2027 19:00 closed", closed);
+
+            await LogIn(piet);
+            var open = Run("pick ListView 3\nwait\ntap Button\n");
+            Assert.Contains("listViewEventAvailabilitySubscriptionDate TextView \"Sat 16 Jan", open);
+            Assert.DoesNotContain("Fri 15 Jan", Last(open));
+            Run("pick ListView 3\nwait\ntap Button\ntap listViewEventAvailabilitySubscriptionYes\nmenu 11\nwait\n");
+            Assert.Equal("Response: Dinner", server.LastMail(olga).Subject);
         }
 
         [Fact]

@@ -11,6 +11,8 @@ namespace Zenriria.AL
             : base(activity, eventDetail)
         {
             //filter unpicked dates
+            foreach (var date in eventDetail.Dates.Where(temp => temp.Picked))
+                date.HideEditAvailability = true;
             foreach (var date in eventDetail.Dates.Where(temp => !temp.Picked).ToList())
             {
 				if (eventDetail.MaxPerDate.HasValue)
