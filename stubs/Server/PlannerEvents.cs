@@ -248,9 +248,8 @@ namespace Zenriria.Server
                     MailParticipants(state, ev, p => !p.Invited, "Invitation: " + ev.Title, p => ev.Organizer.Name + " invites you to \"" + ev.Title + "\". " + call.Base + "/participant/" + p.Key);
                     ev.Participants.ForEach(p => p.Invited = true);
                     ev.InvitationsSent = true;
-                    var book = ev.AddToAddressbook ? ev.Owner?.AddressBook : null;
-                    foreach (var p in ev.Participants.Where(p => book != null && !p.IsOrganizer && !book.Contacts.Any(c => c.EmailAddress == p.Emailaddress)))
-                        book.Contacts.Add(new Zenriria.Model.Contact { Id = ++ev.Owner.NextId, Name = p.Name, EmailAddress = p.Emailaddress });
+                    if (ev.AddToAddressbook && ev.Owner != null)
+                        ev.Participants.Where(p => !p.IsOrganizer).ToList().ForEach(p => ev.Owner.AddContact(p.Name, p.Emailaddress));
                 }
                 return View(call, ev, true, ev.Participants.FirstOrDefault(p => p.IsOrganizer));
             });

@@ -40,6 +40,15 @@ namespace Zenriria.Server
         {
             return EmailAddresses.Any(item => string.Equals(item.EmailAddress, emailAddress, StringComparison.OrdinalIgnoreCase));
         }
+
+        // an invitee who isn't in the address book yet goes in (the event's "add participants to address book")
+        public void AddContact(string name, string emailAddress)
+        {
+            if (emailAddress != null && !AddressBook.Contacts.Any(c => c.EmailAddress == emailAddress))
+            {
+                AddressBook.Contacts.Add(new Contact { Id = ++NextId, Name = name, EmailAddress = emailAddress });
+            }
+        }
     }
 
     public class DeviceRecord
@@ -389,11 +398,7 @@ namespace Zenriria.Server
                 (sent ? added : detail.Participants).ForEach(participant => Invite(detail, participant));
                 if (detail.OptionAddToAddressbook && item.Owner != null)
                 {
-                    var book = item.Owner.AddressBook;
-                    foreach (var participant in detail.Participants.Where(p => p.Emailaddress != null && !book.Contacts.Any(c => c.EmailAddress == p.Emailaddress)))
-                    {
-                        book.Contacts.Add(new Contact { Id = ++item.Owner.NextId, Name = participant.Name, EmailAddress = participant.Emailaddress });
-                    }
+                    detail.Participants.ForEach(participant => item.Owner.AddContact(participant.Name, participant.Emailaddress));
                 }
             }
             if (detail.OptionUseOpenRegistration)
