@@ -40,9 +40,11 @@ namespace Zenriria.Tests
             File.WriteAllText(Path.Combine(content, "com.android.contacts", "data", "emails.json"),
                 "[{\"_id\":1,\"display_name\":\"Dora Device\",\"data1\":\"dora@mail.example\"}]");
             long Ms(DateTime t) => new DateTimeOffset(t).ToUnixTimeMilliseconds();
+            // away from this hour, where the tests touch the calendar
+            var free = Hour < 12 ? 14 : 2;
             var events = new[] {
-                new { _id = 1, title = "Dentist", dtstart = Ms(Today.AddDays(1).AddHours(9)), dtend = Ms(Today.AddDays(1).AddHours(10)), allDay = 0 },
-                new { _id = 2, title = "Football", dtstart = Ms(Today.AddDays(2).AddHours(14)), dtend = Ms(Today.AddDays(2).AddHours(16)), allDay = 0 },
+                new { _id = 1, title = "Dentist", dtstart = Ms(Today.AddDays(1).AddHours(free)), dtend = Ms(Today.AddDays(1).AddHours(free + 1)), allDay = 0 },
+                new { _id = 2, title = "Football", dtstart = Ms(Today.AddDays(2).AddHours(free)), dtend = Ms(Today.AddDays(2).AddHours(free + 2)), allDay = 0 },
                 new { _id = 3, title = "Holiday", dtstart = Ms(Today.AddDays(4)), dtend = Ms(Today.AddDays(5)), allDay = 1 } };
             File.WriteAllText(Path.Combine(content, "com.android.calendar", "events.json"), JsonSerializer.Serialize(events));
             Android.Content.ContentResolver.Folder = content;
