@@ -199,6 +199,13 @@ namespace Android.Graphics
 		public static Bitmap DecodeFile(string pathName) =>
 			System.IO.File.Exists(pathName) ? new Bitmap(System.IO.File.ReadAllBytes(pathName), null) : null;
 
+		public static Bitmap DecodeStream(System.IO.Stream stream)
+		{
+			var data = new System.IO.MemoryStream();
+			stream.CopyTo(data);
+			return DecodeByteArray(data.ToArray(), 0, (int)data.Length);
+		}
+
 		public static Bitmap DecodeByteArray(byte[] data, int offset, int length) =>
 			data == null || length <= 0 ? null : new Bitmap(data.AsSpan(offset, length).ToArray(), null);
 	}

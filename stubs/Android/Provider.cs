@@ -35,6 +35,16 @@ namespace Android.Content
 			: JsonSerializer.Deserialize<List<Dictionary<string, JsonElement>>>(File.ReadAllText(file))
 				.Select(row => row.ToDictionary(c => c.Key, c => c.Value.ValueKind == JsonValueKind.String ? c.Value.GetString() : c.Value.GetRawText())).ToList();
 
+		// a file under the providers' folder, e.g. a contact's photo
+		public Stream OpenInputStream(Uri uri)
+		{
+			var file = FileOf(uri);
+			file = file.Substring(0, file.Length - ".json".Length);
+			if (!File.Exists(file))
+				throw new FileNotFoundException(uri.ToString());
+			return File.OpenRead(file);
+		}
+
 		// all rows of the table (a selection isn't supported), with the projection's columns or all of them
 		public Android.Database.ICursor Query(Uri uri, string[] projection, string selection, string[] selectionArgs, string sortOrder)
 		{

@@ -119,13 +119,19 @@ namespace Zenriria.AL
 				if (string.IsNullOrEmpty(email))
 					continue;
 				contacts.Add(new Contact { Name = cursor.GetString(0) ?? email, EmailAddress = email });
-				var photo = string.IsNullOrEmpty(cursor.GetString(2)) ? null : BitmapFactory.DecodeFile(cursor.GetString(2));
+				var photo = string.IsNullOrEmpty(cursor.GetString(2)) ? null : DecodePhoto(resolver, cursor.GetString(2));
 				if (photo != null)
 					photos[email] = photo;
 			}
 			cursor.Close();
 			DeviceContactListWithBitmap = photos;
 			DeviceContactsList = contacts;
+		}
+
+		static Bitmap DecodePhoto(ContentResolver resolver, string photoUri)
+		{
+			using (var stream = resolver.OpenInputStream(Android.Net.Uri.Parse(photoUri)))
+				return stream == null ? null : BitmapFactory.DecodeStream(stream);
 		}
 
 		public Bitmap GetContactBitmap(string emailAddress)
