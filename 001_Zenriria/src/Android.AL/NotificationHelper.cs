@@ -78,7 +78,7 @@ namespace Zenriria.AL
 			var stackBuilder = Android.Support.V4.App.TaskStackBuilder.Create(context);
 			stackBuilder.AddParentStack(Java.Lang.Class.FromType(typeof(LoggedInActivity)));  
 			stackBuilder.AddNextIntent(resultIntent);
-			var resultPendingIntent = stackBuilder.GetPendingIntent(0, (int)PendingIntentFlags.CancelCurrent);
+			var resultPendingIntent = stackBuilder.GetPendingIntent(GenerateId (), (int)PendingIntentFlags.CancelCurrent);
 
 
 			var notif = new NotificationCompat.Builder(context)
