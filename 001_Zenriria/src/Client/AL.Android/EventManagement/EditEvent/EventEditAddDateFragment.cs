@@ -107,6 +107,8 @@ namespace Zenriria
 			StartDateTime = eventdate.StartDateTime;
 			if (eventdate.EndDateTime.HasValue)
 				EndDateTime = eventdate.EndDateTime.Value;
+			else
+				EndDateTime = StartDateTime.Add (new TimeSpan (1, 0, 0));
 
 			CloseFragmentWhenDateAdded = true;
 		}
@@ -219,8 +221,12 @@ namespace Zenriria
 				// if this fragment is used for editing
 				else
 				{
+					// if an end date is specified, check wether the end date is later than the start date
+					if (HasEndDateCheckBox.Checked && DateHelper.IsDate1SmallerThanDate2(EndDateTime, StartDateTime))
+						throw new ZenririaException() { Code = Core.Enumeration.ZenririaExceptionCode.NotLaterDate };
+
 					EventDate.StartDateTime = StartDateTime;
-					EventDate.EndDateTime = EndDateTime;
+					EventDate.EndDateTime = HasEndDateCheckBox.Checked ? EndDateTime : (DateTime?)null;
 					EventDate.Text = RemarkEditText.Text;
 
 					ToastHelper.EventUpdated(this.Activity);
@@ -290,6 +296,9 @@ namespace Zenriria
 				else
 					EndRelativeLayout.Visibility = ViewStates.Gone;
 			};
+
+			if (IsEditingExistingEventdate && EventDate.EndDateTime.HasValue)
+				HasEndDateCheckBox.Checked = true;
 
 			if (ForceAddEndDate)
 			{
