@@ -68,6 +68,7 @@ namespace Zenriria
 
 
             LoginWithEmailFragment = new LoginWithEmailFragment();
+            HasHideViewDelegateBeenSet = false;
 
             FragmentTransaction transaction = this.Activity.SupportFragmentManager.BeginTransaction();
             transaction.Add(LoginWithEmailFrameLayout.Id, LoginWithEmailFragment, "LoginWithEmail");
