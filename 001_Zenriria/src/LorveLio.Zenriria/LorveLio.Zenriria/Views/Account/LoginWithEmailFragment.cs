@@ -73,6 +73,7 @@ namespace Zenriria
 
             HaveAccountTextView.Click += (sender, e) =>
             {
+                if (IsAnimating) return;
                 HasAccount = !HasAccount;
                 AnimateAccountView();
             };
