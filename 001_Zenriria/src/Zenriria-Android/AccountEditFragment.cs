@@ -18,6 +18,10 @@ namespace Zenriria
 
 		public Account Account { get; set; }
 
+		public AccountEditFragment ()
+		{
+		}
+
 		public AccountEditFragment (Account account)
 		{
 			Account = account;
@@ -44,7 +48,8 @@ namespace Zenriria
 			View view = inflater.Inflate (Resource.Layout.AccountEdit, container, false);
 
 			NameEditText = view.FindViewById<EditText> (Resource.Id.NameEditText);
-			NameEditText.Text = Account.Name;
+			if (Account != null)
+				NameEditText.Text = Account.Name;
 
 			return view;
 		}
@@ -72,6 +77,8 @@ namespace Zenriria
 		public async void Save ()
 		{
 			try {
+				if (Account == null)
+					Account = new Account ();
 				Account.Name = NameEditText.Text;
 				Account = await new AccountBL ().SetAccount (Account);
 				this.RemoveFragment ();
