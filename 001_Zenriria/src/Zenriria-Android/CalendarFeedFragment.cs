@@ -31,7 +31,7 @@ namespace Zenriria
 			SubscribeToCalendarFeedButton = view.FindViewById<Button> (Resource.Id.SubscribeToCalendarFeedButton);
 
 			SubscribeToCalendarFeedButton.Click += async (object sender, System.EventArgs e) => {
-				if (string.IsNullOrEmpty (Account.CalendarFeedURL)) {
+				if (Account == null || string.IsNullOrEmpty (Account.CalendarFeedURL)) {
 					try {
 						Account = await new AccountBL ().ActivateCalendarFeed ();
 					} catch (ZenririaException ex) {
