@@ -95,6 +95,8 @@ namespace Zenriria
 		public void SaveAction()
 		{
 			// get the groups
+			if (Groups == null)
+				return;
 			List<SelectGroup> selectGroups = Groups.Where (group => group.Selected).ToList ();
 
 			// construct the participants
