@@ -70,7 +70,7 @@ namespace Zenriria
 		}
 
 		public async void CreateNewEvent() {
-
+			try {
 			var accountBL = new AccountBL ();
 			var account = await accountBL.GetAccount ();
 
@@ -107,6 +107,9 @@ namespace Zenriria
 			}
 			if (TalmetiaOverride.NeedToShowAlert()) {
 				TalmetiaOverride.ShowAlert(this.Activity);
+			}
+			} catch (ZenririaException ex) {
+				new MessageBoxHelper(this.Activity).ExceptionDialog(ex);
 			}
 		}
 
