@@ -21,6 +21,7 @@ namespace Zenriria.Activities.Event.EditNew
         private EventEditStepAddLocationsAdapter EventEditStepAddLocationsAdapter;
         private EditText SearchLocationText;
         private ListView SearchListView;
+        private int SearchVersion;
 
         public ILocation ILocation;
 
@@ -60,7 +61,11 @@ namespace Zenriria.Activities.Event.EditNew
 
         public async void InitializeAdapter(string text)
         {
-            SearchResult = await SearchQuery(Activity, text);
+            int version = ++SearchVersion;
+            List<LocationItem> result = await SearchQuery(Activity, text);
+            if (version != SearchVersion)
+                return;
+            SearchResult = result;
 
             foreach (LocationItem locationItem in SearchResult)
             {
