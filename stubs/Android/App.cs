@@ -279,6 +279,8 @@ namespace Android.App
 
 	public enum PendingIntentFlags { CancelCurrent = 0x10000000 }
 
+	public enum Result { Ok = -1 }
+
 	// the intents to start when it is sent (e.g. when a notification is opened)
 	public class PendingIntent : Java.Lang.Object
 	{

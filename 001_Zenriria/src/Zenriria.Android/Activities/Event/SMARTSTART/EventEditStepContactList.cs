@@ -175,6 +175,9 @@ namespace Zenriria.Activities.Event.SMARTSTART
 
         public override void OnActivityResult(int requestCode, int resultCode, Intent data)
         {
+            if (resultCode != (int)Android.App.Result.Ok || data == null)
+                return;
+
             Android.Net.Uri uri = data.Data;
 
             Android.Database.ICursor cursor = Activity.ContentResolver.Query(uri, null, null, null, null);
