@@ -422,9 +422,18 @@ namespace Zenriria
 		{
 			if (string.IsNullOrEmpty(EventDetail.OpenRegistrationLink))
 			{
-				var eventBl = new EventBL();
-				var resultEventDetail = await eventBl.SetOpenRegistration(EventDetail);
-				EventDetail = resultEventDetail;
+				try
+				{
+					var eventBl = new EventBL();
+					var resultEventDetail = await eventBl.SetOpenRegistration(EventDetail);
+					EventDetail = resultEventDetail;
+				}
+				catch (ZenririaException ex)
+				{
+					var mb = new MessageBoxHelper(this.Activity);
+					mb.ExceptionDialog(ex);
+					return;
+				}
 			}
             
 			var fragmentEventsFinished = new ShareEventFragment(false);
