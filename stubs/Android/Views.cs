@@ -172,6 +172,12 @@ namespace Android.Views
 			return true;
 		}
 
+		public bool Post(Action action)
+		{
+			Android.OS.Looper.MainLooper.Post(action);
+			return true;
+		}
+
 		public bool PostDelayed(Java.Lang.IRunnable action, long delayMillis) => new Android.OS.Handler().PostDelayed(action, delayMillis);
 
 		public ViewPropertyAnimator Animate() => new ViewPropertyAnimator(this);

@@ -42,7 +42,7 @@ namespace Zenriria
 		
 		private void Scroll(object source, ElapsedEventArgs e)
 		{
-			this.Calendar.SmoothScrollBy(0, this.ScrollDistance);
+			this.Calendar.Post(() => this.Calendar.SmoothScrollBy(0, this.ScrollDistance));
 		}
 	}
 }
