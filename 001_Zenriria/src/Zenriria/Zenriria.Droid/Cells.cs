@@ -28,7 +28,7 @@ namespace Zenriria
 		{
 			view.Id = id;
 			view.Visibility = visible ? ViewStates.Visible : ViewStates.Gone;
-			AddView(view, topBorder == null ? -1 : 1);
+			AddView(view, indentedBottomBorder == null ? -1 : ChildCount - 4);
 			return view;
 		}
 
