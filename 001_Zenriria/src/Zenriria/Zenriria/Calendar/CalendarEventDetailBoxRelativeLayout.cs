@@ -17,8 +17,11 @@ namespace Zenriria
 				Text = calendarEvent.IsWholeDayEvent ? calendarEvent.StartDate.ToString("d")
 					: calendarEvent.StartDate.ToString("g") + " - " + calendarEvent.EndDate.ToString("t")
 			};
+			title.Id = 1;
 			AddView(title);
-			AddView(times);
+			var timesParams = new RelativeLayout.LayoutParams(ViewGroup.LayoutParams.WrapContent, ViewGroup.LayoutParams.WrapContent);
+			timesParams.AddRule(LayoutRules.Below, title.Id);
+			AddView(times, timesParams);
 		}
 	}
 }
