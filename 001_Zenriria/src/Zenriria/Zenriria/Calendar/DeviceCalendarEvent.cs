@@ -88,8 +88,9 @@ namespace Zenriria.Calendar
 			if (cursor == null)
 				return result;
 			for (bool row = cursor.MoveToFirst(); row; row = cursor.MoveToNext()) {
-				var eventStart = DateTimeOffset.FromUnixTimeMilliseconds(cursor.GetLong(1)).LocalDateTime;
-				var eventEnd = DateTimeOffset.FromUnixTimeMilliseconds(cursor.GetLong(2)).LocalDateTime;
+				var allDay = cursor.GetLong(3) == 1;
+				var eventStart = allDay ? DateTimeOffset.FromUnixTimeMilliseconds(cursor.GetLong(1)).DateTime : DateTimeOffset.FromUnixTimeMilliseconds(cursor.GetLong(1)).LocalDateTime;
+				var eventEnd = allDay ? DateTimeOffset.FromUnixTimeMilliseconds(cursor.GetLong(2)).DateTime : DateTimeOffset.FromUnixTimeMilliseconds(cursor.GetLong(2)).LocalDateTime;
 				if (eventStart < end && eventEnd > start)
 					result.Add(new DeviceCalendarEvent(DeviceDateId.device, cursor.GetString(0), eventStart, eventEnd, 0, 0, cursor.GetLong(3) == 1));
 			}
