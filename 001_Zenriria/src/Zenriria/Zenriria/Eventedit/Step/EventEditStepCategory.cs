@@ -37,6 +37,9 @@ namespace Zenriria
 			this.CategoryCellList = new List<View>();
 
 			await CategoryHelper.Instance.GetCategories(ScreenHelper.GetDensity(this.Activity));
+
+			if (this.Activity == null || DeviceManager.Instance.Categories == null)
+				return;
 			this.EventCategories = new EventCategories() { Categories = DeviceManager.Instance.Categories };
 			
 			this.EventCategories.Categories.ForEach(x =>
