@@ -118,6 +118,8 @@ namespace Zenriria
 
                 var addressBook = await new AddressBookBL().EditGroup(EditGroup);
 
+                DeviceManager.Instance.CurrentAddressBook = addressBook;
+
                 if (EditGroup.Id != 0)
                 {
                     ToastHelper.GroupChanged(Activity);
