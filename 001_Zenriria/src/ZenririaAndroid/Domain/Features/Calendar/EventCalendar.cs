@@ -109,6 +109,8 @@ namespace Zenriria
 
         private float OnTouchDownLocationX;
         private float OnTouchDownLocationY;
+        private float LastTouchRawX;
+        private float LastTouchRawY;
 
 
         private RelativeLayout InfoBox;
@@ -1753,13 +1755,15 @@ namespace Zenriria
             //This allows events to move if we long press an event cell
             float rawX = e.RawX;
             float rawY = e.RawY;
+            LastTouchRawX = rawX;
+            LastTouchRawY = rawY;
 
             Runnable runnable = new Runnable(() =>
             {
                 if(!CalendarIsBeingPressed) { return; }
 
-                var xDiff = rawX - e.RawX;
-                var yDiff = rawY - e.RawY;
+                var xDiff = rawX - LastTouchRawX;
+                var yDiff = rawY - LastTouchRawY;
                 bool x = xDiff > GetDensity(-5) && xDiff < GetDensity(5);
                 bool y = yDiff > GetDensity(-5) && yDiff < GetDensity(5);
                 if(x && y) //little bit of legroom to make it easier to interact
@@ -1792,6 +1796,8 @@ namespace Zenriria
 
         public bool OnScroll(MotionEvent e1, MotionEvent e2, float distanceX, float distanceY)
         {
+            LastTouchRawX = e2.RawX;
+            LastTouchRawY = e2.RawY;
             if(IsAllDayTouchEvent) { return true; }
 
             var xAbs = System.Math.Abs(distanceX);
