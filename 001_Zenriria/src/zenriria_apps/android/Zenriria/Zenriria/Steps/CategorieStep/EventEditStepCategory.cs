@@ -59,11 +59,12 @@ namespace Zenriria
             {
             }
 
-            if (this.EventCategories == null)
+            if (this.EventCategories?.Categories == null)
             {
                 return;
             }
 
+            this.GridLayout.RemoveAllViews();
             this.GridLayout.ColumnCount = 2;
             GridLayout.RowCount = this.EventCategories.Categories.Count / GridLayout.ColumnCount + 1;
 
