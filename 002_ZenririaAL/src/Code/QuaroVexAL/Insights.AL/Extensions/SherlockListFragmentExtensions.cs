@@ -310,6 +310,8 @@ namespace Zenriria.AL
             while (activity.SupportFragmentManager.FindFragmentByTag(tag) != null)
             {
                 var f = activity.SupportFragmentManager.FindFragmentByTag(tag); 
+                if (!f.IsAdded)
+                    break;
 
                 var trans = activity.SupportFragmentManager.BeginTransaction();
                 trans.Remove(f);
