@@ -51,7 +51,7 @@ namespace Zenriria.AL
                 return ListViewItemHelper.CreateEventCommonTitle(Activity, parent, Event);
             else if (position == 1)
                 return ListViewItemHelper.CreateListHeader(Activity, parent, Resource.String.Dates);
-            else if (position > 1 && position < Event.Dates.Count + 2)
+            else if (position > 1 && position < EditDateCount + 2)
             {
                 int index = position - 2;
                 EventDate date = null;
@@ -70,13 +70,13 @@ namespace Zenriria.AL
                 }
                 return ListViewItemHelper.CreateAvailabilityEditRow(this, (SherlockFragmentActivity)Activity, parent, Event, date, Event.Participant);
             }
-            else if (position == Event.Dates.Where(item => !item.HideEditAvailability).ToList().Count + 2)
+            else if (position == EditDateCount + 2)
             {
                 return ListViewItemHelper.CreateListHeader(Activity, parent, Resource.String.Locations);
             }
-            else if (position > Event.Dates.Where(item => !item.HideEditAvailability).ToList().Count + 2)
+            else if (position > EditDateCount + 2)
             {
-                int index = position - (Event.Dates.Where(item => !item.HideEditAvailability).ToList().Count + 3);
+                int index = position - (EditDateCount + 3);
                 EventLocation location = Event.Locations.ElementAt(index);
                 return ListViewItemHelper.CreateLocationAvailabilityEditRow((SherlockFragmentActivity)Activity, parent, Event, location, Event.Participant);
             }
@@ -90,10 +90,16 @@ namespace Zenriria.AL
                 if ((Event.Type == Constants.EventTypes.Visit || Event.Type == Constants.EventTypes.Preliminary) && !HasLocationsSection)
                     return 2 + Event.Dates.Where(item => !item.HideEditAvailability).ToList().Where(item => !item.Picked).Count();
                 else if (HasLocationsSection == true)
-                    return 2 + Event.Dates.Where(item => !item.HideEditAvailability).ToList().Count + Event.Locations.Count + 1;
+                    return 2 + EditDateCount + Event.Locations.Count + 1;
                 else
                     return 2 + Event.Dates.Where(item => !item.HideEditAvailability).ToList().Count;
             }
+        }
+
+        // the dates that the list shows: picked dates of a visit or preliminary event are left out
+        private int EditDateCount
+        {
+            get { return Event.Dates.Where(item => !item.HideEditAvailability).Count(item => !item.Picked || (Event.Type != Constants.EventTypes.Visit && Event.Type != Constants.EventTypes.Preliminary)); }
         }
 
         public int? LocationHeader
