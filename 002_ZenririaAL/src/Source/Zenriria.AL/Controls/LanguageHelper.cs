@@ -25,6 +25,7 @@ namespace Zenriria.AL
             if(context == null)
                 return errorMessage;
 
+            string originalMessage = errorMessage;
             errorMessage = ConvertToAscii(errorMessage);
             try
             {
@@ -54,7 +55,7 @@ namespace Zenriria.AL
             {
                 Insights.Report(exception);
             }
-            return string.Empty;
+            return originalMessage;
         }
 
         public static string GetTranslation(Context context, int identifier)
