@@ -90,6 +90,7 @@ namespace Zenriria.AL
 
         public void SetDateTime(DateTime dateTime)
         {
+            DateTime = dateTime;
             if (DatePicker != null && TimePicker != null)
             {
                 DatePicker.DateTime = dateTime;
