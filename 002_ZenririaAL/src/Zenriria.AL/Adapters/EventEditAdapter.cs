@@ -26,6 +26,7 @@ namespace Zenriria.AL
 		protected SherlockFragmentActivity Activity { get; set; }
 		protected EventDetail EventDetail { get; set; }
 		protected Account Account { get; set; }
+		private View headerView;
 
 		public EditText TitleEditText { get; set; }
 		public EditText LocationEditText { get; set; }
@@ -61,9 +62,14 @@ namespace Zenriria.AL
 		public override View GetView(int position, View convertView, ViewGroup parent)
 		{
 			View view = null;
-			if(position == Temp)
+			if(position == Temp && headerView != null)
+			{
+				view = headerView;
+			}
+			else if(position == Temp)
 			{
 				view = Activity.LayoutInflater.Inflate(Resource.Layout.EventEditHeaderView, parent, false);
+				headerView = view;
 
 				RelativeLayout eventHeader = view.FindViewById<RelativeLayout>(Resource.Id.eventEditHeaderViewEventHeader);
 				RelativeLayout optionsHeader = view.FindViewById<RelativeLayout>(Resource.Id.eventEditHeaderViewOptionsHeader);
