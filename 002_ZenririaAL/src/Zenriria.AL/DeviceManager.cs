@@ -35,8 +35,6 @@ namespace Zenriria.AL
 
         public async System.Threading.Tasks.Task<bool> SaveResponses()
         {
-            HasAvailabilityBeenSet = true;
-            HasBeenSaved = true;
 
           
             List<AvailabilityEditResponse> dateResponses = new List<AvailabilityEditResponse>();
@@ -64,10 +62,13 @@ namespace Zenriria.AL
             {
                 Model.EventDetail eventDetail = await new EventBL().SetAvailability(
                                             Instance.CurrentEventDetail, dateResponses, locationResponses);
-                   
+                HasAvailabilityBeenSet = true;
+                HasBeenSaved = true;
             }
             catch (Exception ex)
-            { }
+            {
+                return false;
+            }
 
             return true;
         }

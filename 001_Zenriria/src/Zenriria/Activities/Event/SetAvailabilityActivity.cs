@@ -48,7 +48,10 @@ namespace Zenriria.Activities.Event
 
 		async void Save()
 		{
-			await DeviceManager.Instance.SaveResponses();
+			if (!await DeviceManager.Instance.SaveResponses()) {
+				new MessageBoxHelper(this).ExceptionDialog(new ZenririaException { Code = Core.Enumeration.ZenririaExceptionCode.generic });
+				return;
+			}
 			// the detail screens below show the saved answers
 			var manager = DeviceManager.Instance;
 			try {
