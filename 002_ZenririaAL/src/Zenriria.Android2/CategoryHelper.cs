@@ -189,6 +189,8 @@ namespace Zenriria.AL
             string imageName =   String.Format("@drawable/category_{0}", categoryName.ToLower());
 
             int resourceId = activity.Resources.GetIdentifier(imageName, null, activity.PackageName);
+            if (resourceId == 0)
+                return null;
             
             return activity.Resources.GetDrawable(resourceId);
         }
