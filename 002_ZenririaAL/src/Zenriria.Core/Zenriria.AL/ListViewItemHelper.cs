@@ -1228,7 +1228,12 @@ namespace Zenriria.AL
 				{
 					remarkText.ClearFocus();
 					ResetAvailabilityFocusEditText(activity);
+					e.Handled = true;
 				}	
+				else
+				{
+					e.Handled = false;
+				}
 			};
 			remarkText.TextChanged += (sender, e) => 
 			{
@@ -1490,6 +1495,7 @@ namespace Zenriria.AL
 			{
 				group.Selected = e.IsChecked;
 			};
+			checkBox.Checked = group.Selected;
 			return view;
 		}
 
