@@ -218,7 +218,7 @@ namespace Zenriria.AL
                 
                 if(RespondedParticipantHeaderIndex != null)
                 {
-                    return RespondedParticipantHeaderIndex.Value + Event.Participants.Count + additionalRow;
+                    return RespondedParticipantHeaderIndex.Value + Date.Responses.Count + additionalRow;
                 }
                 
                 if(ChangeAvailabilityIndex != null)
