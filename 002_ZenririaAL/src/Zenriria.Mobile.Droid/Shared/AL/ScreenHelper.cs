@@ -39,7 +39,7 @@ namespace Zenriria.AL
         /// <param name="activity">Activity.</param>
         public static int GetWidthInDP(Activity activity)
         {
-            return ConvertToDeviceDP(activity, activity.Resources.DisplayMetrics.WidthPixels);
+            return ConvertPixelsToDp(activity, activity.Resources.DisplayMetrics.WidthPixels);
         }
 
         public static ScreenType GetScreenType(float density)
