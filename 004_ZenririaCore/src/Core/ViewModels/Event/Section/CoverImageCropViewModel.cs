@@ -46,12 +46,6 @@ namespace Zenriria.Core.ViewModels.Event.Actions
                 {
                     AndroidPosition = AndroidPosition.Default,
                     IOSPosition = IOSPosition.Right,
-                    Icon = MenuItemIcon.Save,
-                },
-                new MenuItem
-                {
-                    AndroidPosition = AndroidPosition.Default,
-                    IOSPosition = IOSPosition.Right,
                     Command = SaveCommand,
                     Icon = MenuItemIcon.Save,
                 }
