@@ -247,7 +247,7 @@ namespace Zenriria.Core
                 return false;
             }
 
-            return true;
+            return textValue != null;
         }
 
         public bool TryGetText(out string textValue, string namespaceKey, string typeKey, string name, params object[] formatArgs)
