@@ -33,17 +33,17 @@ namespace Zenriria.Core.Extensions {
         public static Color Lighter(this Color color) {
             return Color.FromArgb(
                 color.A,
-                (int) Math.Max((float) (color.R + 0.125), 0),
-                (int) Math.Max((float) (color.G + 0.125), 0),
-                (int) Math.Max((float) (color.B + 0.125), 0));
+                (int) Math.Min((float) (color.R + 0.125 * 255), 255),
+                (int) Math.Min((float) (color.G + 0.125 * 255), 255),
+                (int) Math.Min((float) (color.B + 0.125 * 255), 255));
         }
 
         public static Color Darker(this Color color) {
             return Color.FromArgb(
                 color.A,
-                (int) Math.Max((float) (color.R - 0.025), 0),
-                (int) Math.Max((float) (color.G - 0.025), 0),
-                (int) Math.Max((float) (color.B - 0.025), 0));
+                (int) Math.Max((float) (color.R - 0.025 * 255), 0),
+                (int) Math.Max((float) (color.G - 0.025 * 255), 0),
+                (int) Math.Max((float) (color.B - 0.025 * 255), 0));
         }
     }
 }
