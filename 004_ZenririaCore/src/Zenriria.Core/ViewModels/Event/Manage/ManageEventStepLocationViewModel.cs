@@ -39,6 +39,7 @@ namespace Zenriria.Core.ViewModels.Event.Manage
         private bool _addressVisible;
         private string _address;
         private string _searchTerm;
+        private int _searchVersion;
 
         #endregion
         public ManageEventStepLocationViewModel(IEventBL eventBL, IUsageService usageService, IAccountBL accountBL, ILocationBL locationBL, ILocalSettingsService settingsService) : base(eventBL, usageService, accountBL, settingsService)
@@ -264,17 +265,28 @@ namespace Zenriria.Core.ViewModels.Event.Manage
 
         public async Task SearchLocationsActionAsync()
         {
-            var search = await _locationBL.Search(SearchTerm, new Location
+            var version = ++_searchVersion;
+            try
             {
-                CountryCode = _geolocation?.CountryCode,
-                Coordinate = new LocationCoordinate
+                var search = await _locationBL.Search(SearchTerm, new Location
                 {
-                    Latitude = _geolocation?.Coordinate.Latitude ?? 0.0,
-                    Longitude = _geolocation?.Coordinate.Longitude ?? 0.0
-                }
-            });
+                    CountryCode = _geolocation?.CountryCode,
+                    Coordinate = new LocationCoordinate
+                    {
+                        Latitude = _geolocation?.Coordinate.Latitude ?? 0.0,
+                        Longitude = _geolocation?.Coordinate.Longitude ?? 0.0
+                    }
+                });
 
-            SearchItems = search;
+                if (version == _searchVersion)
+                {
+                    SearchItems = search;
+                }
+            }
+            catch (Exception e)
+            {
+                Microsoft.AppCenter.Crashes.Crashes.TrackError(e);
+            }
         }
 
         #endregion
