@@ -195,7 +195,7 @@ namespace Zenriria.Core.ViewModels.Event.Manage
                 return true;
             }
 
-            if (EmailAddresses?.Count() > 1)
+            if (EmailAddresses?.Count() != 1)
             {
                 return true;
             }
