@@ -334,7 +334,7 @@ namespace Zenriria.Core.ViewModels.Event.Actions.Availability
                         EventDetail.EventType == EventType.Event ||
                         EventDetail.EventType == EventType.Chat)
                     {
-                        if (!EventDetail.Dates.All(x => x.Responses.Any(r => r.ParticipantId == EventParticipant.Id)))
+                        if (!EventDates.All(x => x.Responses.Any(r => r.ParticipantId == EventParticipant.Id)))
                             throw new DTPException("SpecifyYourAvailability");
                     }
 
