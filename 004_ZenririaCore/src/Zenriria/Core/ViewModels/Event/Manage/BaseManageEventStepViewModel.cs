@@ -338,6 +338,7 @@ namespace Zenriria.Core.ViewModels.Event.Manage
                             Message = "ChooseCategory",
                             Type = InterActionMessageType.Error
                         });
+                        EnableNavigationCommand.Execute();
                         return;
                     }
 
@@ -559,6 +560,7 @@ namespace Zenriria.Core.ViewModels.Event.Manage
             catch (Exception e)
             {
                 HandleExceptionAsync(e);
+                EnableNavigationCommand.Execute();
             }
         });
         #endregion
