@@ -101,7 +101,7 @@ namespace Zenriria.Core.ViewModels.Event.Manage
                 
                 base.EventDetail = value;
 
-                if (resetDates) InitialiseDates();
+                if (resetDates && value != null) InitialiseDates();
             }
         }
 
@@ -152,7 +152,7 @@ namespace Zenriria.Core.ViewModels.Event.Manage
                                 if (eventDate.EndDateTime != null)
                                 {
                                     end = new DateTime(start.Year, start.Month, start.Day, eventDate.EndDateTime.Value.Hour, eventDate.EndDateTime.Value.Minute, 0);
-                                    end = end.Value.AddDays((eventDate.EndDateTime.Value - eventDate.StartDateTime).Days);
+                                    end = end.Value.AddDays((eventDate.EndDateTime.Value.Date - eventDate.StartDateTime.Date).Days);
                                 }
                                 
                                 var newEventDate = new EventDate
