@@ -46,7 +46,7 @@ namespace Zenriria.Model
 		{
 			get
 			{
-				if (Enum.IsDefined (typeof (EventTypes), TypeString)) {
+				if (TypeString != null && Enum.IsDefined (typeof (EventTypes), TypeString)) {
 					return (EventTypes)Enum.Parse (typeof (EventTypes), TypeString, true);
 				}
 
@@ -63,7 +63,7 @@ namespace Zenriria.Model
 		{
 			get
 			{
-				if (Enum.IsDefined (typeof (EventStatus), StatusString)) {
+				if (StatusString != null && Enum.IsDefined (typeof (EventStatus), StatusString)) {
 					return (EventStatus)Enum.Parse (typeof (EventStatus), StatusString, true);
 				}
 
