@@ -71,7 +71,7 @@ namespace Zenriria.Model
         {
             get
             {
-                if (Enum.IsDefined(typeof(EventTypes), TypeString))
+                if (TypeString != null && Enum.IsDefined(typeof(EventTypes), TypeString))
                 {
                     return (EventTypes)Enum.Parse(typeof(EventTypes), TypeString, true);
                 }
@@ -88,7 +88,7 @@ namespace Zenriria.Model
         {
             get
             {
-                if (Enum.IsDefined(typeof(EventStatus), StatusString))
+                if (StatusString != null && Enum.IsDefined(typeof(EventStatus), StatusString))
                 {
                     return (EventStatus)Enum.Parse(typeof(EventStatus), StatusString, true);
                 }
