@@ -234,20 +234,22 @@ namespace Zenriria.SAL {
             {
                 Console.WriteLine(request.RequestUri.AbsoluteUri);
                 Console.WriteLine(string.Format("{0} - {1} - {2}", "start request ", "", ""));
-                WebResponse response = await request.GetResponseAsync();
-                StreamReader reader = new StreamReader(response.GetResponseStream());
-                ApiResult<T> mod = (ApiResult<T>)((DataContractJsonSerializer)(new DataContractJsonSerializer(typeof(ApiResult<T>)))).ReadObject(reader.BaseStream);
+                using (WebResponse response = await request.GetResponseAsync())
+                using (StreamReader reader = new StreamReader(response.GetResponseStream()))
+                {
+                    ApiResult<T> mod = (ApiResult<T>)((DataContractJsonSerializer)(new DataContractJsonSerializer(typeof(ApiResult<T>)))).ReadObject(reader.BaseStream);
 
-                if (mod == null)
-                {
-					throw new ZenririaException() { ErrorMessage = "parseError" };
-                } else if (!string.IsNullOrEmpty(mod.ErrorMessage))
-                {
-					throw new ZenririaException() { ErrorMessage = mod.ErrorMessage };
-                }
+                    if (mod == null)
+                    {
+						throw new ZenririaException() { ErrorMessage = "parseError" };
+                    } else if (!string.IsNullOrEmpty(mod.ErrorMessage))
+                    {
+						throw new ZenririaException() { ErrorMessage = mod.ErrorMessage };
+                    }
                 
-                Console.WriteLine(string.Format("{0} - {1} - {2}", "end request ", "", ""));
-                return mod.Result;
+                    Console.WriteLine(string.Format("{0} - {1} - {2}", "end request ", "", ""));
+                    return mod.Result;
+                }
             }
             catch (Core.ZenririaException ex)
             {
@@ -265,6 +267,7 @@ namespace Zenriria.SAL {
             }
             catch (System.Net.WebException ex)
             {
+                ex.Response?.Dispose();
                 Insights.Report(ex);
                 throw new ZenririaException() { Code = ZenririaExceptionCode.generic };
             }
