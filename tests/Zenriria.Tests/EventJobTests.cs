@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Xunit;
 using Zenriria.BL;
@@ -112,6 +113,18 @@ namespace Zenriria.Tests
         }
 
         [Fact]
+        public async Task ParticipantStaysOnTheAnswersWhenTheServerRefusesThem()
+        {
+            var created = await NewEvent();
+            await LogIn(piet);
+
+            // the organizer cancels while Piet answers
+            var screen = DeviceScript.Run("wait\npick ListView 3\nwait\ntap Button", () => Task.Run(() => new EventBL().CancelEvent(created, "Sorry")).Wait(), "menu 11\nwait");
+            Assert.StartsWith("wait\n== SetAvailabilityActivity", Last(screen));
+            Assert.Contains("dialog: Zenriria | An unknown error has occurred", Last(screen));
+        }
+
+        [Fact]
         public async Task ParticipantVotesALocationFromItsDetail()
         {
             await NewEvent();
@@ -186,6 +199,23 @@ namespace Zenriria.Tests
             Assert.Contains("intent sent: android.intent.action.VIEW geo:0,0?q=Dam, Amsterdam", final);
             Assert.Equal("Final date: Dinner", server.LastMail(eve).Subject);
             Assert.Contains("eventStatusTextView TextView \"Final date set\"", Run(""));
+        }
+
+        [Fact]
+        public async Task ParticipantEditsAvailabilityAfterTheFinalDateWhileAnswersStayOpen()
+        {
+            var created = await NewEvent();
+            created.OptionAlwaysAllowResponses = true;
+            var organizer = await new EventBL().EditEvent(created);
+            organizer.Dates[0].Picked = organizer.Locations[0].Picked = true;
+            await new EventBL().SetEvent(organizer, "");
+            await LogIn(piet);
+
+            var screen = Last(Run("pick ListView 3\nwait\npick ListView 3\n"));
+            Assert.Contains("== SetAvailabilityActivity", screen);
+            Assert.Single(Regex.Matches(screen, "\"LOCATIONS\""));
+            Assert.Contains("listViewEventLocationAvailabilityName TextView \"Dam Square\"", screen);
+            Assert.Contains("listViewEventLocationAvailabilityName TextView \"Utrecht\"", screen);
         }
 
         [Fact]
