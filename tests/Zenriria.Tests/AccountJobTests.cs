@@ -66,6 +66,15 @@ namespace Zenriria.Tests
         }
 
         [Fact]
+        public void EmailPanelOpenedAgainAfterUsingAnotherAddressCloses()
+        {
+            new DeviceDAL().Clear();
+            var screen = Run("wait\ntap login_emailbutton\ntype email_login_first_edittext Ann\ntype email_login_second_edittext " + ServerFixture.NewEmailAddress("ann")
+                + "\ntap email_login_signup_button\nwait\ntap loginconfirmation_edit_button\nwait\ntap login_emailbutton\ntap email_login_close_page_imageview");
+            Assert.Contains("login_emailfragment_framelayout FrameLayout (off screen)", Last(screen));
+        }
+
+        [Fact]
         public void LogInWithEmailAndPassword()
         {
             var email = SignUp("Ann");
@@ -213,6 +222,7 @@ namespace Zenriria.Tests
                 "pick MainListView 2\nmenu 0\ntype cellEditTextEditText Friends\nmenu 11\nwait\nback\nback\nwait\npick MainListView 3\nmenu 9\ndialog positive\nwait");
 
             Assert.Contains("dialog: Zenriria | Contact email address invalid", After(screen, "menu 11"));
+            Assert.Matches("text1 TextView \"Bob\"\\s+detail1 TextView \"bob@mail.example\"", After(screen, "pick MainListView 1", 3));
             Assert.Contains("text1 TextView \"Team\"", After(screen, "wait", 7));
             Assert.Contains("[negative: Cancel]  [positive: Remove]", After(screen, "menu 9"));
             Assert.Contains("toast: Contact removed", Last(screen));
