@@ -141,6 +141,23 @@ namespace Zenriria.Core.Tests
         }
 
         [Fact]
+        public void OvernightSlotCopiedToAllDaysEndsTheNextDay()
+        {
+            var phone = new Phone().Start();
+            phone.Do(() => On<ManageEventStepCategoryViewModel>(phone) && phone.Current<ManageEventStepCategoryViewModel>().CategoryModels != null, "run CreateEventCommand");
+            phone.Do(() => On<ManageEventStepGeneralViewModel>(phone) && phone.Current<ManageEventStepGeneralViewModel>().Tags != null,
+                "run CategorySelectedCommand #" + Row<EventCategoryModel>(phone, c => c.EventCategory.Name == "dinner"));
+            phone.Do(() => On<ManageEventStepDateViewModel>(phone), "set Title Night out", "run RightCommand");
+            phone.Do(() => On<ManageEventStepTimeViewModel>(phone), "run SelectAgendaButtonCommand " + Day1, "run SelectAgendaButtonCommand " + Day2, "run RightCommand");
+            // 22:00 to 02:00 the next day, copied to all days
+            phone.Do(() => phone.Host.Dialogs.Pending != null, "run AddCommand " + Day1 + " 22:00-1.02:00", "run CalendarItemCommand " + Day1 + " 22:00-1.02:00");
+            phone.Do("dialog copy");
+            var dates = phone.Current<ManageEventStepTimeViewModel>().EventDetail.Dates.Where(d => !d.Delete).ToList();
+            Assert.Equal(2, dates.Count);
+            Assert.All(dates, d => Assert.Equal(d.StartDateTime.AddHours(4), d.EndDateTime));
+        }
+
+        [Fact]
         public void DraftFromEventsThenSentToAnAddressBookContact()
         {
             var phone = SignedUpOnEvents();
