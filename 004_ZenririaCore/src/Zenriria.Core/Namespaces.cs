@@ -1,4 +1,4 @@
-// Namespaces of the maker's libraries that files of the core import but take no type from.
+// Namespaces of the maker's libraries and of MvvmCross.Forms that files of the core import but take no type from.
 namespace Shared.Models.Common { }
 namespace Shared.Models.Request { }
 namespace Shared.Models.Event.Create { }
@@ -26,5 +26,5 @@ namespace Zenriria.Core.ViewModels.Event.Actions.Create.Parameters { }
 namespace Shared.Models.Event.Detail.Tile { }
 namespace Zenriria.Core.Events.EventMessenger.Event.Tile { }
 namespace Zenriria.Core.ViewModels.Authenticate.Login { }
-namespace OwlMvvmCross.Forms.ViewModels { }
+namespace MvvmCross.Forms.ViewModels { }
 namespace Zenriria.Core.Resources.Localization.Zenriria { }

@@ -5,7 +5,7 @@ using MvvmCross.Commands;
 using Zenriria.Core.Extensions;
 using Zenriria.Core.Models.Message.Info;
 using Zenriria.Core.Services.Usage;
-using OwlMvvmCross.Forms.ViewModels;
+using MvvmCross.Forms.ViewModels;
 using Zenriria.Core.UI.Components.PickerView;
 using Shared.BL.Interfaces;
 using Shared.Core.Extensions;
