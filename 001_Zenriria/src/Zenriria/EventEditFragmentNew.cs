@@ -66,7 +66,7 @@ namespace Zenriria
         private LinearLayout ParticipantsContent { get; set; }
         private LinearLayout DatesContent { get; set; }
 
-        private string TitleTemp { get; set; }
+        private string OriginalTitle { get; set; }
 
         private IpInformation IpInformation { get; set; }
         private bool HasIpInformationRequested { get; set; }
@@ -370,7 +370,7 @@ namespace Zenriria
                     DeviceManager.Instance.RefreshEventList = true;
                 }
 
-                if (this.TitleTemp != EventDetail.Title)
+                if (this.OriginalTitle != EventDetail.Title)
                 {
                     DeviceManager.Instance.RefreshEventList = true;
                 }
@@ -748,7 +748,7 @@ namespace Zenriria
             }
             else
             {
-                this.TitleTemp = EventDetail.Title;
+                this.OriginalTitle = EventDetail.Title;
 
                 this.TitleEditText.Text = EventDetail.Title;
 

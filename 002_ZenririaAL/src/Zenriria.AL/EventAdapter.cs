@@ -198,15 +198,15 @@ namespace Zenriria.AL
 			if (position >= StartDateIndex && position <= EndDateIndex) {
 				var positionDate = position - StartDateIndex;
 				var date = EventDetail.Dates.ElementAt (positionDate);
-				var viewA = ListViewItemHelper.CreateEventDateRow (Activity, parent, EventDetail, date, true);
+				var dateRow = ListViewItemHelper.CreateEventDateRow (Activity, parent, EventDetail, date, true);
 
 				if (DatesViews.ContainsKey (positionDate)) {
-					DatesViews [positionDate] = viewA;
+					DatesViews [positionDate] = dateRow;
 				} else {
-					DatesViews.Add (positionDate, viewA);
+					DatesViews.Add (positionDate, dateRow);
 				}
 
-				return viewA;
+				return dateRow;
 			}
 
 			//location header
@@ -231,15 +231,15 @@ namespace Zenriria.AL
 			if (LocationStartIndex != null && LocationEndIndex != null && position >= LocationStartIndex.Value && position <= LocationEndIndex.Value) {
 				var positionLocation = position - LocationStartIndex.Value;
 				var location = EventDetail.Locations.ElementAt (positionLocation);
-				var viewA = ListViewItemHelper.CreateLocationRow (Activity, parent, location, true);
+				var locationRow = ListViewItemHelper.CreateLocationRow (Activity, parent, location, true);
 
 				if (LocationViews.ContainsKey (positionLocation)) {
-					LocationViews [positionLocation] = viewA;
+					LocationViews [positionLocation] = locationRow;
 				} else {
-					LocationViews.Add (positionLocation, viewA);
+					LocationViews.Add (positionLocation, locationRow);
 				}
 
-				return viewA;
+				return locationRow;
 			}
 
 			//remarks        

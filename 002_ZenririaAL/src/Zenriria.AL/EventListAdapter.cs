@@ -247,8 +247,8 @@ namespace Zenriria.AL
                     {
                         return null;
                     }
-                    int ind = index - 1;
-                    return EventList.OrganizerEvents.ElementAt(ind);
+                    int organizerIndex = index - 1;
+                    return EventList.OrganizerEvents.ElementAt(organizerIndex);
                 }
 
                 // Invitation
@@ -256,14 +256,14 @@ namespace Zenriria.AL
                     (HiddenInvitationsHeader == null ||
                     (HiddenInvitationsHeader != null && index < HiddenInvitationsHeader)))                
                 {
-                    int sssss = OrganizerEventHeader + 2;
+                    int headerRows = OrganizerEventHeader + 2;
 
                     if (EventList.OrganizerEvents.Count() == 0)
                     {
-                        sssss = OrganizerEventHeader + 3;
+                        headerRows = OrganizerEventHeader + 3;
                     }
 
-                    int element = index - (EventList.OrganizerEvents.Count() + sssss);
+                    int element = index - (EventList.OrganizerEvents.Count() + headerRows);
 
                     if (element >= EventList.Invitations.Count())
                     {
@@ -283,14 +283,14 @@ namespace Zenriria.AL
                 // Hidden Invitation
                 if (HiddenInvitationsHeader != null && HiddenInvitationsHeader.Value < index)
                 {
-                    int sssss = OrganizerEventHeader + 3;
+                    int headerRows = OrganizerEventHeader + 3;
 
                     if (EventList.OrganizerEvents.Count() == 0)
                     {
-                        sssss = OrganizerEventHeader + 4;
+                        headerRows = OrganizerEventHeader + 4;
                     }
 
-                    var element = index - (EventList.OrganizerEvents.Count() + Math.Max(1, EventList.Invitations.Count()) + sssss) ;
+                    var element = index - (EventList.OrganizerEvents.Count() + Math.Max(1, EventList.Invitations.Count()) + headerRows) ;
 
                     if (element < EventList.HiddenInvitations.Count())
                     {

@@ -16,12 +16,12 @@ namespace Zenriria
 			set;
 		}
 		
-		private float tempDragX {
+		private float lastDragX {
 			get;
 			set;
 		}
 		
-		private float tempDragY {
+		private float lastDragY {
 			get;
 			set;
 		}
@@ -68,8 +68,8 @@ namespace Zenriria
 						this.ScrollCalendar.StopScroll();
 					}
 					
-					this.tempDragX = e.GetX();
-					this.tempDragY = e.GetY();
+					this.lastDragX = e.GetX();
+					this.lastDragY = e.GetY();
 					return true;
 				case DragAction.Exited:
 					return true;
@@ -77,7 +77,7 @@ namespace Zenriria
 					return true;
 				case DragAction.Ended:
 					this.ScrollCalendar.StopScroll();
-					this.EventCalendar.MoveDate(this.tempDragX, this.tempDragY);
+					this.EventCalendar.MoveDate(this.lastDragX, this.lastDragY);
 					v.SetOnDragListener(null);
 					return true;
 				default:

@@ -72,9 +72,9 @@ namespace Zenriria
 				
 				this.EventCompletedAdapter = new EventCompletedAdapter(this.Activity, this.EventDetail);
 				this.ListAdapter = this.EventCompletedAdapter;
-				BaseAdapter fooAdapter = this.ListAdapter as BaseAdapter;
-				if (fooAdapter != null)
-					fooAdapter.NotifyDataSetChanged();
+				BaseAdapter adapter = this.ListAdapter as BaseAdapter;
+				if (adapter != null)
+					adapter.NotifyDataSetChanged();
 			}
 			catch (ZenririaException ex)
 			{

@@ -62,11 +62,11 @@ namespace Zenriria.AL
 		public override View GetView(int position, View convertView, ViewGroup parent)
 		{
 			View view = null;
-			if(position == Temp && headerView != null)
+			if(position == EventHeaderListViewItem && headerView != null)
 			{
 				view = headerView;
 			}
-			else if(position == Temp)
+			else if(position == EventHeaderListViewItem)
 			{
 				view = Activity.LayoutInflater.Inflate(Resource.Layout.EventEditHeaderView, parent, false);
 				headerView = view;
@@ -223,7 +223,7 @@ namespace Zenriria.AL
 			}
 		}
 
-		public int Temp
+		public int EventHeaderListViewItem
 		{
 			get
 			{
@@ -235,7 +235,7 @@ namespace Zenriria.AL
 		{
 			get
 			{
-				return Temp + 1;
+				return EventHeaderListViewItem + 1;
 			}
 		}
 

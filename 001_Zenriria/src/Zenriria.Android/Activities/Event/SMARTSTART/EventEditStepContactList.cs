@@ -199,8 +199,8 @@ namespace Zenriria.Activities.Event.SMARTSTART
             {
                 case ContactListType.ZenririaContacts:
                     KeyValuePair<string, string> searchZenririaContact = SearchedZenririaContactsList.ElementAt(e.Position);
-                    Contact zenririaConact = AddressBook.Contacts.FirstOrDefault(x => x.Name.ToLower() == searchZenririaContact.Key.ToLower() && x.EmailAddress.ToLower() == searchZenririaContact.Value.ToLower());
-                    contacts.Add(zenririaConact);
+                    Contact zenririaContact = AddressBook.Contacts.FirstOrDefault(x => x.Name.ToLower() == searchZenririaContact.Key.ToLower() && x.EmailAddress.ToLower() == searchZenririaContact.Value.ToLower());
+                    contacts.Add(zenririaContact);
                     break;
                 case ContactListType.ZenririaGroups:
                     KeyValuePair<string, string> searchZenririaGroup = SearchedZenririaContactsList.ElementAt(e.Position);

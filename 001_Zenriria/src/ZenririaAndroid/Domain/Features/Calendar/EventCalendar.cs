@@ -1242,8 +1242,8 @@ namespace Zenriria
 
         private int GetWeekNumber(DateTime date)
         {
-            DateTimeFormatInfo mDfi = DateTimeFormatInfo.CurrentInfo;
-            return mDfi.Calendar.GetWeekOfYear(date, mDfi.CalendarWeekRule, mDfi.FirstDayOfWeek);
+            DateTimeFormatInfo formatInfo = DateTimeFormatInfo.CurrentInfo;
+            return formatInfo.Calendar.GetWeekOfYear(date, formatInfo.CalendarWeekRule, formatInfo.FirstDayOfWeek);
         }
 
         private int GetDayOfTimeZone(DateTime date)
