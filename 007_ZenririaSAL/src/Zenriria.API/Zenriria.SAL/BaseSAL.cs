@@ -237,7 +237,7 @@ namespace Zenriria.SAL {
                 using (WebResponse response = await request.GetResponseAsync())
                 using (StreamReader reader = new StreamReader(response.GetResponseStream()))
                 {
-                    ApiResult<T> mod = (ApiResult<T>)((DataContractJsonSerializer)(new DataContractJsonSerializer(typeof(ApiResult<T>)))).ReadObject(reader.BaseStream);
+                    ApiResult<T> mod = (ApiResult<T>)new DataContractJsonSerializer(typeof(ApiResult<T>)).ReadObject(reader.BaseStream);
 
                     if (mod == null)
                     {
