@@ -50,7 +50,7 @@ namespace Zenriria.Core.Tests
             return phone;
         }
 
-        // the event as the wizard (issue 15) saves it: two dates, two locations, the organizer taking part and one invitee
+        // the event as the wizard saves it: two dates, two locations, the organizer taking part and one invitee
         private EventDetail Create(Phone organizer, string title, EventType type = EventType.Appointment)
         {
             organizer.Start();

@@ -23,7 +23,7 @@ using Zenriria.Server;
 
 namespace Zenriria.Core.Tests
 {
-    /// <summary>The event wizard of the v2 core (issue 15): creating from Home or Events through its steps to a draft or a sent
+    /// <summary>The event wizard of the v2 core: creating from Home or Events through its steps to a draft or a sent
     /// event, editing one section from the event's screen, deleting a draft, and what the steps refuse.</summary>
     public class WizardJobTests : IClassFixture<CoreServer>
     {

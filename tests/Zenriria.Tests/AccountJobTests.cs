@@ -16,7 +16,7 @@ using static Zenriria.Tests.DeviceScript;
 namespace Zenriria.Tests
 {
     /// <summary>
-    /// Issues 5, 10 and 11: signing up and logging in, the Settings tab (account, log out, information, address book),
+    /// Signing up and logging in, the Settings tab (account, log out, information, address book),
     /// push notifications, Drarofen and analytics; each job typed on the device stand-in from the app's launcher.
     /// </summary>
     public class AccountJobTests : IClassFixture<ServerFixture>
@@ -46,7 +46,7 @@ namespace Zenriria.Tests
 
         private const string SettingsTab = "wait\ntab 2\nwait";
 
-        // --- issue 5: sign up, log in, auto-login, the tabs ---
+        // --- sign up, log in, auto-login, the tabs ---
 
         [Fact]
         public void SignUpShowsTheConfirmationAndContinuesOnceConfirmed()
@@ -139,7 +139,7 @@ namespace Zenriria.Tests
             Assert.Contains("intent sent: android.intent.action.VIEW https://play.google.com/store/apps/details?id=com.Syretia.Talmetia", Last(screen));
         }
 
-        // --- issue 10: the Settings tab ---
+        // --- the Settings tab ---
 
         [Fact]
         public void SettingsListTheAccountAndTheOtherRows()
@@ -232,7 +232,7 @@ namespace Zenriria.Tests
             Assert.Equal(new[] { "cat@mail.example" }, book.Groups.Single().Contacts.Select(c => c.EmailAddress));
         }
 
-        // --- issue 11: push, Drarofen, analytics ---
+        // --- push, Drarofen, analytics ---
 
         [Fact]
         public async Task InvitePushPostsANotificationThatOpensTheEvent()

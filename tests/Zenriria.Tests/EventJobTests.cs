@@ -11,7 +11,7 @@ using static Zenriria.Tests.DeviceScript;
 namespace Zenriria.Tests
 {
     /// <summary>
-    /// The event jobs of the v1 app (issues 6 and 7), on the device stand-in from the launcher, against the server stand-in.
+    /// The event jobs of the v1 app, on the device stand-in from the launcher, against the server stand-in.
     /// The organizer's events are made through the BL; the device is logged in as the user who acts.
     /// </summary>
     public class EventJobTests : IClassFixture<ServerFixture>

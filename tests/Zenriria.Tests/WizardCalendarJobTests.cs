@@ -13,7 +13,7 @@ using static Zenriria.Tests.DeviceScript;
 namespace Zenriria.Tests
 {
     /// <summary>
-    /// Issues 8 and 9: creating and editing an event (the step wizard and the single-page editor) and the Calendar tab
+    /// Creating and editing an event (the step wizard and the single-page editor) and the Calendar tab
     /// (agenda, device calendar, instructions, add mode); each job typed on the device stand-in from the app's launcher.
     /// </summary>
     public class WizardCalendarJobTests : IClassFixture<ServerFixture>, IDisposable
@@ -118,7 +118,7 @@ namespace Zenriria.Tests
         // the add-dates instructions of the calendar, shown the first time, are closed with Submit
         private static readonly Func<string, string> HideInstructions = output => Last(output).Contains("CalendarAddDatesInstructionView") ? "menu 70" : "screen";
 
-        // --- issue 8: creating and editing an event ---
+        // --- creating and editing an event ---
 
         [Fact]
         public void WizardCreatesAnEventWithTwoDatesAndTwoParticipants()
@@ -221,7 +221,7 @@ namespace Zenriria.Tests
             Assert.DoesNotContain(server.Read(state => state.Events.ToList()), e => e.Detail.Title == "Trivia");
         }
 
-        // --- issue 9: the Calendar tab ---
+        // --- the Calendar tab ---
 
         [Fact]
         public void CalendarTabShowsOccurrencesAndDeviceEventsAndMoves()
