@@ -79,7 +79,7 @@ namespace Zenriria.Core.Manager.Contacts {
                 return this.Groups;
             }
 
-            return this.Groups?.Where(itar => itar.Name?.IndexOf(query, StringComparison.OrdinalIgnoreCase) >= 0);
+            return this.Groups?.Where(group => group.Name?.IndexOf(query, StringComparison.OrdinalIgnoreCase) >= 0);
         }
 
         public IEnumerable<IContact> SearchContact(string query) {
@@ -89,9 +89,9 @@ namespace Zenriria.Core.Manager.Contacts {
                 return this.Contacts;
             }
 
-            return this.Contacts?.Where(itar =>
-                itar.Name?.IndexOf(query, StringComparison.OrdinalIgnoreCase) >= 0
-                || itar.EmailAddress?.IndexOf(query, StringComparison.OrdinalIgnoreCase) >= 0);
+            return this.Contacts?.Where(contact =>
+                contact.Name?.IndexOf(query, StringComparison.OrdinalIgnoreCase) >= 0
+                || contact.EmailAddress?.IndexOf(query, StringComparison.OrdinalIgnoreCase) >= 0);
         }
 
         public IEnumerable<IContact> SearchContactByName(string query) {
@@ -101,7 +101,7 @@ namespace Zenriria.Core.Manager.Contacts {
                 return this.Contacts;
             }
 
-            return this.Contacts?.Where(itar => itar.Name?.IndexOf(query, StringComparison.OrdinalIgnoreCase) >= 0);
+            return this.Contacts?.Where(contact => contact.Name?.IndexOf(query, StringComparison.OrdinalIgnoreCase) >= 0);
         }
 
         public IEnumerable<IContact> SearchContactByEmailAddress(string query) {

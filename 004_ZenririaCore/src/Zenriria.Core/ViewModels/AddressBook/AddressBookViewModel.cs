@@ -144,7 +144,7 @@ namespace Zenriria.Core.ViewModels.AddressBook
         {
             get
             {
-                return this.AddressBook?.Contacts?.OrderBy(x => x.Name)?.Select(itar => new AddressBookContactModel(itar) { ClickCommand = ContactSelectedCommand, Data = itar });
+                return this.AddressBook?.Contacts?.OrderBy(x => x.Name)?.Select(contact => new AddressBookContactModel(contact) { ClickCommand = ContactSelectedCommand, Data = contact });
             }
             
         }
@@ -232,7 +232,7 @@ namespace Zenriria.Core.ViewModels.AddressBook
         {
             get
             {
-                return this.AddressBook?.Groups?.OrderBy(x => x.Name)?.Select(itar => new AddressBookGroupModel(itar) { ClickCommand = GroupSelectedCommand, Data = itar });
+                return this.AddressBook?.Groups?.OrderBy(x => x.Name)?.Select(group => new AddressBookGroupModel(group) { ClickCommand = GroupSelectedCommand, Data = group });
             }
             
         }

@@ -61,7 +61,7 @@ namespace Zenriria.Core.ViewModels.Event
             DescriptionLabel = Venue.Description;
             OpeningHoursLabel = Venue.OpeningHours;
             VenueGeocode = Venue.Geocode;
-            EventVenueImageModel = Venue.Images.Select(itar => new EventVenueImageModel(itar.TemplateUrl)).ToList();
+            EventVenueImageModel = Venue.Images.Select(image => new EventVenueImageModel(image.TemplateUrl)).ToList();
             Image = EventVenueImageModel.FirstOrDefault();
 
         }

@@ -83,7 +83,7 @@ namespace Zenriria.Core.ViewModels.Event.Manage
         {
             get
             {
-                var firstDate          = EventDetail?.Dates?.OrderBy(itar => itar.StartDateTime).FirstOrDefault();
+                var firstDate          = EventDetail?.Dates?.OrderBy(date => date.StartDateTime).FirstOrDefault();
                 var nowDate            = DateTime.Now;
                 
                 StartTime       = (firstDate != null && firstDate.StartDateTime < nowDate) ? firstDate.StartDateTime : nowDate;
@@ -188,7 +188,7 @@ namespace Zenriria.Core.ViewModels.Event.Manage
             {
                 var events = _calendarService.GetEvents(LocalAgendaDateTime);
                 if (events != null && events.Any())
-                    rows.AddRange(events.Select(itar => new EventOccurrenceView(itar, LocalAgendaDateTime)));
+                    rows.AddRange(events.Select(deviceEvent => new EventOccurrenceView(deviceEvent, LocalAgendaDateTime)));
                 else
                     rows.Add(new NoEventOccurrencesView(){ Label = "DoNotHaveEventsAgenda".Localize() });
             }

@@ -121,14 +121,14 @@ namespace Zenriria.Core.ViewModels.Event.Manage
         public string GroupsLabel => "Groups".Localize();
 
         public IEnumerable<GenericContactModel> ContactModels =>
-            Contacts?.Select(itar => new GenericContactModel(itar,
-                    _selectedContacts.Any(it => it.Id == itar.Id))
-            { Data = itar, ClickCommand = ContactSelectionChanged, Selectable = true });
+            Contacts?.Select(contact => new GenericContactModel(contact,
+                    _selectedContacts.Any(it => it.Id == contact.Id))
+            { Data = contact, ClickCommand = ContactSelectionChanged, Selectable = true });
 
         public IEnumerable<GenericGroupModel> GroupModels =>
-            Groups?.Select(itar => new GenericGroupModel(itar,
-                    _selectedGroups.Any(it => it.Id == itar.Id))
-            { Data = itar, ClickCommand = GroupSelectionChanged, Selectable = true });
+            Groups?.Select(group => new GenericGroupModel(group,
+                    _selectedGroups.Any(it => it.Id == group.Id))
+            { Data = group, ClickCommand = GroupSelectionChanged, Selectable = true });
 
         public string Query
         {

@@ -109,10 +109,10 @@ namespace Zenriria.Core.ViewModels.Event.Manage
 
                 if (SearchItems?.Any() ?? false)
                 {
-                    list.AddRange(SearchItems.Select(itar => new EventVenueModel(EventDetail, itar)
+                    list.AddRange(SearchItems.Select(searchItem => new EventVenueModel(EventDetail, searchItem)
                     {
                         AddCommand = AddSearchedLocationCommand,
-                        AddEnabled = !SelectedLocations.Any(it => (it.Address == Address && it.Name == SearchTerm) || (it.Address == itar.Address && it.Name == itar.Name))
+                        AddEnabled = !SelectedLocations.Any(it => (it.Address == Address && it.Name == SearchTerm) || (it.Address == searchItem.Address && it.Name == searchItem.Name))
                     }));
                 }
 
@@ -129,11 +129,11 @@ namespace Zenriria.Core.ViewModels.Event.Manage
                 _suggestions = value;
                 if (_suggestions?.Any() ?? false)
                 {
-                    SuggestedVenues = new ObservableCollection<EventVenueModel>(_suggestions?.Select(itar => new EventVenueModel(EventDetail, itar)
+                    SuggestedVenues = new ObservableCollection<EventVenueModel>(_suggestions?.Select(suggestion => new EventVenueModel(EventDetail, suggestion)
                     {
                         AddCommand = AddSuggestionLocationCommand,
                         MoreInfoCommand = MoreInfoCommand,
-                        AddEnabled = !SelectedLocations.Any(it => (it.Address == Address && it.Name == SearchTerm) || (it.Address == itar.Address && it.Name == itar.Name))
+                        AddEnabled = !SelectedLocations.Any(it => (it.Address == Address && it.Name == SearchTerm) || (it.Address == suggestion.Address && it.Name == suggestion.Name))
                     }).ToList());
                 }
                 RaisePropertyChanged(() => HasSuggestions);

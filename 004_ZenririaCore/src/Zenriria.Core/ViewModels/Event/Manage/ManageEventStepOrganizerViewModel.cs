@@ -182,7 +182,7 @@ namespace Zenriria.Core.ViewModels.Event.Manage
         private string _emailAddressesActionButtonLabel;
 
         public IEnumerable<PickerListItem> EmailAddresses => User?.EmailAddresses?
-            .Select(itar => new PickerListItem(itar.Id, itar.EmailAddress));
+            .Select(emailAddress => new PickerListItem(emailAddress.Id, emailAddress.EmailAddress));
 
         public bool HasEmailAddresses => EmailAddresses != null && EmailAddresses.Count() > 1;
         public bool HasNoEmailAddress => string.IsNullOrEmpty(EmailAddress);

@@ -83,11 +83,11 @@ namespace Zenriria.Core.ViewModels.AddressBook
             sections.Add(new Section()
             {
                 Header = "Groups".Localize(),
-                Rows = new List<Row>(_addressBook?.Groups?.Select(itar =>
-                    new AddressBookGroupModel(itar, _addressBookContact?.Groups?.Any(it => it.Id == itar.Id) == true)
+                Rows = new List<Row>(_addressBook?.Groups?.Select(group =>
+                    new AddressBookGroupModel(group, _addressBookContact?.Groups?.Any(it => it.Id == group.Id) == true)
                     {
                         ClickCommand = GroupSelectedCommand,
-                        Data = itar,
+                        Data = group,
                         Selectable = true
                     }) ?? Enumerable.Empty<AddressBookGroupModel>())
             });
@@ -123,9 +123,9 @@ namespace Zenriria.Core.ViewModels.AddressBook
         public IMvxCommand<AddressBookGroup> GroupSelectedCommand =>
             new MvxCommand<AddressBookGroup>((group) =>
             {
-                if (_addressBookContact.Groups.Any(itar => itar.Id == group.Id))
+                if (_addressBookContact.Groups.Any(memberGroup => memberGroup.Id == group.Id))
                 {
-                    _addressBookContact.Groups.RemoveAll(itar => itar.Id == group.Id);
+                    _addressBookContact.Groups.RemoveAll(memberGroup => memberGroup.Id == group.Id);
                 }
                 else
                 {
@@ -144,7 +144,7 @@ namespace Zenriria.Core.ViewModels.AddressBook
                     TaskNotifier = SyterelNotifyTask.Create(async () =>
                     {
                         var emailAddressSection =
-                            Sections.FirstOrDefault(itar => itar.Identifier == "contact_info");
+                            Sections.FirstOrDefault(section => section.Identifier == "contact_info");
                         Name = (emailAddressSection?.Rows?.FirstOrDefault(row => row.Identifier == "name") as
                             TextFieldRow)?.Text;
                         EmailAddress =

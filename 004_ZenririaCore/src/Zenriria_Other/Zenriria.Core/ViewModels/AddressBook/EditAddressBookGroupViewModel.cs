@@ -94,11 +94,11 @@ namespace Zenriria.Core.ViewModels.AddressBook
             sections.Add(new Section()
             {
                 Header = "Contacts".Localize(),
-                Rows = new List<Row>(_addressBook.Contacts.Select(itar =>
-                    new AddressBookContactModel(itar, _addressBookGroup.Contacts.Any(it => it.Id == itar.Id))
+                Rows = new List<Row>(_addressBook.Contacts.Select(contact =>
+                    new AddressBookContactModel(contact, _addressBookGroup.Contacts.Any(it => it.Id == contact.Id))
                     {
                         ClickCommand = ContactSelectedCommand,
-                        Data = itar,
+                        Data = contact,
                         Selectable = true
                     }))
             });
@@ -109,9 +109,9 @@ namespace Zenriria.Core.ViewModels.AddressBook
         public IMvxCommand<AddressBookContact> ContactSelectedCommand =>
             new MvxCommand<AddressBookContact>((contact) =>
             {
-                if (_addressBookGroup.Contacts.Any(itar => itar.Id == contact.Id))
+                if (_addressBookGroup.Contacts.Any(member => member.Id == contact.Id))
                 {
-                    _addressBookGroup.Contacts.RemoveAll(itar => itar.Id == contact.Id);
+                    _addressBookGroup.Contacts.RemoveAll(member => member.Id == contact.Id);
                 }
                 else
                 {
@@ -134,7 +134,7 @@ namespace Zenriria.Core.ViewModels.AddressBook
                     TaskNotifier = SyterelNotifyTask.Create(async () =>
                     {
                         var nameSection =
-                            Sections.FirstOrDefault(itar => itar.Identifier == "group_info");
+                            Sections.FirstOrDefault(section => section.Identifier == "group_info");
                         _addressBookGroup.Name = (nameSection?.Rows.FirstOrDefault(row => row.Identifier == "name") as TextFieldRow)?.Text;
 
                         await _addressBookBL.EditGroup(_addressBookGroup);

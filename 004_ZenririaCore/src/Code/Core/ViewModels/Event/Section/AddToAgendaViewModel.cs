@@ -191,11 +191,11 @@ namespace Zenriria.Core.ViewModels.Event.Actions
             }
 
             var buttons = new List<InteractionButtonModel>();
-            buttons.AddRange(availableApps.Select(itar => new InteractionButtonModel
+            buttons.AddRange(availableApps.Select(app => new InteractionButtonModel
             {
                 Command = NavigateWithAppCommand,
-                Data = itar,
-                Label = itar.Name,
+                Data = app,
+                Label = app.Name,
                 Type = InteractionButtonType.Default
             }));
             buttons.Add(new InteractionButtonModel

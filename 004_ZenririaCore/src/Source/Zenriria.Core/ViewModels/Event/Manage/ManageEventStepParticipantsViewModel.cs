@@ -215,12 +215,12 @@ namespace Zenriria.Core.ViewModels.Event.Manage
                     }
                 };
 
-                contacts.AddRange(SearchContacts?.Select(itar => new AddGenericContactModel(itar, false)
+                contacts.AddRange(SearchContacts?.Select(contact => new AddGenericContactModel(contact, false)
                 {
                     ClickCommand = AddContactCommand,
-                    Data = itar,
+                    Data = contact,
                     Selectable = true,
-                    AddEnabled = EventDetail.CanAddParticipant(itar.Name, itar.EmailAddress),
+                    AddEnabled = EventDetail.CanAddParticipant(contact.Name, contact.EmailAddress),
                     AddCommand = AddContactCommand
                 }) ?? Enumerable.Empty<AddGenericContactModel>());
 

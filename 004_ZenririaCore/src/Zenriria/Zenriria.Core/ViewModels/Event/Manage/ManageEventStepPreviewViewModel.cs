@@ -110,7 +110,7 @@ namespace Zenriria.Core.ViewModels.Event.Manage
 
                 if(_covers != null)
                 {
-                    EventSelectCoverModels = new ObservableCollection<EventSelectCoverModel>(_covers?.Select(itar => new EventSelectCoverModel(itar, itar.Key == SelectedCover?.Key)).ToList());
+                    EventSelectCoverModels = new ObservableCollection<EventSelectCoverModel>(_covers?.Select(cover => new EventSelectCoverModel(cover, cover.Key == SelectedCover?.Key)).ToList());
                     RaisePropertyChanged(() => EventSelectedCoverModel);
                     RaisePropertyChanged(() => EventSelectedCoverModelIndex);
                 }
@@ -127,7 +127,7 @@ namespace Zenriria.Core.ViewModels.Event.Manage
             }
         }
 
-        public EventSelectCoverModel EventSelectedCoverModel => EventSelectCoverModels?.FirstOrDefault(itar => itar.Model.Key == SelectedCover?.Key);
+        public EventSelectCoverModel EventSelectedCoverModel => EventSelectCoverModels?.FirstOrDefault(coverModel => coverModel.Model.Key == SelectedCover?.Key);
         public int? EventSelectedCoverModelIndex => EventSelectCoverModels?.FindIndex(it => it.Model.Key == EventSelectedCoverModel?.Model?.Key);
 
         public EventCover SelectedCover

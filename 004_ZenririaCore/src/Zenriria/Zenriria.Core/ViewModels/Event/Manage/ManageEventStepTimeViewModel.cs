@@ -97,7 +97,7 @@ namespace Zenriria.Core.ViewModels.Event.Manage
             get => base.EventDetail;
             set
             {
-                var resetDates = base.EventDetail == null || value == null || base.EventDetail.Dates.Any(itar => itar.Id == 0) && value.Dates.All(itar => itar.Id != 0);
+                var resetDates = base.EventDetail == null || value == null || base.EventDetail.Dates.Any(eventDate => eventDate.Id == 0) && value.Dates.All(eventDate => eventDate.Id != 0);
                 
                 base.EventDetail = value;
 
@@ -105,7 +105,7 @@ namespace Zenriria.Core.ViewModels.Event.Manage
             }
         }
 
-        public IEnumerable<EventDate> EventDates => EventDetail.Dates.Where(itar => itar.Delete == false);
+        public IEnumerable<EventDate> EventDates => EventDetail.Dates.Where(eventDate => eventDate.Delete == false);
         public IEnumerable<DateTime> UniqueDates => EventDates.Select(x => x.StartDateTime.Date).Distinct().OrderBy(x => x);
         
         private void InitialiseDates()
@@ -126,11 +126,11 @@ namespace Zenriria.Core.ViewModels.Event.Manage
                                            CopyToAllDatesCommand = CopyToAllDatesCommand,
                                            DateTime = uniqueDate,
                                            DeviceEvents = !permissionAllowed ? new List<DeviceEvent>() : _calendarService.GetEvents(uniqueDate),
-                                           EventDates = EventDates.Where(itar => itar.StartDateTime.Date == uniqueDate.Date).ToList(),
+                                           EventDates = EventDates.Where(eventDate => eventDate.StartDateTime.Date == uniqueDate.Date).ToList(),
                                            Revision = 0,
                                            AllDayCommand = AllDayCommand,
                                            CalanderItemCommand = CalendarItemCommand,
-                                           AllDay = EventDates.Where(itar => itar.StartDateTime.Date == uniqueDate.Date).Any(x => x.EndDateTime != null && x.EndDateTime.Value.Date > x.StartDateTime.Date)                                           
+                                           AllDay = EventDates.Where(eventDate => eventDate.StartDateTime.Date == uniqueDate.Date).Any(x => x.EndDateTime != null && x.EndDateTime.Value.Date > x.StartDateTime.Date)                                           
                                        }).ToList();
         }
 
@@ -144,7 +144,7 @@ namespace Zenriria.Core.ViewModels.Event.Manage
                 {
                     try
                     {
-                        foreach (var date in from @itar in Dates where !@itar.EventDates.Any(date => date.StartDateTime.Hour == eventDate.StartDateTime.Hour && date.StartDateTime.Minute == eventDate.StartDateTime.Minute && date.EndDateTime.HasValue == eventDate.EndDateTime.HasValue && (!date.EndDateTime.HasValue || (date.EndDateTime.Value.Hour == eventDate.EndDateTime.Value.Hour && date.EndDateTime.Value.Minute == eventDate.EndDateTime.Value.Minute))) select @itar)
+                        foreach (var date in from day in Dates where !day.EventDates.Any(date => date.StartDateTime.Hour == eventDate.StartDateTime.Hour && date.StartDateTime.Minute == eventDate.StartDateTime.Minute && date.EndDateTime.HasValue == eventDate.EndDateTime.HasValue && (!date.EndDateTime.HasValue || (date.EndDateTime.Value.Hour == eventDate.EndDateTime.Value.Hour && date.EndDateTime.Value.Minute == eventDate.EndDateTime.Value.Minute))) select day)
                             {
                                 var start = new DateTime(date.EventDates.FirstOrDefault().StartDateTime.Year, date.EventDates.FirstOrDefault().StartDateTime.Month, date.EventDates.FirstOrDefault().StartDateTime.Day, eventDate.StartDateTime.Hour, eventDate.StartDateTime.Minute, 0);
                                 DateTime? end = null;
@@ -178,11 +178,11 @@ namespace Zenriria.Core.ViewModels.Event.Manage
                                                                               {
                                                                                   try
                                                                                   {
-                                                                                      var date = Dates.Find(itar => itar.DateTime.Date == eventDate.StartDateTime.Date);
+                                                                                      var date = Dates.Find(day => day.DateTime.Date == eventDate.StartDateTime.Date);
 
                                                                                       if (date != null)
                                                                                       {
-                                                                                          if(date.EventDates.Count == 1 && date.EventDates.Count(itar => itar.StartDay) == 1)
+                                                                                          if(date.EventDates.Count == 1 && date.EventDates.Count(existingDate => existingDate.StartDay) == 1)
                                                                                           {
                                                                                               var first = date.EventDates.FirstOrDefault();
                                                                                               first.StartDay = eventDate.StartDay;
@@ -209,7 +209,7 @@ namespace Zenriria.Core.ViewModels.Event.Manage
                                                                                  {
                                                                                      try
                                                                                      {
-                                                                                         var date = Dates.Find(itar => itar.EventDates.Contains(eventDate));
+                                                                                         var date = Dates.Find(day => day.EventDates.Contains(eventDate));
 
                                                                                          if (date != null)
                                                                                          {

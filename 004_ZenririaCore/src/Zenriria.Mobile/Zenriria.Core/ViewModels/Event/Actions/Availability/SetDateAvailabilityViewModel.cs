@@ -228,7 +228,7 @@ namespace Zenriria.Core.ViewModels.Event.Actions.Availability
             }
         }
 
-        public IEnumerable<EventDate> EventDates => EventDetail.Dates.Where(itar => !itar.Delete);
+        public IEnumerable<EventDate> EventDates => EventDetail.Dates.Where(date => !date.Delete);
 
         public IEnumerable<DateTime> UniqueDates => EventDates.Select(x => x.StartDateTime.Date).Distinct().OrderBy(x => x);
 

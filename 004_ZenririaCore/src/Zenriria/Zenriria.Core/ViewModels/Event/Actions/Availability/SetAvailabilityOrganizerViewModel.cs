@@ -126,9 +126,9 @@ namespace Zenriria.Core.ViewModels.Event.Actions.Availability {
 
         //ACTIONS
         async void ChangeOwnAvailability() {
-            if (EventDetail.Dates.Any((EventDate itar) => {
+            if (EventDetail.Dates.Any((EventDate date) => {
                 var status = default(UpdateResponseStatus);
-                return itar.CanUpdateResponse(EventDetail, EventDetail.Participants.FirstOrDefault(it => it.IsOrganizer),
+                return date.CanUpdateResponse(EventDetail, EventDetail.Participants.FirstOrDefault(it => it.IsOrganizer),
                     EventScore.Yes, out status);
             })) {
                 Analyticsservice.LogEvent("action_click_availability_organizer", "IsLoggedIn",
