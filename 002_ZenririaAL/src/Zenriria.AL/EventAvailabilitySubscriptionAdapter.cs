@@ -11,13 +11,13 @@ namespace Zenriria.AL
             : base(activity, eventDetail)
         {
             //filter unpicked dates
-            foreach (var date in eventDetail.Dates.Where(temp => temp.Picked))
+            foreach (var date in eventDetail.Dates.Where(eventDate => eventDate.Picked))
                 date.HideEditAvailability = true;
-            foreach (var date in eventDetail.Dates.Where(temp => !temp.Picked).ToList())
+            foreach (var date in eventDetail.Dates.Where(eventDate => !eventDate.Picked).ToList())
             {
 				if (eventDetail.MaxPerDate.HasValue)
 				{
-					if (date.Responses.Count(temp => temp.Score == 100) == eventDetail.MaxPerDate.Value && date.Responses.FirstOrDefault(tempResponse => tempResponse.ParticipantId == Event.Participant.Id && tempResponse.Score == 100) == null)
+					if (date.Responses.Count(dateResponse => dateResponse.Score == 100) == eventDetail.MaxPerDate.Value && date.Responses.FirstOrDefault(ownResponse => ownResponse.ParticipantId == Event.Participant.Id && ownResponse.Score == 100) == null)
 					{
 						date.HideEditAvailability = true;
 					}

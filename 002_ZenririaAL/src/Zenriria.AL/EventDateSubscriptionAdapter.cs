@@ -22,7 +22,7 @@ namespace Zenriria.AL
 
             if (Event.Type == Constants.EventTypes.Suscribe)
             {
-                Date.Responses = Date.Responses.Where(temp => temp.Score == (int) Constants.Scores.Yes).ToList();
+                Date.Responses = Date.Responses.Where(response => response.Score == (int) Constants.Scores.Yes).ToList();
             }
         }
 

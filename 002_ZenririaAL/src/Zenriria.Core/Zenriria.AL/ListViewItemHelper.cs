@@ -375,11 +375,11 @@ namespace Zenriria.AL
 
 			if(item.Locations.Count > 0)
 			{
-				if(item.Locations.FirstOrDefault(temp => temp.Picked) != null && item.Status == EventStatus.Closed)
+				if(item.Locations.FirstOrDefault(eventLocation => eventLocation.Picked) != null && item.Status == EventStatus.Closed)
 				{
-					EventLocation pickedLocationItem = item.Locations.FirstOrDefault(temp => temp.Picked);
-					pickedLocation.Text = item.Locations.FirstOrDefault(temp => temp.Picked).Name;
-					pickedLocationAddress.Text = item.Locations.FirstOrDefault(temp => temp.Picked).Address;
+					EventLocation pickedLocationItem = item.Locations.FirstOrDefault(eventLocation => eventLocation.Picked);
+					pickedLocation.Text = item.Locations.FirstOrDefault(eventLocation => eventLocation.Picked).Name;
+					pickedLocationAddress.Text = item.Locations.FirstOrDefault(eventLocation => eventLocation.Picked).Address;
 
 					pickedLocation.Visibility = ViewStates.Visible;
 					pickedLocationImage.Visibility = ViewStates.Visible;
@@ -536,11 +536,11 @@ namespace Zenriria.AL
 					List<EventDate> eventDates = null;
 					if (item.Type == EventTypes.Subscription && item.Participant != null)
 					{
-						eventDates = item.Dates.Where(date => date.Picked && date.Responses.FirstOrDefault(temp => temp.ParticipantId == item.Participant.Id && temp.Score == 100) != null).ToList();
+						eventDates = item.Dates.Where(date => date.Picked && date.Responses.FirstOrDefault(response => response.ParticipantId == item.Participant.Id && response.Score == 100) != null).ToList();
 					}
 					else if(item.Participant != null)
 					{
-						eventDates = item.Dates.Where(date => date.Picked && date.Availabilities.FirstOrDefault(temp => temp.ParticipantId == item.Participant.Id) != null).ToList();
+						eventDates = item.Dates.Where(date => date.Picked && date.Availabilities.FirstOrDefault(availability => availability.ParticipantId == item.Participant.Id) != null).ToList();
 					}
 					if(eventDates != null && eventDates.Count() > 0)
 					{

@@ -422,14 +422,14 @@ namespace Zenriria.Model
 
 				if (Type == EventTypes.AvailableSet)
 				{
-					availabilityDates = Dates.Where (temp => !temp.Picked).ToList ();
+					availabilityDates = Dates.Where (date => !date.Picked).ToList ();
 					var deleteDates = new List<EventDate> ();
 					foreach (var availabilityDate in availabilityDates)
 					{
 						if (MaxPerDate.HasValue)
 						{
-							if (availabilityDate.Responses.Count (temp => temp.Score == 100) == MaxPerDate.Value &&
-								availabilityDate.Responses.FirstOrDefault (tempResponse => tempResponse.ParticipantId == Participant.Id && tempResponse.Score == 100) == null)
+							if (availabilityDate.Responses.Count (response => response.Score == 100) == MaxPerDate.Value &&
+								availabilityDate.Responses.FirstOrDefault (ownResponse => ownResponse.ParticipantId == Participant.Id && ownResponse.Score == 100) == null)
 							{
 								deleteDates.Add (availabilityDate);
 							}
@@ -444,7 +444,7 @@ namespace Zenriria.Model
 				else if (Type == EventTypes.Group && !OptionAlwaysAllowResponses)
 				{
 					//Only displayed is picked... If this property is set...
-					availabilityDates = Dates.Where (temp => temp.Picked).ToList ();
+					availabilityDates = Dates.Where (date => date.Picked).ToList ();
 				}
 
 				return availabilityDates;
