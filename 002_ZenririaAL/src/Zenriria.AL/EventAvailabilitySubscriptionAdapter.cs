@@ -17,7 +17,7 @@ namespace Zenriria.AL
             {
 				if (eventDetail.MaxPerDate.HasValue)
 				{
-					if (date.Responses.Count(dateResponse => dateResponse.Score == 100) == eventDetail.MaxPerDate.Value && date.Responses.FirstOrDefault(ownResponse => ownResponse.ParticipantId == Event.Participant.Id && ownResponse.Score == 100) == null)
+					if (date.Responses.Count(dateResponse => dateResponse.Score == (int) Constants.Scores.Yes) == eventDetail.MaxPerDate.Value && date.Responses.FirstOrDefault(ownResponse => ownResponse.ParticipantId == Event.Participant.Id && ownResponse.Score == (int) Constants.Scores.Yes) == null)
 					{
 						date.HideEditAvailability = true;
 					}
@@ -25,7 +25,7 @@ namespace Zenriria.AL
 
                 var response = date.Responses.FirstOrDefault(response1 => response1.ParticipantId == Event.Participant.Id);
                 if (response == null)
-                    response = new Response {ParticipantId = eventDetail.Participant.Id, Score = 0};
+                    response = new Response {ParticipantId = eventDetail.Participant.Id, Score = (int) Constants.Scores.No};
                 DeviceManager.Instance.CurrentEventResponses.Add(date, response);
             }
         }

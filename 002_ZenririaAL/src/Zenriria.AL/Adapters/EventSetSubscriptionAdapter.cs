@@ -47,7 +47,7 @@ namespace Zenriria.AL
 			if(position <= Count)
 			{
 				int index = position - (ParticipantsHeaderPosition + 1);
-				var participant = EventDetail.Participants.Where(item => EventDate.GetParticipantResponse(item)?.Score == 100).ElementAt(index);
+				var participant = EventDetail.Participants.Where(item => EventDate.GetParticipantResponse(item)?.Score == (int) Constants.Scores.Yes).ElementAt(index);
 				var response = EventDate.GetParticipantResponse(participant);
 				return ListViewItemHelper.CreateDateParticipantAvailabilityRow(Activity, parent, EventDetail, EventDate, participant, response);
 			}
@@ -59,13 +59,13 @@ namespace Zenriria.AL
 		{
 			get
 			{
-				if(EventDate.Responses.Count(response => (response.Score == 100)) == 0)
+				if(EventDate.Responses.Count(response => (response.Score == (int) Constants.Scores.Yes)) == 0)
 				{
 					return DatePosition;
 				}
 
 				//Remove 0 is registration item and all participants with 0 responsescore
-				return (ParticipantsHeaderPosition + EventDate.Responses.Count(response => (response.Score == 100)));
+				return (ParticipantsHeaderPosition + EventDate.Responses.Count(response => (response.Score == (int) Constants.Scores.Yes)));
 			}
 		}
 

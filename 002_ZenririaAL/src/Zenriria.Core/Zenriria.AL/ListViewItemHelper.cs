@@ -837,10 +837,10 @@ namespace Zenriria.AL
 			{
 				txtDate.Text = string.Format("{0} ({1})", txtDate.Text, LanguageHelper.GetTranslation(activity, Resource.String.final_date_set).ToLower());
 			}
-			view.FindViewById<TextView>(Resource.Id.listViewSetFinalDateNo).Text = date.Responses.Count(response => response.Score == 0).ToString();
-			view.FindViewById<TextView>(Resource.Id.listViewSetFinalDateRatherNot).Text = date.Responses.Count(response => response.Score == 50).ToString();
-			view.FindViewById<TextView>(Resource.Id.listViewSetFinalDateUnknown).Text = date.Responses.Count(response => response.Score == 25).ToString();
-			view.FindViewById<TextView>(Resource.Id.listViewSetFinalDateYes).Text = date.Responses.Count(response => response.Score == 100).ToString();
+			view.FindViewById<TextView>(Resource.Id.listViewSetFinalDateNo).Text = date.Responses.Count(response => response.Score == (int)Constants.Scores.No).ToString();
+			view.FindViewById<TextView>(Resource.Id.listViewSetFinalDateRatherNot).Text = date.Responses.Count(response => response.Score == (int)Constants.Scores.PreferNot).ToString();
+			view.FindViewById<TextView>(Resource.Id.listViewSetFinalDateUnknown).Text = date.Responses.Count(response => response.Score == (int)Constants.Scores.Unknown).ToString();
+			view.FindViewById<TextView>(Resource.Id.listViewSetFinalDateYes).Text = date.Responses.Count(response => response.Score == (int)Constants.Scores.Yes).ToString();
 			view.FindViewById<TextView>(Resource.Id.listViewSetFinalDatePercentage).Text = string.Format("{0}%", date.ScorePercentage);
 			View progres = view.FindViewById<View>(Resource.Id.listViewSetFinalDateProgress);
 			progres.LayoutParameters.Width = Convert.ToInt32(Android.Util.TypedValue.ApplyDimension(Android.Util.ComplexUnitType.Dip, Convert.ToInt32(date.ScorePercentage * 2.5), activity.Resources.DisplayMetrics));
@@ -898,10 +898,10 @@ namespace Zenriria.AL
 			View image = view.FindViewById<View>(Resource.Id.listViewEventDateEventProgress);
 			
 			txtPercentage.Text = string.Format("{0}%", date.ScorePercentage);
-			yes.Text = date.Responses.Count(response => response.Score == 100).ToString();
-			no.Text = date.Responses.Count(response => response.Score == 0).ToString();
-			unknown.Text = date.Responses.Count(response => response.Score == 25).ToString();
-			ratherNot.Text = date.Responses.Count(response => response.Score == 50).ToString();
+			yes.Text = date.Responses.Count(response => response.Score == (int)Constants.Scores.Yes).ToString();
+			no.Text = date.Responses.Count(response => response.Score == (int)Constants.Scores.No).ToString();
+			unknown.Text = date.Responses.Count(response => response.Score == (int)Constants.Scores.Unknown).ToString();
+			ratherNot.Text = date.Responses.Count(response => response.Score == (int)Constants.Scores.PreferNot).ToString();
 			txtDate.Text = DateHelper.ParseDate(date.StartDateTime, date.EndDateTime, date.StartDay, false);
 			image.LayoutParameters.Width = Convert.ToInt32(Android.Util.TypedValue.ApplyDimension(Android.Util.ComplexUnitType.Dip, Convert.ToInt32(date.ScorePercentage * 2.5), activity.Resources.DisplayMetrics));
 			image.SetBackgroundColor(date.GetColor());
@@ -953,10 +953,10 @@ namespace Zenriria.AL
 			planned.Visibility = ViewStates.Gone;
 			
 			txtPercentage.Text = string.Format("{0}%", date.ScorePercentage);
-			yes.Text = date.Responses.Count(response => response.Score == 100).ToString();
-			no.Text = date.Responses.Count(response => response.Score == 0).ToString();
-			unknown.Text = date.Responses.Count(response => response.Score == 25).ToString();
-			ratherNot.Text = date.Responses.Count(response => response.Score == 50).ToString();
+			yes.Text = date.Responses.Count(response => response.Score == (int)Constants.Scores.Yes).ToString();
+			no.Text = date.Responses.Count(response => response.Score == (int)Constants.Scores.No).ToString();
+			unknown.Text = date.Responses.Count(response => response.Score == (int)Constants.Scores.Unknown).ToString();
+			ratherNot.Text = date.Responses.Count(response => response.Score == (int)Constants.Scores.PreferNot).ToString();
 			txtDate.Text = DateHelper.ParseDate(date.StartDateTime, date.EndDateTime, date.StartDay, false);
 			image.LayoutParameters.Width = Convert.ToInt32(Android.Util.TypedValue.ApplyDimension(Android.Util.ComplexUnitType.Dip, Convert.ToInt32(date.ScorePercentage * 2.5), activity.Resources.DisplayMetrics));
 			image.SetBackgroundColor(date.GetColor());
@@ -1135,15 +1135,15 @@ namespace Zenriria.AL
 			EditText remarkText = view.FindViewById<EditText>(Resource.Id.listViewEventAvailabilitySubscriptionRemarkEditText);
 			
 			txtDate.Text = DateHelper.ParseDate(date.StartDateTime, date.EndDateTime, false, false);
-			if(response.Score == 100)
+			if(response.Score == (int)Constants.Scores.Yes)
 			{
 				yesButton.SetBackgroundResource(Resource.Drawable.availability_yes_selected);
 			}
 			yesButton.Click += (sender, e) =>
 			{
-				if(response.Score == 100)
+				if(response.Score == (int)Constants.Scores.Yes)
 				{
-					response.Score = 0;
+					response.Score = (int)Constants.Scores.No;
 					yesButton.SetBackgroundResource(Resource.Drawable.availability_yes_unselected);
 					remarkButton.Visibility = ViewStates.Gone;
 					remarkText.Visibility = ViewStates.Gone;
@@ -1153,20 +1153,20 @@ namespace Zenriria.AL
 					if (item.MaxPerParticipant.HasValue)
 					{
 						int max = item.MaxPerParticipant.Value;
-						if (DeviceManager.Instance.CurrentEventResponses.Count(res => res.Value.Score == 100) >= max)
+						if (DeviceManager.Instance.CurrentEventResponses.Count(res => res.Value.Score == (int)Constants.Scores.Yes) >= max)
 						{
 							MessageBoxHelper messageBoxHelper = new MessageBoxHelper(activity);
 							messageBoxHelper.ExceptionDialog(string.Format("{0} {1} dates", LanguageHelper.GetTranslation(activity, Resource.String.you_can_register_to_a_maximum_of), max));
 							return;
 						}
 					}
-					response.Score = 100;
+					response.Score = (int)Constants.Scores.Yes;
 					yesButton.SetBackgroundResource(Resource.Drawable.availability_yes_selected);
 					remarkButton.Visibility = ViewStates.Visible;
 				}
 				ResetAvailabilityFocusEditText(activity);
 			};
-			if (response.Score != 100)
+			if (response.Score != (int)Constants.Scores.Yes)
 			{
 				remarkButton.Visibility = ViewStates.Gone;
 			}
@@ -1288,7 +1288,7 @@ namespace Zenriria.AL
 				prefernotButton.SetBackgroundResource(Resource.Drawable.availability_prefernot_unselected);
 				unknownButton.SetBackgroundResource(Resource.Drawable.availability_unknown_unselected);
 				response = DeviceManager.Instance.CurrentEventResponses[date];
-				response.Score = 100;
+				response.Score = (int)Constants.Scores.Yes;
 				ResetAvailabilityFocusEditText(activity);
 			};
 			noButton.Click += (sender, e) =>
@@ -1298,7 +1298,7 @@ namespace Zenriria.AL
 				prefernotButton.SetBackgroundResource(Resource.Drawable.availability_prefernot_unselected);
 				unknownButton.SetBackgroundResource(Resource.Drawable.availability_unknown_unselected);
 				response = DeviceManager.Instance.CurrentEventResponses[date];
-				response.Score = 0;
+				response.Score = (int)Constants.Scores.No;
 				ResetAvailabilityFocusEditText(activity);
 			};
 			prefernotButton.Click += (sender, e) =>
@@ -1308,7 +1308,7 @@ namespace Zenriria.AL
 				prefernotButton.SetBackgroundResource(Resource.Drawable.availability_prefernot_selected);
 				unknownButton.SetBackgroundResource(Resource.Drawable.availability_unknown_unselected);
 				response = DeviceManager.Instance.CurrentEventResponses[date];
-				response.Score = 50;
+				response.Score = (int)Constants.Scores.PreferNot;
 				ResetAvailabilityFocusEditText(activity);
 			};
 			unknownButton.Click += (sender, e) =>
@@ -1318,7 +1318,7 @@ namespace Zenriria.AL
 				prefernotButton.SetBackgroundResource(Resource.Drawable.availability_prefernot_unselected);
 				unknownButton.SetBackgroundResource(Resource.Drawable.availability_unknown_selected);
 				response = DeviceManager.Instance.CurrentEventResponses[date];
-				response.Score = 25;
+				response.Score = (int)Constants.Scores.Unknown;
 				ResetAvailabilityFocusEditText(activity);
 			};
 			

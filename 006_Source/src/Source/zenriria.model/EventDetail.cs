@@ -249,7 +249,7 @@ namespace Zenriria.Model
             if (Type == EventTypes.AvailableSet)
             {
                 //Only participants with score 100 will be removed.
-                foreach (var response in date.Responses.Where(item => item.Score == 100).ToList())
+                foreach (var response in date.Responses.Where(item => item.Score == (int)Scores.Yes).ToList())
                 {
                     notResponded.RemoveAll(item => item.Id == response.ParticipantId);
                 }
@@ -428,8 +428,8 @@ namespace Zenriria.Model
 					{
 						if (MaxPerDate.HasValue)
 						{
-							if (availabilityDate.Responses.Count (response => response.Score == 100) == MaxPerDate.Value &&
-								availabilityDate.Responses.FirstOrDefault (ownResponse => ownResponse.ParticipantId == Participant.Id && ownResponse.Score == 100) == null)
+							if (availabilityDate.Responses.Count (response => response.Score == (int)Scores.Yes) == MaxPerDate.Value &&
+								availabilityDate.Responses.FirstOrDefault (ownResponse => ownResponse.ParticipantId == Participant.Id && ownResponse.Score == (int)Scores.Yes) == null)
 							{
 								deleteDates.Add (availabilityDate);
 							}

@@ -708,7 +708,7 @@ namespace Zenriria
             eventDate.StartDay = false;
             eventDate.Text = "";
             eventDate.Responses = new List<Response>();
-            eventDate.Responses.Add(new Response { Score = 100 });
+            eventDate.Responses.Add(new Response { Score = (int)Constants.Scores.Yes });
 
             if(HasDateBeenAdded(eventDate)) { return; }
 
@@ -723,7 +723,7 @@ namespace Zenriria
             eventDate.StartDateTime = StartOfTimeZone.AddDays(GetDayOfWeekFromTouch(xPos));
             eventDate.StartDay = true;
             eventDate.Responses = new List<Response>();
-            eventDate.Responses.Add(new Response { Score = 100 });
+            eventDate.Responses.Add(new Response { Score = (int)Constants.Scores.Yes });
 
             if(HasDateBeenAdded(eventDate)) { return; }
 
