@@ -20,7 +20,7 @@ namespace Zenriria.AL
                     response = new Response
                     {
                         ParticipantId = item.Participant.Id,
-                        Score = 100
+                        Score = (int) Constants.Scores.Yes
                     };
                 if (!string.IsNullOrEmpty(response.Remark))
                 {

@@ -149,16 +149,16 @@ namespace Zenriria.AL
 			{
 				switch(response.Score)
 				{
-					case 0:
+					case (int)Constants.Scores.No:
 						name.SetCompoundDrawables(null, null, ImageHelper.GetImage(activity, Resource.Drawable.availability_no), null);
 						break;
-					case 50:
+					case (int)Constants.Scores.PreferNot:
 						name.SetCompoundDrawables(null, null, ImageHelper.GetImage(activity, Resource.Drawable.availability_prefernot), null);
 						break;
-					case 25:
+					case (int)Constants.Scores.Unknown:
 						name.SetCompoundDrawables(null, null, ImageHelper.GetImage(activity, Resource.Drawable.availability_unknown), null);
 						break;
-					case 100:
+					case (int)Constants.Scores.Yes:
 						name.SetCompoundDrawables(null, null, ImageHelper.GetImage(activity, Resource.Drawable.availability_yes), null);
 						break;
 					default:
@@ -1015,7 +1015,7 @@ namespace Zenriria.AL
 				txtDateExtra.Text = date.Text;
 			}
 			StringBuilder text = new StringBuilder();
-			text.Append (string.Format ("{0}: {1}", LanguageHelper.GetTranslation(activity, Resource.String.Scheduled), date.Responses.Count(item1 => item1.Score ==  100)));
+			text.Append (string.Format ("{0}: {1}", LanguageHelper.GetTranslation(activity, Resource.String.Scheduled), date.Responses.Count(item1 => item1.Score ==  (int)Constants.Scores.Yes)));
 			if(date.Picked)
 			{
 				text.Append(string.Format (" ({0})", LanguageHelper.GetTranslation(activity, Resource.String.Closed)));
@@ -1267,16 +1267,16 @@ namespace Zenriria.AL
 			txtDate.Text = DateHelper.ParseDate(date.StartDateTime, date.EndDateTime, false, false);
 			switch (response.Score)
 			{
-				case 100:
+				case (int)Constants.Scores.Yes:
 					yesButton.SetBackgroundResource(Resource.Drawable.availability_yes_selected);
 					break;
-				case 0:
+				case (int)Constants.Scores.No:
 					noButton.SetBackgroundResource(Resource.Drawable.availability_no_selected);
 					break;
-				case 50:
+				case (int)Constants.Scores.PreferNot:
 					prefernotButton.SetBackgroundResource(Resource.Drawable.availability_prefernot_selected);
 					break;
-				case 25:
+				case (int)Constants.Scores.Unknown:
 					unknownButton.SetBackgroundResource(Resource.Drawable.availability_unknown_selected);
 					break;
 			}
