@@ -22,12 +22,12 @@ namespace Android.Content
 	{
 		public static string Folder { get; set; } = System.Environment.GetEnvironmentVariable("ANDROID_CONTENT");
 
-		static string FileOf(Uri uri)
+		static string FileOf(Uri uri, string extension = ".json")
 		{
 			var address = uri.ToString();
 			if (!address.StartsWith("content://"))
 				throw new ArgumentException("not a content URI: " + address);
-			return Path.Combine(Folder ?? ".", address.Substring("content://".Length) + ".json");
+			return Path.Combine(Folder ?? ".", address.Substring("content://".Length) + extension);
 		}
 
 		static List<Dictionary<string, string>> Rows(string file) =>
@@ -38,8 +38,7 @@ namespace Android.Content
 		// a file under the providers' folder, e.g. a contact's photo
 		public Stream OpenInputStream(Uri uri)
 		{
-			var file = FileOf(uri);
-			file = file.Substring(0, file.Length - ".json".Length);
+			var file = FileOf(uri, "");
 			if (!File.Exists(file))
 				throw new FileNotFoundException(uri.ToString());
 			return File.OpenRead(file);

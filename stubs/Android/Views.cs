@@ -166,11 +166,7 @@ namespace Android.Views
 			parent.AddView(this);
 		}
 
-		public bool Post(Java.Lang.IRunnable action)
-		{
-			Android.OS.Looper.MainLooper.Post(action.Run);
-			return true;
-		}
+		public bool Post(Java.Lang.IRunnable action) => Post(action.Run);
 
 		public bool Post(Action action)
 		{

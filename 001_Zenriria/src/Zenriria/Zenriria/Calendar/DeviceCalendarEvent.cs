@@ -92,7 +92,7 @@ namespace Zenriria.Calendar
 				var eventStart = allDay ? DateTimeOffset.FromUnixTimeMilliseconds(cursor.GetLong(1)).DateTime : DateTimeOffset.FromUnixTimeMilliseconds(cursor.GetLong(1)).LocalDateTime;
 				var eventEnd = allDay ? DateTimeOffset.FromUnixTimeMilliseconds(cursor.GetLong(2)).DateTime : DateTimeOffset.FromUnixTimeMilliseconds(cursor.GetLong(2)).LocalDateTime;
 				if (eventStart < end && eventEnd > start)
-					result.Add(new DeviceCalendarEvent(DeviceDateId.device, cursor.GetString(0), eventStart, eventEnd, 0, 0, cursor.GetLong(3) == 1));
+					result.Add(new DeviceCalendarEvent(DeviceDateId.device, cursor.GetString(0), eventStart, eventEnd, 0, 0, allDay));
 			}
 			cursor.Close();
 			return result;
