@@ -105,12 +105,12 @@ namespace Zenriria.Tests
             };
         }
 
-        // the wizard from the Event tab: a title, a date at this hour on the next day(s), a typed participant, saved
-        // and sent (or kept as a concept)
+        // the wizard from the Event tab: a title, a half-hour date at this hour on the next day(s), a typed participant,
+        // saved and sent (or kept as a concept); half an hour, so that a date at 23:00 ends before midnight
         private static object[] CreateInWizard(string title, bool concept, params int[] days)
         {
             return new object[] { "wait\nmenu 40\nwait\ntype eventEditGeneralTitleEditText " + title + "\nmenu 70\ntap AddDateImage\nwait", HideInstructions,
-                string.Concat(days.Select(day => Touch(day, 10) + "\n"))
+                "tap Duration30mTextView\n" + string.Concat(days.Select(day => Touch(day, 10) + "\n"))
                 + "menu 70\nmenu 70\ntap participant_add\ntype ParticipantNameEditText Bob\ntype ParticipantEmailEditText bob@mail.example\n"
                 + "tap ParticipantAddToList\nmenu 70\nmenu 70\nmenu 70\ndialog " + (concept ? "neutral" : "negative") + "\nwait" };
         }
@@ -299,8 +299,8 @@ namespace Zenriria.Tests
         {
             SignUp("Ann");
 
-            var screen = Run("wait\nmenu 40\nwait\ntype eventEditGeneralTitleEditText Quiz\nmenu 70\ntap AddDateImage\nwait\nmenu 70",
-                Touch(1, 10), Touch(2, 10), "drag CalendarScrollView " + (HourColumn + DayWidth + 50) + " 20 " + (HourColumn + 50) + " 70",
+            var screen = Run("wait\nmenu 40\nwait\ntype eventEditGeneralTitleEditText Quiz\nmenu 70\ntap AddDateImage\nwait\nmenu 70\ntap Duration30mTextView",
+                Touch(1, 10), Touch(2, 10), "drag CalendarScrollView " + (HourColumn + DayWidth + 50) + " 20 " + (HourColumn + 50) + " 50",
                 Touch(2, 20), "dialog positive\nwait\nmenu 70");
 
             Assert.Contains("action bar: < Dates (2)", After(screen, Touch(2, 10)));
